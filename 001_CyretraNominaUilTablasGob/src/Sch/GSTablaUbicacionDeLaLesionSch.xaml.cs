@@ -1,0 +1,15 @@
+using System.Windows;
+using System.Windows.Controls;
+using LibCyretra.Aos.UI.WpfControls;
+using LibCyretra.Aos.Base;
+
+namespace Cyretra.Nomina.Uil.TablasGob.Sch {
+    public partial class GSTablaUbicacionDeLaLesionSch : UserControl {
+        /// <summary>
+        /// Search filter control with code, description and sort-order fields declared in its XAML.
+        /// </summary>
+        public GSTablaUbicacionDeLaLesionSch() {
+            InitializeComponent();
+        }
+    }
+}

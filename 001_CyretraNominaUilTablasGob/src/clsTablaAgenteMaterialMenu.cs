@@ -1,0 +1,61 @@
+using LibCyretra.Aos.Base;
+using LibCyretra.Aos.UI.Wpf;
+using LibCyretra.Aos.Uil;
+using System.Windows;
+
+namespace Cyretra.Nomina.Uil.TablasGob {
+    /// <summary>
+    /// Menu entry for the Agente Material table.
+    /// </summary>
+    public class clsTablaAgenteMaterialMenu : ILibMenu {
+        public clsTablaAgenteMaterialMenu() {
+        }
+
+        /// <summary>
+        /// When valUseInterop is 0, the window is owned by the main WPF window and shown modeless.
+        /// Any other value shows it modal with no owner set.
+        /// </summary>
+        void ILibMenu.Ejecuta(eAccionSR valAction, int valUseInterop) {
+            if (valAction == eAccionSR.Insertar) {
+                clsTablaAgenteMaterialIpl mClsIpl = new clsTablaAgenteMaterialIpl();
+                frmTablaAgenteMaterialInput mfrmInput = new frmTablaAgenteMaterialInput("Agente Material", eAccionSR.Insertar, "");
+                // The input form gets the single blank record from a new Ipl and a separate Ipl
+                // instance as its view.
+                mfrmInput.InitLookAndFeelAndSetValues(mClsIpl.ListTablaAgenteMaterial, new clsTablaAgenteMaterialIpl());
+                if (valUseInterop == 0) {
+                    mfrmInput.Owner = System.Windows.Application.Current.MainWindow;
+                    mfrmInput.Show();
+                } else {
+                    mfrmInput.ShowDialog();
+                }
+            } else {
+                // Both import actions read AgenteMaterial.txt from the tables folder,
+                // pipe-delimited. The two flags are opposite: the first is true only for Importar,
+                // the second only for IniciarImportaciones.
+                if (valAction == eAccionSR.Importar || valAction == eAccionSR.IniciarImportaciones) {
+                    string xFileName = System.IO.Path.Combine(LibWorkPaths.TablesDir, "AgenteMaterial.txt");
+                    LibFrmImportExport xFrm = new LibFrmImportExport(valAction == eAccionSR.Importar, xFileName, "Agente Material", "AgenteMaterial",
+                        (ILibImpExp)(new Cyretra.Nomina.Brl.TablasGob.clsTablaAgenteMaterialImpEx()), valAction != eAccionSR.Importar,
+                        LibEExportDelimiterType.ToDelimiter(eExportDelimiterType.Pipe));
+                    xFrm.StartInstallProcess();
+                } else {
+                    // Every other action opens the search form with the action passed through.
+                    // LeaveOpenOnSelect keeps the form open after a selection.
+                    LibFrmSearch xSchFrm;
+                    xSchFrm = new LibFrmSearch("Agente Material", new Cyretra.Nomina.Uil.TablasGob.Sch.GSTablaAgenteMaterialSch());
+                    xSchFrm.DbQuery = "Nomina.Gp_TablaAgenteMaterialSCH";
+                    xSchFrm.LeaveOpenOnSelect = true;
+                    xSchFrm.Entity = new clsTablaAgenteMaterialList();
+                    xSchFrm.CurrentAction = valAction;
+                    if (valUseInterop == 0) {
+                        xSchFrm.Owner = System.Windows.Application.Current.MainWindow;
+                        xSchFrm.Show();
+                    } else {
+                        xSchFrm.ShowDialog();
+                    }
+                }
+            }
+        }
+
+    }
+}

@@ -1,0 +1,32 @@
+using LibCyretra.Aos.Base.Report;
+using System.Collections.Generic;
+using Cyretra.ComunEc.Ccl.TablasGenEc;
+using Cyretra.ComunEc.Dal.TablasGenEc;
+using Cyretra.ComunEc.Brl.TablasGenEc;
+using LibCyretra.Aos.Base;
+
+namespace Cyretra.ComunEc.Brl.TablasGenEc.Reportes {
+    /// <summary>
+    /// Report metadata for the ISLR withholding table, listed as "Retención ISLR".
+    /// </summary>
+    public  class clsTablaDeRetencionISLRRpt : ILibReportInfo {
+
+        private Dictionary<string, Dictionary<string, string>> _PropertiesForReportList;
+        Dictionary<string, Dictionary<string, string>> ILibReportInfo.PropertiesForReportList {
+            get { return _PropertiesForReportList; }
+        }
+
+        public clsTablaDeRetencionISLRRpt() {
+            _PropertiesForReportList = new Dictionary<string, Dictionary<string, string>>();
+            // The accented key has to match the name the report list asks for.
+            _PropertiesForReportList.Add("Retención ISLR", TablaDeRetencionISLRInfo());
+        }
+
+        private Dictionary<string, string> TablaDeRetencionISLRInfo() {
+            return new Dictionary<string, string>() {
+                {"SpSearchName", "ComunEc.Gp_TablaDeRetencionISLRSCH"},
+                {"ConfigKeyForDbService", string.Empty}
+            };
+        }
+    }
+}

@@ -1,0 +1,93 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Xml;
+using System.Xml.Linq;
+using LibCyretra.Aos.Base;
+using LibCyretra.Aos.Catching;
+using Cyretra.ComunEc.Dal.TablasGenEc;
+using System.Security.Permissions;
+
+
+namespace Cyretra.ComunEc.Brl.TablasGenEc {
+    /// <summary>
+    /// Imports tax-haven rows.
+    /// </summary>
+    public class clsParaisoFiscalImpExp : LibCyretra.Aos.Base.LibMRO, ILibImpExp {
+        ILibDataImport _Db;
+        void RegistraCliente() {
+            if (this.WorkWithRemoting) {
+                _Db = (ILibDataImport)RegisterType();
+            } else {
+                _Db = new clsParaisoFiscalDat();
+            }
+        }
+
+        /// <summary>
+        /// The caller's principal must hold both roles, because each PrincipalPermission demand is
+        /// checked on its own.
+        /// </summary>
+        [PrincipalPermission(SecurityAction.Demand, Role = "Base de Datos.Creación")]
+        [PrincipalPermission(SecurityAction.Demand, Role = "Tablas.Insertar")]
+        LibXmlResult ILibImpExp.AddRecord(XmlReader refRecord, LibProgressManager refManager, bool valShowMessage) {
+            RegistraCliente();
+            return _Db.Import(refRecord, refManager, valShowMessage);
+        }
+        /// <summary>
+        /// The columns are indexed directly, so a line with fewer than four columns throws
+        /// IndexOutOfRangeException. Column 3 is written to both FechaInicio and FechaFin.
+        /// </summary>
+        XmlReader ILibImpExp.ImportFile(string valPathFile, string valSeparator) {
+            StreamReader srLines = new StreamReader(valPathFile, Encoding.Default);
+            XElement element = new XElement("GpData", StreamReaderSequence.Lines(srLines).Select(line => new {
+                line = line,
+                items = LibString.Split(line, valSeparator)
+            }).Select(data => new XElement("GpResult",
+                new XElement("Codigo", data.items[0]),
+                new XElement("Nombre", data.items[1]),
+                new XElement("CodigoPaisDIMM", data.items[2]),
+                new XElement("FechaInicio", data.items[3])
+                , new XElement("FechaFin", data.items[3])
+                )));
+            return element.CreateReader();
+        }
+        /// <summary>
+        /// No validation is done here: every record is appended and the method returns true.
+        /// </summary>
+        bool ILibImpExp.VerifyIntegrityOfRecord(XmlReader valRecord, XmlDocument refXmlDocResult, StringBuilder refErrorMessage) {
+            bool result = false;
+            XElement element = DistributeLine(valRecord);
+            XmlDocument doc = new XmlDocument();
+            doc.Load(element.CreateReader());
+            if (doc.DocumentElement.ChildNodes[0] != null) {
+                refXmlDocResult.DocumentElement.AppendChild(refXmlDocResult.ImportNode(doc.DocumentElement.ChildNodes[0], true));
+            }
+            result = true;
+            return result;
+        }
+        /// <summary>
+        /// The element order here, with CodigoPaisDIMM before Nombre, differs from the order used
+        /// in ImportFile. Fields are read by name, so either order gives the same values.
+        /// </summary>
+        private XElement DistributeLine(XmlReader valRecord) {
+            try {
+                LibXmlDataParse parse = new LibXmlDataParse(valRecord);
+                XElement result = new XElement("GpData",
+                new XElement("GpResult",
+                    new XElement("Codigo", parse.GetString(0, "Codigo", "")),
+                     new XElement("CodigoPaisDIMM", parse.GetString(0, "CodigoPaisDIMM", "")),
+                    new XElement("Nombre", parse.GetString(0, "Nombre", "")),
+                    new XElement("FechaInicio", parse.GetString(0, "FechaInicio", "")),
+                    new XElement("FechaFin", parse.GetString(0, "FechaFin", ""))
+                    ));
+
+                return result;
+            } catch (XmlException ex) {
+                throw new CyretraException("Error distribuyendo la línea del archivo.", eExceptionManagementType.Controlada, ex);
+            } catch {
+                throw;
+            }
+        }
+    }
+}

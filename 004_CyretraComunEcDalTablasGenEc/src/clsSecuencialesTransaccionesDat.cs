@@ -1,0 +1,252 @@
+using System;
+using System.Collections.Generic;
+using System.Data.SqlClient;
+using System.Linq;
+using System.Security.Permissions;
+using System.Text;
+using System.Xml;
+using System.Xml.Linq;
+using Cyretra.ComunEc.Ccl.TablasGenEc;
+using LibCyretra.Aos.Base;
+using LibCyretra.Aos.Catching;
+using LibCyretra.Aos.Dal;
+
+namespace Cyretra.ComunEc.Dal.TablasGenEc {
+    public class clsSecuencialesTransaccionesDat : LibData, ILibDataDetailComponent<IList<SecuencialesTransacciones>, IList<SecuencialesTransacciones>>, ILibDataImport {
+        #region Variables
+        SecuencialesTransacciones _CurrentRecord = null;
+        #endregion //Variables
+        #region Propiedades
+
+        SecuencialesTransacciones CurrentRecord {
+            get {
+                return _CurrentRecord;
+            }
+            set {
+                _CurrentRecord = value;
+            }
+        }
+        #endregion //Propiedades
+        #region Constructores
+        public clsSecuencialesTransaccionesDat():base() {
+            // Stored procedure names and the table name in KeyExists are resolved against this
+            // schema.
+            base.DbSchema = "ComunEc";
+        } //clsSecuencialesTransaccionesDat
+        #endregion //Constructores
+        #region Metodos Generados
+
+        /// <summary>
+        /// The action argument does not change which parameters are sent; every insert sends both
+        /// consecutives and the code.
+        /// </summary>
+        private StringBuilder ParametrosActualizacion(SecuencialesTransacciones valRecord, eAccionSR valAction) {
+            StringBuilder Parametros = new StringBuilder();
+            LibGpParams param = new LibGpParams();
+            param.AddReturn();
+            param.AddInInteger("ConsecutivoTipoComprobante", valRecord.ConsecutivoTipoComprobante);
+            param.AddInInteger("ConsecutivoDeTransacciones", valRecord.ConsecutivoDeTransacciones);
+            // The transaction code is sent with a declared length of 2.
+            param.AddInString("CodigoTransacciones", valRecord.CodigoTransacciones, 2);
+            Parametros = param.Get();
+            return Parametros;
+        }//ParametrosActualizacion
+
+        /// <summary>
+        /// Detail operations are identified by the master's consecutive alone.
+        /// </summary>
+        private StringBuilder ParametrosActualizacionDetail(TipoDeComprobanteFiscal valRecord, eAccionSR eAccionSR) {
+            StringBuilder Parametros = new StringBuilder();
+            LibGpParams param = new LibGpParams();
+            param.AddReturn();
+            param.AddInInteger("ConsecutivoTipoComprobante", valRecord.ConsecutivoTipoComprobante);
+            Parametros = param.Get();
+            return Parametros;
+        }//ParametrosActualizacionDetail
+        
+        /// <summary>
+        /// valIncludeTimestamp does not affect the parameters produced.
+        /// </summary>
+        private StringBuilder ParametrosClave(SecuencialesTransacciones valRecord, bool valIncludeTimestamp, bool valAddReturnParameter) {
+            StringBuilder Parametros = new StringBuilder();
+            LibGpParams param = new LibGpParams();
+            if (valAddReturnParameter) {
+                param.AddReturn();
+            }
+            param.AddInInteger("ConsecutivoTipoComprobante", valRecord.ConsecutivoTipoComprobante);
+            param.AddInInteger("ConsecutivoDeTransacciones", valRecord.ConsecutivoDeTransacciones);
+            Parametros = param.Get();
+            return Parametros;
+        }//ParametrosClave
+
+        /// <summary>
+        /// No return parameter is added here, unlike the update parameter builders.
+        /// </summary>
+        private StringBuilder ParametrosDetail(TipoDeComprobanteFiscal valMaster) {
+            StringBuilder Parametros = new StringBuilder();
+            LibGpParams param = new LibGpParams();
+            param.AddInInteger("ConsecutivoTipoComprobante", valMaster.ConsecutivoTipoComprobante);
+            Parametros = param.Get();
+            return Parametros;
+        }//ParametrosDetail
+
+        /// <summary>
+        /// Only stored procedure requests are supported; the name is qualified with this
+        /// component's schema before it is loaded.
+        /// </summary>
+        IList<SecuencialesTransacciones> ILibDataDetailComponent<IList<SecuencialesTransacciones>, IList<SecuencialesTransacciones>>.GetData(eProcessMessageType valType, string valProcessMessage, StringBuilder valParameters) {
+            List<SecuencialesTransacciones> rContext = new List<SecuencialesTransacciones>();
+            LibDatabase LibDB = new LibDatabase();
+            switch (valType) {
+                case eProcessMessageType.SpName:
+                    valProcessMessage = LibDB.ToSpName(base.DbSchema, valProcessMessage);
+                    rContext = LibDB.LoadFromSp<SecuencialesTransacciones>(valProcessMessage, valParameters, base.CmdTimeOut);
+                    break;
+                default:
+                    throw new NotSupportedException();
+            }
+            LibDB.Dispose();
+            return rContext;
+        }//GetData
+
+        [PrincipalPermission(SecurityAction.Demand, Role = "Secuenciales Transacciones.Insertar")]
+        LibResponse ILibDataDetailComponent<IList<SecuencialesTransacciones>, IList<SecuencialesTransacciones>>.Insert(IList<SecuencialesTransacciones> refRecord, XmlReader valExtended) {
+            LibResponse Response = new LibResponse();
+            string mMessageResult = "";
+            // Only the first element of the list is inserted; an empty list throws before any work
+            // is done.
+            CurrentRecord = refRecord[0] as SecuencialesTransacciones;
+            if (ExecuteProcessBeforeInsert()) {
+                if (this.Validate(eAccionSR.Insertar, out mMessageResult)) {
+                    LibDatabase LibDB = new LibDatabase();
+                    Response.Success = LibDB.ExecSpNonQueryNonTransaction(LibDB.ToSpName(base.DbSchema, "SecuencialesTransaccionesINS"), ParametrosActualizacion(CurrentRecord, eAccionSR.Insertar));
+                    LibDB.Dispose();
+                }
+                else {
+                    throw new CyretraValidationException(mMessageResult);
+                }
+            }
+            return Response;
+        }//Insert
+
+        public bool InsertChild(TipoDeComprobanteFiscal valRecord, LibTrn insTrn) {
+            bool Result = false;
+            // This runs inside the caller's transaction and is keyed only by the voucher type
+            // consecutive, so it acts on every sequence row of that voucher type.
+            Result = insTrn.ExecSpNonQuery(insTrn.ToSpName(base.DbSchema, "SecuencialesTransaccionesInsDet"), ParametrosActualizacionDetail(valRecord, eAccionSR.Insertar));
+            return Result;
+        }
+        protected override bool Validate(eAccionSR valAction, out string outErrorMessage) {
+            bool result = true;
+            ClearValidationInfo();
+            outErrorMessage = Information.ToString();
+            return result;
+        }
+        private bool KeyExists(int valConsecutivoTipoComprobante, int valConsecutivoDeTransacciones) {
+            bool mExists = false;
+            SecuencialesTransacciones LibFaultCodeActual = new SecuencialesTransacciones();
+            LibFaultCodeActual.ConsecutivoTipoComprobante = valConsecutivoTipoComprobante;
+            LibFaultCodeActual.ConsecutivoDeTransacciones = valConsecutivoDeTransacciones;
+            LibDatabase LibDB = new LibDatabase();
+            // The key parameters are built without a return parameter and carry both parts of the
+            // composite key.
+            mExists = LibDB.ExistsRecord(DbSchema + ".SecuencialesTransacciones", "ConsecutivoTipoComprobante", ParametrosClave(LibFaultCodeActual, false, false));
+            LibDB.Dispose();
+            return mExists;
+        }//KeyExists
+
+        public bool GetDetailAndAppendToMaster(ref List<TipoDeComprobanteFiscal> refMaster) {
+            bool mResult = false;
+            foreach (TipoDeComprobanteFiscal actual in refMaster) {
+            }
+            mResult = true;
+            return mResult;
+        } //GetDetailAndAppendToMaster
+        #endregion Metodos Generados
+        #region Metodos Generados ILibDataImport
+
+        /// <summary>
+        /// Progress is reported once per record on valManager, and duplicate keys are collected in
+        /// the returned result rather than thrown.
+        /// </summary>
+        LibXmlResult ILibDataImport.Import(XmlReader refRecord, LibProgressManager valManager, bool valShowMessage) {
+
+            try {
+                string mMessageStatus = "";
+                int i = 0;
+                LibXmlResult result = new LibXmlResult();
+                result.AddTitle("Importación Datos para el DIMM");
+                // Every existing row is removed before the XML is even parsed, so rows for voucher
+                // types absent from the file are lost, and a malformed file still leaves the table
+                // empty.
+                sEliminaDatosSiExisten();
+                List<SecuencialesTransacciones> mListEntity = ParseToListEntity(refRecord, eAccionSR.Insertar);
+                LibDatabase db = new LibDatabase();
+                int mTotalRegistros = mListEntity.Count();
+                foreach (SecuencialesTransacciones actual in mListEntity) {
+                    try {
+                        // The status text is built before the counter is incremented, so it is
+                        // zero-based: with 3 records the first message reads "Insertando 0 de 3".
+                        mMessageStatus = string.Format("Insertando {0:n0} de {1:n0}", i, mTotalRegistros);
+                        db.ExecSpNonQueryNonTransaction(db.ToSpName(base.DbSchema, "SecuencialesTransaccionesINS"), ParametrosActualizacion(actual, eAccionSR.Insertar));
+                    } catch (SqlException ex) {
+                        // A primary key violation is recorded under the transaction code as "Ya
+                        // existe" and the loop moves on to the next record. Any other SQL error
+                        // ends the whole import. Because the table was just cleared, such
+                        // violations come from keys repeated inside the XML itself.
+                        if (LibExceptionMng.IsPrimaryKeyViolation(ex)) {
+                            result.AddDetailWithAttribute(actual.CodigoTransacciones, "Ya existe", eXmlResultType.ErrorForeign);
+                        } else {
+                            throw;
+                        }
+                    }
+                    // Cancellation is checked only after the current record has been inserted, so
+                    // that record stays in the table. Breaking here also skips the counter
+                    // increment and the progress report for it.
+                    if (valManager.CancellationPending) {
+                        break;
+                    }
+                    i++;
+                    // Only the report for the last record passes valShowMessage through; earlier
+                    // reports always pass false. With 3 records, reports 1 and 2 send false and
+                    // report 3 sends valShowMessage.
+                    valManager.ReportProgress(i, "Ejecutando por favor espere...", mMessageStatus, ((i >= mTotalRegistros) ? valShowMessage : false));
+                }
+                db.Dispose();
+                return result;
+            } catch (Exception) {
+                throw;
+            }
+        }
+        private List<SecuencialesTransacciones> ParseToListEntity(XmlReader valXmlEntityReader, eAccionSR valAction) {
+            List<SecuencialesTransacciones> rList = new List<SecuencialesTransacciones>();
+            SecuencialesTransacciones mRecord;
+            XDocument xDoc = XDocument.Load(valXmlEntityReader);
+            // Every GpResult element at any depth becomes a record. Each one must contain all
+            // three child elements, because Element returns null for a missing child and reading
+            // Value then throws.
+            IEnumerable<XElement> Elements = xDoc.Descendants("GpResult").Select(vRecord => vRecord);
+            foreach (XElement recordElement in Elements) {
+                mRecord = new SecuencialesTransacciones();
+                mRecord.ConsecutivoTipoComprobante = LibConvert.ToInt(recordElement.Element("ConsecutivoTipoComprobante").Value);
+                mRecord.ConsecutivoDeTransacciones = LibConvert.ToInt(recordElement.Element("ConsecutivoDeTransacciones").Value);
+                mRecord.CodigoTransacciones = recordElement.Element("CodigoTransacciones").Value;
+                rList.Add(mRecord);
+            }
+            return rList;
+        } 
+        private void sEliminaDatosSiExisten() {
+            try {
+                LibDatabase LibDB = new LibDatabase();
+                // This removes all rows for every voucher type, not just those in the file being
+                // imported.
+                string tqlQuery = "DELETE FROM COMUNEC.SecuencialesTransacciones";
+                LibDB.Execute(tqlQuery);
+            } catch (Exception) {
+                throw;
+            }
+        }//sEliminaDatosSiExisten
+        #endregion Metodos Generados ILibDataImport
+    } //End of class clsSecuencialesTransaccionesDat
+
+} //End of namespace Cyretra.ComunEc.Dal.TablasGenEc
