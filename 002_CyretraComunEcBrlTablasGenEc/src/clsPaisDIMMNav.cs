@@ -30,11 +30,11 @@ namespace Cyretra.ComunEc.Brl.TablasGenEc{
         }
         bool ILibPdn.GetDataForList(string valCallingModule, ref System.Xml.XmlDocument refXmlDocument, StringBuilder valXmlParamsExpression){
             ILibDataFKSearch temp = new clsPaisDIMMDat();;
-            return temp.ConnectFk(ref refXmlDocument,eProcessMessageType.SPNAME, StaticPaisDIMM.SpPrefixName + StaticPaisDIMM.SpSufixSCH, valXmlParamsExpression);
+            return temp.ConnectFk(ref refXmlDocument,eProcessMessageType.SpName, StaticPaisDIMM.SpPrefixName + StaticPaisDIMM.SpSufixSCH, valXmlParamsExpression);
         }
         XElement ILibPdn.GetFk(string valCallingModule, StringBuilder valParameters){
             ILibDataComponent<IList<Cyretra.ComunEc.Ccl.TablasGenEc.PaisDIMM>,IList<Cyretra.ComunEc.Ccl.TablasGenEc.PaisDIMM>> temp = new clsPaisDIMMDat();
-            return temp.QueryInfo(eProcessMessageType.SPNAME, StaticPaisDIMM.SpPrefixName + StaticPaisDIMM.SpSufixGetFk, valParameters);
+            return temp.QueryInfo(eProcessMessageType.SpName, StaticPaisDIMM.SpPrefixName + StaticPaisDIMM.SpSufixGetFk, valParameters);
         }
         /// <summary>
         /// Only StaticPaisDIMM.ModuleName is served; any other module name throws
@@ -104,7 +104,7 @@ namespace Cyretra.ComunEc.Brl.TablasGenEc{
             // query goes through.
             RegisterClient();
             // The name parameter is declared with a length of 80 characters.
-            XElement result = _Db.QueryInfo(eProcessMessageType.QueryCustom, StaticPaisDIMM.SpInfoBuscaPorNombre, new LibGpParams().ToXmlParamStr("Nombre", valNombre, 80));
+            XElement result = _Db.QueryInfo(eProcessMessageType.CustomQuery, StaticPaisDIMM.SpInfoBuscaPorNombre, new LibGpParams().ToXmlParamStr("Nombre", valNombre, 80));
 
             return result;
         }
@@ -113,7 +113,7 @@ namespace Cyretra.ComunEc.Brl.TablasGenEc{
         {
             RegisterClient();
             // The code parameter is declared with a length of 4 characters.
-            XElement result = _Db.QueryInfo(eProcessMessageType.QueryCustom, StaticPaisDIMM.SpInfoBuscaPorCodigo, new LibGpParams().ToXmlParamStr("Codigo", valCodigo, 4));
+            XElement result = _Db.QueryInfo(eProcessMessageType.CustomQuery, StaticPaisDIMM.SpInfoBuscaPorCodigo, new LibGpParams().ToXmlParamStr("Codigo", valCodigo, 4));
 
             return result;
         }

@@ -84,7 +84,7 @@ namespace Cyretra.ComunEc.Brl.TablasGenEc {
 
                 return result;
             } catch (XmlException ex) {
-                throw new CyretraException("Error distribuyendo la línea del archivo.", eExceptionManagementType.Controlada, ex);
+                throw new CyretraException("Error distribuyendo la línea del archivo.", eExceptionManagementType.Controlled, ex);
             } catch {
                 throw;
             }

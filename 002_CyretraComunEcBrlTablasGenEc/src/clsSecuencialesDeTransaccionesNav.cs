@@ -29,11 +29,11 @@ namespace Cyretra.ComunEc.Brl.TablasGenEc{
         }
         bool ILibPdn.GetDataForList(string valCallingModule, ref System.Xml.XmlDocument refXmlDocument, StringBuilder valXmlParamsExpression){
             ILibDataFKSearch temp = new clsSecuencialesDeTransaccionesDat();;
-            return temp.ConnectFk(ref refXmlDocument,eProcessMessageType.SPNAME, StaticSecuencialesDeTransacciones.SpPrefixName + StaticSecuencialesDeTransacciones.SpSufixSCH, valXmlParamsExpression);
+            return temp.ConnectFk(ref refXmlDocument,eProcessMessageType.SpName, StaticSecuencialesDeTransacciones.SpPrefixName + StaticSecuencialesDeTransacciones.SpSufixSCH, valXmlParamsExpression);
         }
         XElement ILibPdn.GetFk(string valCallingModule, StringBuilder valParameters){
             ILibDataComponent<IList<Cyretra.ComunEc.Ccl.TablasGenEc.SecuencialesDeTransacciones>,IList<Cyretra.ComunEc.Ccl.TablasGenEc.SecuencialesDeTransacciones>> temp = new clsSecuencialesDeTransaccionesDat();
-            return temp.QueryInfo(eProcessMessageType.SPNAME, StaticSecuencialesDeTransacciones.SpPrefixName + StaticSecuencialesDeTransacciones.SpSufixGetFk, valParameters);
+            return temp.QueryInfo(eProcessMessageType.SpName, StaticSecuencialesDeTransacciones.SpPrefixName + StaticSecuencialesDeTransacciones.SpSufixGetFk, valParameters);
         }
         /// <summary>
         /// Only StaticSecuencialesDeTransacciones.ModuleName is served; any other module name

@@ -93,7 +93,7 @@ namespace Cyretra.ComunEc.Brl.TablasGenEc {
             } catch (XmlException ex) {
                 // The message includes the values read before the error, to help identify the
                 // line.
-                throw new CyretraException("Error distribuyendo la línea del archivo.\n" + "(Codigo=" + vCodigo + " TipoDeSustento=" + vTipoDeSustento + " SustentaCreditoTributario=" + vSustentaCreditoTributario + ")", eExceptionManagementType.Controlada, ex);
+                throw new CyretraException("Error distribuyendo la línea del archivo.\n" + "(Codigo=" + vCodigo + " TipoDeSustento=" + vTipoDeSustento + " SustentaCreditoTributario=" + vSustentaCreditoTributario + ")", eExceptionManagementType.Controlled, ex);
             } catch {
                 throw;
             }

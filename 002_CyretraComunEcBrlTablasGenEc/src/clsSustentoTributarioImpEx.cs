@@ -91,7 +91,7 @@ namespace Cyretra.ComunEc.Brl.TablasGenEc {
             } catch (XmlException ex) {
                 // The message includes the values read before the error, to help identify the
                 // line.
-                throw new CyretraException("Error distribuyendo la línea del archivo.\n" + "(ConsecutivoTipoComprobante=" + vConsecutivoTipoComprobante + " ConsecutivoSustento=" + vConsecutivoSustento + " vCodigoSustento=" + vCodigoSustento + ")", eExceptionManagementType.Controlada, ex);
+                throw new CyretraException("Error distribuyendo la línea del archivo.\n" + "(ConsecutivoTipoComprobante=" + vConsecutivoTipoComprobante + " ConsecutivoSustento=" + vConsecutivoSustento + " vCodigoSustento=" + vCodigoSustento + ")", eExceptionManagementType.Controlled, ex);
             } catch {
                 throw;
             }

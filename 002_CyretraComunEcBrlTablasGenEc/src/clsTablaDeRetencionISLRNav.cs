@@ -35,12 +35,12 @@ namespace Cyretra.ComunEc.Brl.TablasGenEc
         bool ILibPdn.GetDataForList(string valCallingModule, ref System.Xml.XmlDocument refXmlDocument, StringBuilder valXmlParamsExpression)
         {
             ILibDataFKSearch temp = new clsTablaDeRetencionISLRDat(); ;
-            return temp.ConnectFk(ref refXmlDocument, eProcessMessageType.SPNAME, StaticTablaDeRetencionISLR.SpPrefixName + StaticTablaDeRetencionISLR.SpSufixSCH, valXmlParamsExpression);
+            return temp.ConnectFk(ref refXmlDocument, eProcessMessageType.SpName, StaticTablaDeRetencionISLR.SpPrefixName + StaticTablaDeRetencionISLR.SpSufixSCH, valXmlParamsExpression);
         }
         XElement ILibPdn.GetFk(string valCallingModule, StringBuilder valParameters)
         {
             ILibDataComponent<IList<Cyretra.ComunEc.Ccl.TablasGenEc.TablaDeRetencionISLR>, IList<Cyretra.ComunEc.Ccl.TablasGenEc.TablaDeRetencionISLR>> temp = new clsTablaDeRetencionISLRDat();
-            return temp.QueryInfo(eProcessMessageType.SPNAME, StaticTablaDeRetencionISLR.SpPrefixName + StaticTablaDeRetencionISLR.SpSufixGetFk, valParameters);
+            return temp.QueryInfo(eProcessMessageType.SpName, StaticTablaDeRetencionISLR.SpPrefixName + StaticTablaDeRetencionISLR.SpSufixGetFk, valParameters);
         }
         /// <summary>
         /// Only StaticTablaDeRetencionISLR.ModuleName is served; any other module name throws.

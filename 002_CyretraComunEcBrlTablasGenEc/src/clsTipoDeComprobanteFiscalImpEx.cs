@@ -114,7 +114,7 @@ namespace Cyretra.ComunEc.Brl.TablasGenEc {
             } catch (XmlException ex) {
                 // The message carries the fields read so far, which helps locate the failing line.
                 // Exceptions other than XmlException are rethrown unchanged.
-                throw new CyretraException("Error distribuyendo la línea del archivo.\n" + "(Codigo=" + vCodigo + " Descripcion=" + vDescripcion + " FechaDeVigencia=" + vFechaDeVigencia + ")", eExceptionManagementType.Controlada, ex);
+                throw new CyretraException("Error distribuyendo la línea del archivo.\n" + "(Codigo=" + vCodigo + " Descripcion=" + vDescripcion + " FechaDeVigencia=" + vFechaDeVigencia + ")", eExceptionManagementType.Controlled, ex);
             } catch {
                 throw;
             }

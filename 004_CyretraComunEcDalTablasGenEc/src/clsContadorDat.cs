@@ -67,6 +67,8 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
             if (valAddReturnParameter) {
                 myParams.AddReturn();
             }
+            myParams.AddInInteger("ConsecutivoCompania", valRecord.ConsecutivoCompania);
+            myParams.AddInInteger("ConsecutivoContador", valRecord.ConsecutivoContador);
             if (valIncludeTimestamp) {
                 myParams.AddInTimestamp("TimeStampAsInt", valRecord.fldTimeStamp);
             }
@@ -176,9 +178,9 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
                     // Only the message "ProximoConsecutivoContador" gives a result; any other
                     // QueryInfo message returns null instead of throwing.
                     if (valProcessMessage.Equals("ProximoConsecutivoContador")) {
-                        // The next number comes from ConsecutivoContador in ComunEc.Contador,
+                        // The next number comes from ConsecutivoContador in dbo.Contador,
                         // filtered by the parameters built in ParametrosProximoConsecutivo.
-                        vResult = LibXml.ValueToXElement(myData.NextLngConsecutive("ComunEc.Contador", "ConsecutivoContador", valParameters) , "ConsecutivoContador");
+                        vResult = LibXml.ValueToXElement(myData.NextLngConsecutive("dbo.Contador", "ConsecutivoContador", valParameters) , "ConsecutivoContador");
                     }
                     break;
                 case eProcessMessageType.SpName:
@@ -330,10 +332,17 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
         }//KeyExists
         bool KeyExists(int valConsecutivoCompania, Cyretra.ComunEc.Ccl.TablasGenEc.Contador valRecordBusqueda) {
             bool rResult = false;
-            // The company number is written into the caller's search record before the lookup.
-            valRecordBusqueda.ConsecutivoCompania = valConsecutivoCompania;
+            // The lookup is scoped to the company and filtered by the RUC or name being checked.
+            LibGpParams myParams = new LibGpParams();
+            myParams.AddInInteger("ConsecutivoCompania", valConsecutivoCompania);
+            if (!LibString.IsNullOrEmpty(valRecordBusqueda.NumeroRUC)) {
+                myParams.AddInString("NumeroRUC", valRecordBusqueda.NumeroRUC, 13);
+            }
+            if (!LibString.IsNullOrEmpty(valRecordBusqueda.Nombre)) {
+                myParams.AddInString("Nombre", valRecordBusqueda.Nombre, 40);
+            }
             LibDatabase myData = new LibDatabase();
-            rResult = myData.ExistsRecord("dbo.Contador", "ConsecutivoCompania", ParametrosClave(valRecordBusqueda, false,false));
+            rResult = myData.ExistsRecord("dbo.Contador", "ConsecutivoCompania", myParams.Get());
             myData.Dispose();
             return rResult;
         }//KeyExists

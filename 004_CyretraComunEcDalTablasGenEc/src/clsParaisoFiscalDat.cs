@@ -169,9 +169,9 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
                         LibDatabase myData = new LibDatabase();
                         vResult.Success = myData.ExecSpNonQueryNonTransaction(myData.ToSpName(DbSchema, "ParaisoFiscalINS"), ParametrosActualizacion(CurrentRecord, eAccionSR.Insert));
                         myData.Dispose();
+                    } else {
+                        throw new CyretraValidationException(vValidateMessage);
                     }
-                } else {
-                    throw new CyretraValidationException(vValidateMessage);
                 }
             }
             return vResult;

@@ -1,5 +1,5 @@
 using System.Text;
-using Cyretra.ComunEc.Ccl.TablasGen;
+using Cyretra.ComunEc.Ccl.TablasGenEc;
 using LibCyretra.Aos.Base.Dal;
 using LibCyretra.Aos.BaseDatos;
 using LibCyretra.Aos.BaseDatos.Definicion;

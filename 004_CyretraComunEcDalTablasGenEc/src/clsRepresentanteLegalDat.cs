@@ -60,6 +60,8 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
             if (valAddReturnParameter ) {
             	GpParams.AddReturn();
             }
+            GpParams.AddInInteger("ConsecutivoCompania", valRecord.ConsecutivoCompania);
+            GpParams.AddInInteger("Consecutivo", valRecord.Consecutivo);
             if (valIncludeTimestamp) {
                 GpParams.AddInTimestamp("TimeStampAsInt", valRecord.fldTimeStamp);
             }
@@ -173,7 +175,7 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
                     if (valProcessMessage.Equals("ProximoConsecutivo")) {
                     	// Returns the next value of the Consecutivo column, built from the given
                     	// parameters, wrapped in an element named "Consecutivo".
-                    	result = LibXml.ValueToXElement(myData.NextLngConsecutive("ComunEc.RepresentanteLegal", "Consecutivo", valParameters), "Consecutivo");
+                    	result = LibXml.ValueToXElement(myData.NextLngConsecutive("dbo.RepresentanteLegal", "Consecutivo", valParameters), "Consecutivo");
                     }
                     break;
                 case eProcessMessageType.SpName:
@@ -308,11 +310,17 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
         //--------------------------------------------------------------
         private bool KeyExists(int valConsecutivoCompania, RepresentanteLegal valRecordBusqueda) {
             bool result = false;
-            // The company number is copied into the search record so the lookup is scoped to that
-            // company.
-            valRecordBusqueda.ConsecutivoCompania = valConsecutivoCompania;            
+            // The lookup is scoped to the company and filtered by the number or name being checked.
+            LibGpParams GpParams = new LibGpParams();
+            GpParams.AddInInteger("ConsecutivoCompania", valConsecutivoCompania);
+            if (valRecordBusqueda.Consecutivo != 0) {
+                GpParams.AddInInteger("Consecutivo", valRecordBusqueda.Consecutivo);
+            }
+            if (!LibString.IsNullOrEmpty(valRecordBusqueda.Nombre)) {
+                GpParams.AddInString("Nombre", valRecordBusqueda.Nombre, 30);
+            }
             LibDatabase myData = new LibDatabase();
-            result = myData.ExistsRecord("dbo.RepresentanteLegal", "ConsecutivoCompania", this.ParametrosClave(valRecordBusqueda, false, false));
+            result = myData.ExistsRecord("dbo.RepresentanteLegal", "ConsecutivoCompania", GpParams.Get());
             myData.Dispose();
             return result;
         }//KeyExists

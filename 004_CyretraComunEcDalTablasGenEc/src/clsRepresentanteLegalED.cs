@@ -2,7 +2,7 @@ using System.Text;
 using LibCyretra.Aos.Base;
 using LibCyretra.Aos.Dal;
 using Cyretra.Adme.Ccl;
-using Cyretra.ComunEc.Ccl.TablasGen;
+using Cyretra.ComunEc.Ccl.TablasGenEc;
 namespace Cyretra.ComunEc.Dal.TablasGenEc {
     public class clsRepresentanteLegalED : LibED{  
         public clsRepresentanteLegalED(){

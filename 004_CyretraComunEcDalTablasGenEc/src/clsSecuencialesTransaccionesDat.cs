@@ -60,6 +60,8 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
             LibGpParams param = new LibGpParams();
             param.AddReturn();
             param.AddInInteger("ConsecutivoTipoComprobante", valRecord.ConsecutivoTipoComprobante);
+            param.AddInXml("XmlDataDetail", new XElement("GpData", new XElement("GpResult", new XElement("GpDataSecuencialesTransacciones",
+                from vDetail in valRecord.DetailSecuencialesTransacciones select new XElement("GpDetailSecuencialesTransacciones", new XElement("ConsecutivoDeTransacciones", vDetail.ConsecutivoDeTransacciones), new XElement("CodigoTransacciones", vDetail.CodigoTransacciones))))));
             Parametros = param.Get();
             return Parametros;
         }//ParametrosActualizacionDetail
@@ -158,6 +160,9 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
         public bool GetDetailAndAppendToMaster(ref List<TipoDeComprobanteFiscal> refMaster) {
             bool mResult = false;
             foreach (TipoDeComprobanteFiscal actual in refMaster) {
+                LibDatabase LibDB = new LibDatabase();
+                actual.DetailSecuencialesTransacciones = new System.Collections.ObjectModel.ObservableCollection<SecuencialesTransacciones>(LibDB.LoadFromSp<SecuencialesTransacciones>(LibDB.ToSpName(DbSchema, "SecuencialesTransaccionesSelDet"), ParametrosDetail(actual), CmdTimeOut));
+                LibDB.Dispose();
             }
             mResult = true;
             return mResult;

@@ -3,7 +3,7 @@ using LibCyretra.Aos.Base.Dal;
 using LibCyretra.Aos.Catching;
 using LibCyretra.Aos.Dal;
 using LibCyretra.Aos.DefGen;
-using Cyretra.ComunEc.Ccl.TablasGen;
+using Cyretra.ComunEc.Ccl.TablasGenEc;
 
 
 namespace Cyretra.ComunEc.Dal.TablasGenEc{

@@ -57,6 +57,8 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
             var pDetGp = new LibGpParams();
             pDetGp.AddReturn();
             pDetGp.AddInInteger("ConsecutivoTipoComprobante", valRecord.ConsecutivoTipoComprobante);
+            pDetGp.AddInXml("XmlDataDetail", new XElement("GpData", new XElement("GpResult", new XElement("GpDataSustentoTributario",
+                from vDetail in valRecord.DetailSustentoTributario select new XElement("GpDetailSustentoTributario", new XElement("ConsecutivoSustento", vDetail.ConsecutivoSustento), new XElement("CodigoSustento", vDetail.CodigoSustento))))));
             result = pDetGp.Get();
             return result;
         }
@@ -176,6 +178,7 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
             foreach (var pMaster in refMaster) {
                 LibDatabase dbLib = new LibDatabase();
                 vlist = dbLib.LoadFromSp<SustentoTributario>("ComunEc.Gp_SustentoTributarioSelDet", ParametrosDetail(pMaster), CmdTimeOut);
+                pMaster.DetailSustentoTributario = new System.Collections.ObjectModel.ObservableCollection<SustentoTributario>(vlist);
                 dbLib.Dispose();
             }
             result = true;

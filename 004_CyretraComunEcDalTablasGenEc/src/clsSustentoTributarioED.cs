@@ -1,7 +1,7 @@
 using LibCyretra.Aos.Base.Dal;
 using System.Text;
 using System.Data.SqlClient;
-using Cyretra.ComunEc.Ccl.TablasGen;
+using Cyretra.ComunEc.Ccl.TablasGenEc;
 using LibCyretra.Aos.Base;
 using LibCyretra.Aos.Catching;
 using LibCyretra.Aos.Dal;

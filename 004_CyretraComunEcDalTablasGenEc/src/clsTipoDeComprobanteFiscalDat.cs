@@ -121,6 +121,8 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
                     // QueryInfo passes the name unchanged.
                     valProcessMessage = tDb.ToSpName(DbSchema, valProcessMessage);
                     resultList = tDb.LoadFromSp<TipoDeComprobanteFiscal>(valProcessMessage, valParameters, CmdTimeOut);
+                    new clsSustentoTributarioDat().GetDetailAndAppendToMaster(ref resultList);
+                    new clsSecuencialesTransaccionesDat().GetDetailAndAppendToMaster(ref resultList);
                     break;
             }
             tDb.Dispose();
@@ -142,6 +144,9 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
                     CurrentRecord.ConsecutivoTipoComprobante = tDb.NextLngConsecutive("ComunEc.TipoDeComprobanteFiscal", "ConsecutivoTipoComprobante", "");
                     result.Success = tDb.ExecSpNonQueryNonTransaction(tDb.ToSpName(DbSchema, "TipoDeComprobanteFiscalINS"), ParametrosActualizacion(CurrentRecord, eAccionSR.Insert));
                     tDb.Dispose();
+                    LibTrn vTrn = new LibTrn();
+                    result.Success = new clsSustentoTributarioDat().InsertChild(CurrentRecord, vTrn) && new clsSecuencialesTransaccionesDat().InsertChild(CurrentRecord, vTrn) && result.Success;
+                    vTrn.Dispose();
                 } else {
                     throw new CyretraValidationException(tMsg);
                 }

@@ -1,0 +1,25 @@
+using System;
+
+namespace Cyretra.ComunEc.Ccl.TablasGenEc {
+    /// <summary>
+    /// Describes one field of a table: its name (XML element and column name) and its 0-based
+    /// column in a delimited import file.
+    /// </summary>
+    public sealed class StaticPropertyInfo {
+        readonly string _Name;
+        readonly int _OrdinalPosition;
+
+        public StaticPropertyInfo(string name, int ordinalPosition) {
+            _Name = name;
+            _OrdinalPosition = ordinalPosition;
+        }
+
+        public string Name {
+            get { return _Name; }
+        }
+
+        public int OrdinalPosition {
+            get { return _OrdinalPosition; }
+        }
+    }
+}

@@ -1,0 +1,61 @@
+// Stand-in for the maker's framework (LibCyretra.Aos): only the members this tree calls.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Security.Principal;
+
+namespace LibCyretra.Aos.Base {
+    /// <summary>Progress of a long process; a caller may ask it to stop.</summary>
+    public class LibProgressManager {
+        public bool CancellationPending { get; set; }
+
+        public string LastMessage { get; private set; }
+
+        public event EventHandler ProgressChanged;
+
+        public void ReportProgress(int valProgress, string valTitle, string valMessage, bool valShowFinalMessage) {
+            LastMessage = valMessage;
+            if (ProgressChanged != null) {
+                ProgressChanged(this, EventArgs.Empty);
+            }
+        }
+    }
+
+    /// <summary>The identity the host puts on the thread principal: its Login names the operator.</summary>
+    [Serializable]
+    public class CustomIdentity : IIdentity {
+        public CustomIdentity(string valLogin) {
+            Login = valLogin;
+        }
+
+        public string Login { get; private set; }
+
+        public string Name {
+            get { return Login; }
+        }
+
+        public string AuthenticationType {
+            get { return "Cyretra"; }
+        }
+
+        public bool IsAuthenticated {
+            get { return !LibString.IsNullOrEmpty(Login, true); }
+        }
+    }
+
+    public static class StreamReaderSequence {
+        /// <summary>The lines of the reader, read as they are asked for.</summary>
+        public static IEnumerable<string> Lines(this StreamReader valReader) {
+            string vLine;
+            while ((vLine = valReader.ReadLine()) != null) {
+                yield return vLine;
+            }
+        }
+    }
+
+    public static class LibImportData {
+        public static DateTime ToDate(string valValue) {
+            return LibConvert.ToDate(valValue);
+        }
+    }
+}

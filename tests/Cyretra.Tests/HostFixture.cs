@@ -1,0 +1,28 @@
+using System.Security.Principal;
+using System.Text;
+using System.Threading;
+using LibCyretra.Aos.Base;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Cyretra.Tests {
+    /// <summary>Puts on the thread what the host puts there: its principal, whose identity gives the operator's login.</summary>
+    public abstract class HostTest {
+        protected HostTest() {
+            Thread.CurrentPrincipal = new GenericPrincipal(new CustomIdentity("PRUEBAS"), new string[0]);
+        }
+
+        protected static StringBuilder Params(params object[] valNamesAndValues) {
+            LibGpParams vParams = new LibGpParams();
+            for (int i = 0; i < valNamesAndValues.Length; i += 2) {
+                if (valNamesAndValues[i + 1] is int) {
+                    vParams.AddInInteger((string)valNamesAndValues[i], (int)valNamesAndValues[i + 1]);
+                } else {
+                    vParams.AddInString((string)valNamesAndValues[i], (string)valNamesAndValues[i + 1], 250);
+                }
+            }
+            return vParams.Get();
+        }
+    }
+}
