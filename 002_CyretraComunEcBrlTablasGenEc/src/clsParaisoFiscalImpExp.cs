@@ -48,7 +48,7 @@ namespace Cyretra.ComunEc.Brl.TablasGenEc {
                 new XElement("Nombre", data.items[1]),
                 new XElement("CodigoPaisDIMM", data.items[2]),
                 new XElement("FechaInicio", data.items[3])
-                , new XElement("FechaFin", data.items[3])
+                , new XElement("FechaFin", data.items[4])
                 )));
             return element.CreateReader();
         }

@@ -51,7 +51,7 @@ namespace Cyretra.ComunEc.Brl.TablasGenEc {
         /// </summary>
         XElement ILibPdn.GetFk(string valCallingModule, StringBuilder valParameters){
             ILibDataComponent<IList<ParaisoFiscal>, IList<ParaisoFiscal>> conParaisoFiscal = new clsParaisoFiscalDat();
-            return conParaisoFiscal.QueryInfo(eProcessMessageType.SpName, "ComunEc.Gp_ParaisoFiscalGetFk", valParameters);
+            return conParaisoFiscal.QueryInfo(eProcessMessageType.SpNativeQueryST, "ComunEc.Gp_ParaisoFiscalGetFk", valParameters);
         }
 
         protected override bool RetrieveListInfo(string valModule, ref XmlDocument refXmlDocument, StringBuilder valXmlParamsExpression) {

@@ -65,12 +65,14 @@ namespace Cyretra.ComunEc.Brl.TablasGenEc
         public bool ValidateAll(XmlReader valRecord, eAccionSR eAccionSR, StringBuilder refErrorMessage)
         {
             bool result = true;
+            ClearValidationInfo();
             LibXmlDataParse global = new LibXmlDataParse(valRecord);
             result = IsValidCodigo(eAccionSR, global.GetString(0, StaticTablaDeRetencionISLR.CodigoProperty.Name, string.Empty), refErrorMessage);
-            // A missing date falls back to today. The date checks pass false, so earlier
-            // validation info is not cleared between them.
+            // A missing date falls back to today. The date checks pass false, so the first one's
+            // message is kept when the second one fails; both reach refErrorMessage.
             result = IsValidFechaDeInicio(eAccionSR, global.GetDateTime(0, StaticTablaDeRetencionISLR.FechaDeInicioProperty.Name, LibDate.Today()), false) ? result : false;
             result = IsValidFechaDeFinalizacion(eAccionSR, global.GetDateTime(0, StaticTablaDeRetencionISLR.FechaDeFinalizacionProperty.Name, LibDate.Today()), false) ? result : false;
+            refErrorMessage.Append(Information.ToString());
             return result;
         }
 
@@ -109,7 +111,7 @@ namespace Cyretra.ComunEc.Brl.TablasGenEc
             }
 
             // Rejects a date past the limit LibDefGen allows for entering data; the message goes
-            // to the validation info, not to refErrorMessage.
+            // to the validation info, which ValidateAll copies to refErrorMessage.
             if (LibDefGen.DateIsGreaterThanDateLimitForEnterData(valFechaDeInicio, false, valAction))
             {
                 BuildValidationInfo(LibDefGen.MessageDateRestrictionDemoProgram());

@@ -223,7 +223,7 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
             string infoValidacionLinea = "";
             foreach(ParaisoFiscal vRecTmp in refRecords){
                 this.CurrentRecord = vRecTmp;
-                result = result && this.Validate(valAction, out infoValidacionLinea);
+                result = this.Validate(valAction, out infoValidacionLinea) && result;
                 if (!LibString.IsNullOrEmpty(infoValidacionLinea, true) ) {
                     refErrorMessage.AppendLine(infoValidacionLinea);
                 }

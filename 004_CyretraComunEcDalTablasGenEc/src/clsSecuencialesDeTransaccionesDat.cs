@@ -356,11 +356,11 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
             // Every GpResult element at any depth becomes one record. If the document has none,
             // the list is empty and the table is left empty.
             IEnumerable<XElement> vRow = from vRecordX in doc.Descendants("GpResult") select vRecordX;
-            int vCount =  0;
+            int vCount =  1;
             foreach (XElement vAuxRecord in vRow) {
                 vRecord = new SecuencialesDeTransacciones();
-                // Consecutivo is numbered by row order starting at 0, so the first imported row
-                // gets 0, the second 1, and so on. Any Consecutivo carried in the XML is not read.
+                // Consecutivo is numbered by row order starting at 1, so the first imported row
+                // gets 1, the second 2, and so on. Any Consecutivo carried in the XML is not read.
                 vRecord.Consecutivo = vCount++;
                 // Element(...) returns null for a missing child, so reading Value on a row without
                 // Codigo, CodigoTipoTransaccion or CodigoDeIdentificacion throws and stops the

@@ -96,7 +96,7 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
                 // Each table that can hold a reference adds one line to the message, so more
                 // checks can be added the same way.
                 if (vDb.ExistsValue("ComunEc.SustentoTributario", "ConsecutivoSustento", vDb.InsSql.ToSqlValue(vRecord.Consecutivo), true)) {
-                    vMessage.AppendLine("Sustento del Comprobante");
+                    vMessage.AppendLine("Sustento Tributario");
                 }
                 if (vMessage.Length == 0) {
                     vRes.Success = true;
@@ -223,7 +223,7 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
             foreach(SustentoDelComprobante vRecord in refRecords) 
             {
                 CurrentRecord = vRecord;
-                vResult = vResult && Validate(valAction, out vMessages);
+                vResult = Validate(valAction, out vMessages) && vResult;
                 if (!LibString.IsNullOrEmpty(vMessages, true)) {
                     refErrorMessage.AppendLine(vMessages);
                 }
@@ -361,12 +361,12 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
             SustentoDelComprobante vEntity;
             XDocument xInc = XDocument.Load(valXmlEntityReader);
             var vQueryRecordList = from vRecord in xInc.Descendants("GpResult") select vRecord;
-            long vConsecutivo = 0;
+            long vConsecutivo = 1;
             foreach (XElement vRecord in vQueryRecordList)
             {
                 vEntity = new SustentoDelComprobante();
-                // Keys are assigned here in sequence starting at 0, and any key in the file is
-                // ignored. For example, three entries get 0, 1 and 2.
+                // Keys are assigned here in sequence starting at 1, and any key in the file is
+                // ignored. For example, three entries get 1, 2 and 3.
                 vEntity.Consecutivo = (int)vConsecutivo++;
                 vEntity.Codigo = vRecord.Element("Codigo").Value;
                 vEntity.TipoDeSustento = vRecord.Element("TipoDeSustento").Value;

@@ -201,7 +201,7 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
                 // Short-circuit evaluation means that once one record fails, Validate is no longer
                 // called for the rest, and the message of the failing record is the last one
                 // appended.
-                vResult = vResult && Validate(valAction, out vErrorMessage);
+                vResult = Validate(valAction, out vErrorMessage) && vResult;
                 if (!vErrorMessage.IsNullOrEmpty(true)) {
                     refErrorMessage.AppendLine(vErrorMessage);
                 }

@@ -194,7 +194,7 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
                 // Short-circuiting would skip Validate after the first failure, but its message is
                 // read below; tMsg keeps the last value when Validate is not called, so that
                 // message may be appended again.
-                vResult = vResult && Validate(valAction, out tMsg);
+                vResult = Validate(valAction, out tMsg) && vResult;
                 if (!tMsg.IsNullOrEmpty(true)) {
                     refErrorMessage.AppendLine(tMsg);
                 }
@@ -242,7 +242,7 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
             // missing.
             valCodigo = LibString.Trim(valCodigo);
             if (valCodigo.IsNullOrEmpty(true)) {
-                BuildValidationInfo(MsgRequiredField("Tipo De Comprobante Fiscal"));
+                BuildValidationInfo(MsgRequiredField("Código"));
                 result = false;
             }
             return result;
@@ -327,11 +327,11 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
             TipoDeComprobanteFiscal ResultRecord;
             XDocument xdoc = XDocument.Load(valXmlEntityReader);
             IEnumerable<XElement> vRecords = xdoc.Descendants("GpResult").Select(vRecord => vRecord);
-            int vConsecutivoTipoComprobante = 0;
+            int vConsecutivoTipoComprobante = 1;
             foreach (XElement vRecord in vRecords) {
                 ResultRecord = new TipoDeComprobanteFiscal();
-                // Imported records are numbered from zero upward in file order, so the first
-                // GpResult element gets consecutive 0, the second 1, and so on; the stored value
+                // Imported records are numbered from one upward in file order, so the first
+                // GpResult element gets consecutive 1, the second 2, and so on; the stored value
                 // is not read from the file.
                 ResultRecord.ConsecutivoTipoComprobante = vConsecutivoTipoComprobante++;
                 // Each GpResult element must carry Codigo, Descripcion, DescripcionComprobante and

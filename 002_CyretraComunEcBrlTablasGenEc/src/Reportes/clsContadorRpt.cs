@@ -24,7 +24,7 @@ namespace Cyretra.ComunEc.Brl.TablasGenEc.Reportes {
 
         private Dictionary<string, string> ContadorInfo() {
             return new Dictionary<string, string>() {
-                {"SpSearchName", "ComunEc.Gp_ContadorSCH"},
+                {"SpSearchName", "dbo.Gp_ContadorSCH"},
                 {"ConfigKeyForDbService", string.Empty}
             };
         }

@@ -25,7 +25,7 @@ namespace Cyretra.ComunEc.Brl.TablasGenEc.Reportes {
 
         private Dictionary<string, string> RepresentanteLegalInfo() {
             return new Dictionary<string, string>() {
-                {"SpSearchName", "ComunEc.Gp_RepresentanteLegalSCH"},
+                {"SpSearchName", "dbo.Gp_RepresentanteLegalSCH"},
                 {"ConfigKeyForDbService", string.Empty}
             };
         }
