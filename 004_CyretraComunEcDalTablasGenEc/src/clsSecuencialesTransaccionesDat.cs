@@ -53,7 +53,8 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
         }//ParametrosActualizacion
 
         /// <summary>
-        /// Detail operations are identified by the master's consecutive alone.
+        /// Detail operations are identified by the master's consecutive alone; XmlDataDetail
+        /// carries the master's detail rows.
         /// </summary>
         private StringBuilder ParametrosActualizacionDetail(TipoDeComprobanteFiscal valRecord, eAccionSR eAccionSR) {
             StringBuilder Parametros = new StringBuilder();

@@ -135,7 +135,7 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
         } //Insert
         /// <summary>
         /// This runs inside the caller's LibTrn, so committing or rolling back is left to the
-        /// caller. Only the master's key is passed.
+        /// caller. The master's key and its detail rows (XmlDataDetail) are passed.
         /// </summary>
         public bool InsertChild(TipoDeComprobanteFiscal valRecord, LibTrn insTrn){
             bool result = false;
