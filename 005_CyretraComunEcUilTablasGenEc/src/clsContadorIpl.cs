@@ -148,7 +148,7 @@ namespace Cyretra.ComunEc.Uil.TablasGenEc{
         private int GenerarProximoConsecutivoContador() {
 			RegistraCliente();
 			string strResult = "";
-			XElement data = (XElement)_Reglas.QueryInfo(eProcessMessageType.QueryProximoConsecutivo, "ProximoConsecutivoContador"
+			XElement data = (XElement)_Reglas.QueryInfo(eProcessMessageType.QueryInfo, "ProximoConsecutivoContador"
                 , this.Mfc.GetIntAsParam("Compania"));
 			strResult = LibXml.GetPropertyString(data, "ConsecutivoContador");
 			return LibConvert.ToInt(strResult);

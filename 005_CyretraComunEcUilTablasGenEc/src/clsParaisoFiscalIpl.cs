@@ -182,7 +182,7 @@ namespace Cyretra.ComunEc.Uil.TablasGenEc
             myGpParams.AddInString("Codigo", valCodigo, 3);
             myGpParams.AddInString("CodigoPaisDIMM", valCodigoPaisDIMM, 3);
             
-            ListParaisoFiscal = _Reglas.GetData(eProcessMessageType.SpName, "ParaisoFiscalGET", myGpParams.Get());
+            ListParaisoFiscal = _Reglas.GetData(eProcessMessageType.SpNativeQueryST, "ParaisoFiscalGET", myGpParams.Get());
         }
 
         #endregion //Metodos Generados

@@ -70,7 +70,7 @@ namespace Cyretra.ComunEc.Uil.TablasGenEc {
 			// The record is read again by its key because it may have changed or been deleted
 			// since the search; a null or empty result raises an alert instead of opening the
 			// form.
-			IList<ParaisoFiscal> ListParaisoFiscalPorPK = _Reglas.GetData(eProcessMessageType.SpName, "ParaisoFiscalGET", GetPkParams(valXmlRow));
+			IList<ParaisoFiscal> ListParaisoFiscalPorPK = _Reglas.GetData(eProcessMessageType.SpNativeQueryST, "ParaisoFiscalGET", GetPkParams(valXmlRow));
 			if(ListParaisoFiscalPorPK == null || ListParaisoFiscalPorPK.Count <= 0) {
 				throw new CyretraAlertException("El conjunto de registros seleccionados por usted en la búsqueda original ha sido modificado en la base de datos.\r\nPor favor, salga de la lista y vuelva a ejecutar la consulta para que se hagan visibles los cambios de los otros usuarios.");
 			}

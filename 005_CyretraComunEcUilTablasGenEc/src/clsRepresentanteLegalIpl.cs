@@ -185,7 +185,7 @@ namespace Cyretra.ComunEc.Uil.TablasGenEc
             String strConsecutivo;
             // The company number goes as the only parameter, and the answer is read back from the
             // "Consecutivo" property of the returned XML.
-            System.Xml.Linq.XElement xmlResult = _Reglas.QueryInfo(eProcessMessageType.QueryCustom, "ProximoConsecutivo", Mfc.GetIntAsParam("Compania"));
+            System.Xml.Linq.XElement xmlResult = _Reglas.QueryInfo(eProcessMessageType.Count, "ProximoConsecutivo", Mfc.GetIntAsParam("Compania"));
 			strConsecutivo = LibXml.GetPropertyString(xmlResult, "Consecutivo");
             return LibConvert.ToInt(strConsecutivo);
         }

@@ -65,8 +65,8 @@ namespace Cyretra.ComunEc.Uil.TablasGenEc {
             clsRepresentanteLegalIpl _frmDestilada; 
             frmRepresentanteLegalInput _frmInput;
 
-            // Only Editar is handled; every other action returns without doing anything.
-            if (valAction == eAccionSR.Editar) {
+            // Every action but Custom opens the record, as in the sibling lists.
+            if (valAction != eAccionSR.Custom) {
                 RegistraCliente();
                 // Re-reads the record by its key instead of trusting the search row, so the form
                 // starts from current data.

@@ -10,7 +10,7 @@ using LibCyretra.Aos.Base.Report;
 using Cyretra.ComunEc.Brl.TablasGenEc;
 using LibCyretra.Aos.UI.Wpf;
 using Cyretra.ComunEc.Uil.TablasGenEc.Sch;
-using Cyretra.ComunEc.Uil.TablasGenEc.Rpt;
+using Cyretra.ComunEc.Brl.TablasGenEc.Reportes;
 
 namespace Cyretra.ComunEc.Uil.TablasGenEc {
 /// <summary>

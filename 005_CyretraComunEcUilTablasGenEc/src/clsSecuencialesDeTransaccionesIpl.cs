@@ -13,7 +13,7 @@ using LibCyretra.Aos.Base.Report;
 using System.Security.Permissions;
 using Cyretra.ComunEc.Ccl.TablasGenEc;
 using Cyretra.ComunEc.Brl.TablasGenEc;
-using Cyretra.ComunEc.Uil.TablasGenEc.Rpt;
+using Cyretra.ComunEc.Brl.TablasGenEc.Reportes;
 namespace Cyretra.ComunEc.Uil.TablasGenEc {
 /// <summary>
 /// View-side wrapper for transaction sequence numbers. It validates records, then passes them as
@@ -174,7 +174,8 @@ public IList<SecuencialesDeTransacciones> ListSecuencialesDeTransacciones {
 
         int result=0;
         RegistraCliente();
-        XElement theXMLOutput = _Reglas.QueryInfo(eProcessMessageType.SPProcess, "ProximoConsecutivo", null);
+        XElement theXMLOutput = _Reglas.QueryInfo(eProcessMessageType.Consecutive, "ProximoConsecutivo", null);
+        result = LibConvert.ToInt(LibXml.GetPropertyString(theXMLOutput, "Consecutivo"));
 
         return result;
      } //GenerarProximoConsecutivo

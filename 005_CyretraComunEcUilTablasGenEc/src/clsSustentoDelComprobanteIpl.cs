@@ -150,7 +150,8 @@ namespace Cyretra.ComunEc.Uil.TablasGenEc {
         private int GenerarProximoConsecutivo() {
             int result = 0;
             RegistraCliente();
-            XElement data = (XElement)_Reglas.QueryInfo(eProcessMessageType.QueryProximoConsecutivo, "ProximoConsecutivo", (StringBuilder)null);
+            XElement data = (XElement)_Reglas.QueryInfo(eProcessMessageType.Message, "ProximoConsecutivo", (StringBuilder)null);
+            result = LibConvert.ToInt(LibXml.GetPropertyString(data, "Consecutivo"));
             return result;
         }
         #endregion ActionsMethods

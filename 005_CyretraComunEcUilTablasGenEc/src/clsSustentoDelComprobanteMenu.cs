@@ -9,7 +9,7 @@ using LibCyretra.Aos.Base.Report;
 using Cyretra.ComunEc.Brl.TablasGenEc;
 using LibCyretra.Aos.UI.Wpf;
 using Cyretra.ComunEc.Uil.TablasGenEc.Sch;
-using Cyretra.ComunEc.Uil.TablasGenEc.Rpt;
+using Cyretra.ComunEc.Brl.TablasGenEc.Reportes;
 
 namespace Cyretra.ComunEc.Uil.TablasGenEc {
 /// <summary>
@@ -42,7 +42,7 @@ public class clsSustentoDelComprobanteMenu:ILibMenu {
               String fullPath = System.IO.Path.Combine(LibCyretra.Aos.Base.LibWorkPaths.PathOfCommonTablesForCountry(""), "SustentoComprobante" + ".txt");        
               // The first flag is true only for Importar, the later one true only for
               // ImportarDatosIniciales, so the two are never both true.
-              LibFrmImportExport importInterface = new LibFrmImportExport(valAction == eAccionSR.Importar, fullPath, "SustentoComprobante", "SustentoComprobante", new Cyretra.ComunEc.Brl.TablasGenEc.clsSustentoDelComprobanteImpEx() , valAction != eAccionSR.Importar, LibEExportDelimiterType.ToDelimiter(eExportDelimiterType.Pipe));
+              LibFrmImportExport importInterface = new LibFrmImportExport(valAction == eAccionSR.Importar, fullPath, "SustentoComprobante", "SustentoComprobante", new Cyretra.ComunEc.Brl.TablasGenEc.clsSustentoDelComprobanteImpEx() , valAction != eAccionSR.Importar, LibEExportDelimiterType.ToDelimiter(eExportDelimiterType.TabDelimited));
               importInterface.StartInstallProcess();
     }/*nif*/else {
        LibFrmSearch frmSearch = new LibFrmSearch("SustentoDelComprobante",new Sch.GSSustentoDelComprobanteSch());

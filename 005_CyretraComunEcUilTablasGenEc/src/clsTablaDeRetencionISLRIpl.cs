@@ -181,7 +181,7 @@ public IList<TablaDeRetencionISLR> ListTablaDeRetencionISLR {
      private string GenerarProximoConsecutivo()
      {
         RegistraCliente();
-        XElement theXMLOutput = _Reglas.QueryInfo(eProcessMessageType.SPProcess, "ProximoConsecutivo", null);
+        XElement theXMLOutput = _Reglas.QueryInfo(eProcessMessageType.QueryInfo, "ProximoConsecutivo", null);
 
         string result;
         result= LibXml.GetPropertyString(theXMLOutput, "Consecutivo");

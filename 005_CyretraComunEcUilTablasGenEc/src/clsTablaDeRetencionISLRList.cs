@@ -10,7 +10,7 @@ using LibCyretra.Aos.Catching;
 using LibCyretra.Aos.UI.Wpf;
 using Cyretra.ComunEc.Brl.TablasGenEc.Reportes;
 using Cyretra.ComunEc.Uil.TablasGenEc.Sch;
-using Cyretra.ComunEc.Ccl.TablasGenEc.Reportes;
+using Cyretra.ComunEc.Brl.TablasGenEc.Reportes;
 
 namespace Cyretra.ComunEc.Uil.TablasGenEc {
     /// <summary>

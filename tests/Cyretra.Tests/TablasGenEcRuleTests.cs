@@ -16,6 +16,7 @@ using LibCyretra.Aos.Base.Report;
 using LibCyretra.Aos.Catching;
 using LibCyretra.Aos.Dal;
 using LibCyretra.Aos.Dal.Contracts;
+using LibCyretra.Aos.UI.Wpf;
 using Xunit;
 
 namespace Cyretra.Tests {

@@ -7,7 +7,7 @@ using LibCyretra.Aos.Base;
 
 namespace Cyretra.ComunEc.Brl.TablasGenEc.Reportes {
     /// <summary>
-    /// Report metadata for the ISLR withholding table, listed as "Retención ISLR".
+    /// Report metadata for the ISLR withholding table, listed under the module name of its list.
     /// </summary>
     public  class clsTablaDeRetencionISLRRpt : ILibReportInfo {
 
@@ -19,7 +19,7 @@ namespace Cyretra.ComunEc.Brl.TablasGenEc.Reportes {
         public clsTablaDeRetencionISLRRpt() {
             _PropertiesForReportList = new Dictionary<string, Dictionary<string, string>>();
             // The accented key has to match the name the report list asks for.
-            _PropertiesForReportList.Add("Retención ISLR", TablaDeRetencionISLRInfo());
+            _PropertiesForReportList.Add(StaticTablaDeRetencionISLR.ModuleName, TablaDeRetencionISLRInfo());
         }
 
         private Dictionary<string, string> TablaDeRetencionISLRInfo() {

@@ -1,6 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
-using Cyretra.ComunEc.Ccl.TablasGen;
+using Cyretra.ComunEc.Ccl.TablasGenEc;
 using LibCyretra.Aos.Base;
 using LibCyretra.Aos.Brl;
 using LibCyretra.Aos.Catching;

@@ -22,7 +22,7 @@ namespace Cyretra.ComunEc.Uil.TablasGenEc.ViewModel {
     /// Browse view for the withholding table. Rows come only from the bundled file, and the ribbon
     /// loses its insert, modify and delete buttons.
     /// </summary>
-    [LibMefInstallValuesMetadata(typeof(PaisDIMMMngViewModel))]
+    [LibMefInstallValuesMetadata(typeof(TablaDeRetencionISLRMngViewModel))]
     public class TablaDeRetencionISLRMngViewModel : LibMngViewModel<TablaDeRetencionISLRViewModel, TablaDeRetencionISLR>, ILibMefInstallValues {
 
         #region Constructores

@@ -2,7 +2,7 @@
 using System.Windows;
 using System.Windows.Controls;
 using LibCyretra.Aos.Uil;
-using Cyretra.ComunEc.Ccl.TablasGen;
+using Cyretra.ComunEc.Ccl.TablasGenEc;
 using System.Windows.Markup;
 using LibCyretra.Aos.UI.Mvvm.Command;
 using LibCyretra.Aos.UI.Mvvm.Messaging;

@@ -22,7 +22,7 @@ namespace LibCyretra.Aos.Base {
             return valEnumValue.ToString(CultureInfo.InvariantCulture);
         }
 
-        public static bool SNToBool(string valValue) {
+        public static bool SNToBool(this string valValue) {
             string vValue = LibString.Trim(valValue).ToUpperInvariant();
             return vValue == "S" || vValue == "TRUE" || vValue == "1";
         }

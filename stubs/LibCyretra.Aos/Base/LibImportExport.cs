@@ -1,6 +1,8 @@
 // Stand-in for the maker's framework (LibCyretra.Aos): only the members this tree calls.
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Text;
 using System.Xml;
 using System.Xml.Linq;
@@ -17,6 +19,11 @@ namespace LibCyretra.Aos.Base {
             }
         }
     }
+
+}
+
+namespace LibCyretra.Aos.UI.Wpf {
+    using LibCyretra.Aos.Base;
 
     /// <summary>
     /// Runs an import class (ILibImpExp) on a delimited file: reads it into records, checks each one,
@@ -40,6 +47,37 @@ namespace LibCyretra.Aos.Base {
             }
             _LastErrors = vErrors.ToString();
             return valImpExp.AddRecord(new XmlNodeReader(vAccepted), valManager, valShowMessage);
+        }
+
+        /// <summary>
+        /// Writes the rows of the module's table (named as the module, or Tabla + module) to the file,
+        /// each value in the column that the import class reads it from.
+        /// </summary>
+        public static int ExportFile(string valPathFile, string valModuleName, ILibImpExp valImpExp, string valSeparator) {
+            string[] vColumns = ColumnsOf(valImpExp, valSeparator);
+            List<Dictionary<string, object>> vRows = LibCyretra.Aos.Dal.MemDatabase.RowsOfModule(valModuleName);
+            File.WriteAllLines(valPathFile, vRows.Select(r => string.Join(valSeparator, vColumns.Select(c => {
+                object vValue;
+                return c != null && r.TryGetValue(c, out vValue) ? LibXml.ToText(vValue) : "";
+            }))), Encoding.Default);
+            return vRows.Count;
+        }
+
+        /// <summary>The field that the import class takes from each column, found by importing one line of numbered marks.</summary>
+        static string[] ColumnsOf(ILibImpExp valImpExp, string valSeparator) {
+            const int vMaxColumns = 30;
+            string vProbe = Path.GetTempFileName();
+            try {
+                File.WriteAllText(vProbe, string.Join(valSeparator, Enumerable.Range(0, vMaxColumns).Select(i => "#" + i)), Encoding.Default);
+                XElement vRecord = XElement.Load(valImpExp.ImportFile(vProbe, valSeparator)).Elements().First();
+                string[] vResult = new string[vMaxColumns];
+                foreach (XElement vField in vRecord.Elements().Where(e => e.Value.StartsWith("#"))) {
+                    vResult[LibConvert.ToInt(vField.Value.Substring(1))] = vField.Name.LocalName;
+                }
+                return vResult.Take(Array.FindLastIndex(vResult, c => c != null) + 1).ToArray();
+            } finally {
+                File.Delete(vProbe);
+            }
         }
 
         /// <summary>Installs a table's data from its file; false when the file is not there.</summary>

@@ -11,6 +11,10 @@ namespace LibCyretra.Aos.Base {
             return valText.Substring(valStart, Math.Min(valLength, valText.Length - valStart));
         }
 
+        public static int Len(string valText) {
+            return valText == null ? 0 : valText.Length;
+        }
+
         public static string Trim(string valText) {
             return valText == null ? "" : valText.Trim();
         }

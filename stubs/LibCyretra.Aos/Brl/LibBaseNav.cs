@@ -4,13 +4,14 @@ using System.Text;
 using System.Xml;
 using System.Xml.Linq;
 using LibCyretra.Aos.Base;
+using LibCyretra.Aos.Uil;
 
 namespace LibCyretra.Aos.Brl {
     /// <summary>
     /// Business class of a table: hands each action to the data component that the subclass gives,
     /// and each list request to the subclass's module switch.
     /// </summary>
-    public abstract class LibBaseNav<T1, T2> : LibMRO, ILibBusinessComponentWithSearch<T1, T2> {
+    public abstract class LibBaseNav<T1, T2> : LibMRO, ILibBusinessComponentWithSearch<T1, T2>, ILibDbSearchModule {
         protected ILibDataComponentWithSearch<T1, T2> _Db;
 
         protected abstract ILibDataComponentWithSearch<T1, T2> GetDataInstance();

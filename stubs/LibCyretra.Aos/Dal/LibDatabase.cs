@@ -78,14 +78,14 @@ namespace LibCyretra.Aos.Dal {
             return valParams == null ? null : valParams.ToString();
         }
 
-        internal static XmlDocument ToXml(List<Dictionary<string, object>> valRows) {
+        public static XmlDocument ToXml(List<Dictionary<string, object>> valRows) {
             XElement vData = new XElement(LibXml.MainName, valRows.Select(r => new XElement(LibXml.RecordName,
                 r.Select(c => new XElement(c.Key, LibXml.ToText(c.Value))))));
             return LibXml.ToXmlDocument(vData);
         }
 
         /// <summary>Each column goes to the writable property of the same name; the others are left out.</summary>
-        internal static T ToEntity<T>(Dictionary<string, object> valRow) where T : new() {
+        public static T ToEntity<T>(Dictionary<string, object> valRow) where T : new() {
             T vResult = new T();
             foreach (KeyValuePair<string, object> vColumn in valRow) {
                 PropertyInfo vProperty = typeof(T).GetProperty(vColumn.Key, BindingFlags.Public | BindingFlags.Instance | BindingFlags.IgnoreCase);

@@ -386,6 +386,15 @@ namespace LibCyretra.Aos.Dal {
         #endregion
 
         #region Direct table access
+        /// <summary>The rows of the table that a module names: the table of that name, or Tabla + name, in any schema.</summary>
+        public static List<Dictionary<string, object>> RowsOfModule(string valModuleName) {
+            lock (_Lock) {
+                string vTable = _Tables.Keys.FirstOrDefault(t => t.EndsWith("." + valModuleName, StringComparison.OrdinalIgnoreCase))
+                    ?? _Tables.Keys.FirstOrDefault(t => t.EndsWith(".Tabla" + valModuleName, StringComparison.OrdinalIgnoreCase));
+                return vTable == null ? new List<Dictionary<string, object>>() : Copy(_Tables[vTable].Rows);
+            }
+        }
+
         public static bool ExistsRecord(string valTable, string valParams) {
             List<MemParam> vFilter = ColumnParams(ParseParams(valParams));
             lock (_Lock) {

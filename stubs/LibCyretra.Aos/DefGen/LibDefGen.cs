@@ -20,8 +20,41 @@ namespace LibCyretra.Aos.DefGen {
             return ProgramIsDemo && valDate.Date > DateLimitForEnterData();
         }
 
+        static readonly LibProgramInfo _ProgramInfo = new LibProgramInfo();
+
+        /// <summary>The program the shell runs; the shell sets its country and initials.</summary>
+        public static LibProgramInfo ProgramInfo {
+            get { return _ProgramInfo; }
+        }
+
+        /// <summary>Advanced mode (maintenance of the bundled tables) is a setting of the shell; off unless it is set.</summary>
+        public static bool ProgramIsInAdvancedWay { get; set; }
+
+        public static string TooltipMessageDateRestrictionDemoProgram(string valFieldName) {
+            return valFieldName + ": " + MessageDateRestrictionDemoProgram();
+        }
+
         public static string MessageDateRestrictionDemoProgram() {
             return "Esta es una versión de demostración: no se pueden ingresar fechas posteriores al " + LibConvert.ToStr(DateLimitForEnterData()) + ".";
+        }
+    }
+
+    public class LibProgramInfo {
+        public LibProgramInfo() {
+            Country = "Ecuador";
+            ProgramInitials = "CYRETRA";
+        }
+
+        public string Country { get; set; }
+
+        public string ProgramInitials { get; set; }
+
+        public bool IsCountryVenezuela() {
+            return string.Equals(Country, "Venezuela", StringComparison.OrdinalIgnoreCase);
+        }
+
+        public bool IsCountryPeru() {
+            return string.Equals(Country, "Peru", StringComparison.OrdinalIgnoreCase) || string.Equals(Country, "Perú", StringComparison.OrdinalIgnoreCase);
         }
     }
 

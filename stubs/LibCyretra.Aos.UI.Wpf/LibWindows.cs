@@ -1,0 +1,379 @@
+// Stand-in for the maker's WPF windows (LibCyretra.Aos.UI.Wpf): plain WPF windows that do the
+// work their callers hand them (store a record, search and choose rows, import and export a file).
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.ComponentModel;
+using System.ComponentModel.Composition;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Controls.Primitives;
+using System.Xml;
+using System.Xml.Linq;
+using LibCyretra.Aos.Base;
+using LibCyretra.Aos.Catching;
+using LibCyretra.Aos.UI.Mvvm.Ribbon;
+using LibCyretra.Aos.UI.WpfControls;
+using LibCyretra.Aos.Uil;
+
+namespace LibCyretra.Aos.UI.Wpf {
+    /// <summary>
+    /// Base of the input windows. InitializeEvents wires the window's own buttons: btnStore stores
+    /// the record (StoreRecord), btnExit closes; Loaded calls OnLoaded and Closing ResyncListOnClosing.
+    /// </summary>
+    public class LibFrmInputBase : Window {
+        protected LibFrmInputBase() : this("", eAccionSR.Consultar, "") {
+        }
+
+        protected LibFrmInputBase(string initRecordUserName, eAccionSR initAction, string initExtendedAction) {
+            Title = initRecordUserName;
+            Action = initAction;
+            ExtendedAction = initExtendedAction ?? "";
+        }
+
+        public eAccionSR Action { get; set; }
+
+        public string ExtendedAction { get; private set; }
+
+        protected void InitializeEvents() {
+            ButtonBase vStore = FindName("btnStore") as ButtonBase;
+            ButtonBase vExit = FindName("btnExit") as ButtonBase;
+            if (vStore != null) {
+                vStore.Click += (s, e) => Run(() => StoreRecord(true));
+            }
+            if (vExit != null) {
+                vExit.Click += (s, e) => Close();
+            }
+            Loaded += (s, e) => OnLoaded();
+            Closing += (s, e) => ResyncListOnClosing();
+            if (Action == eAccionSR.Consultar || Action == eAccionSR.Eliminar) {
+                DisableAllFields();
+            }
+        }
+
+        void Run(Action valAction) {
+            try {
+                valAction();
+            } catch (CyretraException vException) {
+                LibExceptionDisplay.Show(vException, this, Title);
+            }
+        }
+
+        protected virtual void OnLoaded() {
+        }
+
+        protected virtual void ResyncListOnClosing() {
+        }
+
+        protected virtual void ClearAllControls() {
+        }
+
+        protected virtual void DisableAllFields() {
+        }
+
+        protected virtual void SetCancelValidations(bool valValue) {
+        }
+
+        protected virtual bool StoreRecord(bool valStoreAndExit) {
+            return false;
+        }
+    }
+
+    public static class LibApiAwp {
+        static IEnumerable<Control> InputControls(IEnumerable valChildren) {
+            foreach (object vChild in valChildren) {
+                if (vChild is TextBox || vChild is ComboBox || vChild is DatePicker || vChild is CheckBox) {
+                    yield return (Control)vChild;
+                } else if (vChild is DependencyObject) {
+                    foreach (Control vControl in InputControls(LogicalTreeHelper.GetChildren((DependencyObject)vChild))) {
+                        yield return vControl;
+                    }
+                }
+            }
+        }
+
+        public static void ClearInputControls(this UIElementCollection valControls) {
+            foreach (Control vControl in InputControls(valControls)) {
+                if (vControl is TextBox) ((TextBox)vControl).Text = "";
+                else if (vControl is ComboBox) ((ComboBox)vControl).SelectedIndex = -1;
+                else if (vControl is DatePicker) ((DatePicker)vControl).SelectedDate = null;
+                else if (vControl is CheckBox) ((CheckBox)vControl).IsChecked = false;
+            }
+        }
+
+        public static void DisableInputControls(this UIElementCollection valControls) {
+            foreach (Control vControl in InputControls(valControls)) {
+                vControl.IsEnabled = false;
+            }
+        }
+
+        /// <summary>Disables the controls when the action is one of the ones given.</summary>
+        public static void DisableAllFieldsIfActionIn(this UIElementCollection valControls, int valAction, params int[] valActions) {
+            if (valActions.Contains(valAction)) {
+                DisableInputControls(valControls);
+            }
+        }
+
+        public static void EnableControl(this Control valControl, bool valEnabled) {
+            valControl.IsEnabled = valEnabled;
+        }
+
+        public static Window GetWindow(object valSender) {
+            return valSender is DependencyObject ? Window.GetWindow((DependencyObject)valSender) : null;
+        }
+
+        public static void SetOwnerToWindow(Window valForm, object valOwner) {
+            Window vOwner = valOwner as Window ?? GetWindow(valOwner);
+            if (vOwner != null && vOwner != valForm) {
+                valForm.Owner = vOwner;
+            }
+        }
+    }
+
+    public static class LibNotifier {
+        public static void ValidationError(Window valOwner, string valMessage, string valTitle) {
+            Show(valOwner, valMessage, valTitle, MessageBoxButton.OK, MessageBoxImage.Warning);
+        }
+
+        public static bool Confirm(Window valOwner, string valMessage, string valTitle) {
+            return Show(valOwner, valMessage, valTitle, MessageBoxButton.YesNo, MessageBoxImage.Question) == MessageBoxResult.Yes;
+        }
+
+        public static void Warning(Window valOwner, string valMessage) {
+            Show(valOwner, valMessage, "", MessageBoxButton.OK, MessageBoxImage.Exclamation);
+        }
+
+        static MessageBoxResult Show(Window valOwner, string valMessage, string valTitle, MessageBoxButton valButtons, MessageBoxImage valImage) {
+            return valOwner == null ? MessageBox.Show(valMessage, valTitle, valButtons, valImage) : MessageBox.Show(valOwner, valMessage, valTitle, valButtons, valImage);
+        }
+    }
+
+    public static class LibExceptionDisplay {
+        public static void Show(Exception valException) {
+            MessageBox.Show(valException.Message, "Error", MessageBoxButton.OK, MessageBoxImage.Error);
+        }
+
+        public static void Show(CyretraException valException, string valTitle) {
+            Show(valException, null, valTitle);
+        }
+
+        public static void Show(CyretraException valException, Window valOwner, string valTitle) {
+            LibNotifier.ValidationError(valOwner, valException.Message, valTitle);
+        }
+    }
+
+    /// <summary>
+    /// The import and export window: imports the file with the import class, or exports the rows of
+    /// the module's table to the file in the same columns the import class reads.
+    /// </summary>
+    public class LibFrmImportExport {
+        readonly bool _IsImport;
+        readonly string _Path;
+        readonly string _Title;
+        readonly string _ModuleName;
+        readonly ILibImpExp _ImpExp;
+        readonly string _Delimiter;
+
+        public LibFrmImportExport(bool valIsImport, string valPath, string valTitle, string valModuleName, ILibImpExp valImpExp, bool valIsExport, string valDelimiter) {
+            _IsImport = valIsImport && !valIsExport;
+            _Path = valPath;
+            _Title = valTitle;
+            _ModuleName = valModuleName;
+            _ImpExp = valImpExp;
+            _Delimiter = valDelimiter;
+        }
+
+        public void StartInstallProcess() {
+            try {
+                if (_IsImport) {
+                    LibXmlResult vResult = LibImportExport.ImportFile(_Path, _ImpExp, _Delimiter, new LibProgressManager(), true);
+                    LibNotifier.Warning(null, vResult.ToString() + LibImportExport.LastErrors);
+                } else {
+                    LibImportExport.ExportFile(_Path, _ModuleName, _ImpExp, _Delimiter);
+                    LibNotifier.Warning(null, "Exportación de " + _Title + " terminada.");
+                }
+            } catch (CyretraException vException) {
+                LibExceptionDisplay.Show(vException, _Title);
+            }
+        }
+    }
+}
+
+namespace LibCyretra.Aos.Uil {
+    /// <summary>
+    /// The search window: its panel gives the criteria, its Entity loads the rows of DbQuery with the
+    /// panel's and the fixed criteria, and a chosen row goes to Entity.DoAction with CurrentAction.
+    /// </summary>
+    public class LibFrmSearch : Window {
+        readonly UserControl _SearchPanel;
+        readonly DataGrid _Grid = new DataGrid { IsReadOnly = true, AutoGenerateColumns = true };
+
+        public LibFrmSearch(string valTitle, UserControl valSearchPanel) {
+            Title = valTitle;
+            _SearchPanel = valSearchPanel;
+            FixedCriteria = new List<LibSearchDefaultValues>();
+            Button vSearch = new Button { Content = "_Buscar" };
+            Button vChoose = new Button { Content = "_Escoger" };
+            vSearch.Click += (s, e) => ResyncList();
+            vChoose.Click += (s, e) => Choose();
+            _Grid.MouseDoubleClick += (s, e) => Choose();
+            DockPanel vButtons = new DockPanel();
+            vButtons.Children.Add(vSearch);
+            vButtons.Children.Add(vChoose);
+            DockPanel vRoot = new DockPanel();
+            DockPanel.SetDock(_SearchPanel, Dock.Top);
+            DockPanel.SetDock(vButtons, Dock.Top);
+            vRoot.Children.Add(_SearchPanel);
+            vRoot.Children.Add(vButtons);
+            vRoot.Children.Add(_Grid);
+            Content = vRoot;
+        }
+
+        public string DbQuery { get; set; }
+        public bool LeaveOpenOnSelect { get; set; }
+        public ILibDbSearch Entity { get; set; }
+        public eAccionSR CurrentAction { get; set; }
+        public List<LibSearchDefaultValues> FixedCriteria { get; set; }
+
+        public void ResyncList() {
+            XmlDocument vRows = null;
+            Entity.GetData(DbQuery, ref vRows, LibSearchDefaultValues.ToSearchParams(FixedCriteria.Concat(GSSearchFields.Criteria(_SearchPanel)), null));
+            _Grid.ItemsSource = LibRowView.From(vRows);
+        }
+
+        void Choose() {
+            LibRowView vRow = _Grid.SelectedItem as LibRowView;
+            if (vRow != null) {
+                Entity.DoAction(this, CurrentAction, "", vRow.ToDocument());
+                if (!LeaveOpenOnSelect) {
+                    Close();
+                }
+            }
+        }
+    }
+
+    /// <summary>A row of a search result, shown in a grid and handed on as GpData/GpResult.</summary>
+    public class LibRowView {
+        readonly XElement _Row;
+
+        LibRowView(XElement valRow) {
+            _Row = valRow;
+        }
+
+        public static List<LibRowView> From(XmlDocument valRows) {
+            XElement vRoot = LibXml.ToXElement(valRows);
+            return vRoot == null ? new List<LibRowView>() : vRoot.Elements(LibXml.RecordName).Select(r => new LibRowView(r)).ToList();
+        }
+
+        public XmlDocument ToDocument() {
+            return LibXml.ToXmlDocument(new XElement(LibXml.MainName, _Row));
+        }
+
+        public string Fila {
+            get { return string.Join("  |  ", _Row.Elements().Where(e => e.Name != "ColControl").Select(e => e.Value)); }
+        }
+    }
+
+    /// <summary>Picks a record in a search window and gives its row.</summary>
+    public static class LibFkRetrieval {
+        public static bool ChooseRecord(Window valOwner, UserControl valSearchPanel, ref XmlDocument refXmlDocument, List<LibSearchDefaultValues> valSearchCriteria,
+                List<LibSearchDefaultValues> valFixedCriteria, string valTitle, ILibDbSearch valModule) {
+            LibFkPicker vPicker = new LibFkPicker(valTitle, valSearchPanel, valModule, valTitle, (valSearchCriteria ?? new List<LibSearchDefaultValues>()).Concat(valFixedCriteria ?? new List<LibSearchDefaultValues>()).ToList());
+            if (valOwner != null) {
+                vPicker.Owner = valOwner;
+            }
+            if (vPicker.ShowDialog() == true) {
+                refXmlDocument = vPicker.Chosen;
+                return true;
+            }
+            return false;
+        }
+    }
+
+    /// <summary>Picks a record of a business component's module, showing the columns of TFkViewModel.</summary>
+    public static class LibFKRetrievalHelper {
+        public static bool ChooseRecord<TFkViewModel>(string valTitle, ref XmlDocument refXmlDocument, List<LibSearchDefaultValues> valSearchCriteria,
+                List<LibSearchDefaultValues> valFixedCriteria, ILibDbSearchModule valModule) {
+            return LibFkRetrieval.ChooseRecord(null, new UserControl(), ref refXmlDocument, valSearchCriteria, valFixedCriteria, valTitle, new LibModuleSearch(valModule));
+        }
+    }
+
+    class LibModuleSearch : ILibDbSearch {
+        readonly ILibDbSearchModule _Module;
+
+        public LibModuleSearch(ILibDbSearchModule valModule) {
+            _Module = valModule;
+        }
+
+        public void DoAction(object refCallingForm, eAccionSR valAction, string valExtendedAction, XmlDocument valXmlRow) {
+        }
+
+        public bool GetData(string valQuery, ref XmlDocument refResulset, StringBuilder valXmlParamsExpression) {
+            return _Module.GetDataFromModule(valQuery, ref refResulset, valXmlParamsExpression);
+        }
+
+        public Base.Report.ILibReportInfo GetDataRetrievesInstance() {
+            return null;
+        }
+    }
+
+    class LibFkPicker : Window {
+        readonly DataGrid _Grid = new DataGrid { IsReadOnly = true };
+
+        public LibFkPicker(string valTitle, UserControl valSearchPanel, ILibDbSearch valModule, string valQuery, List<LibSearchDefaultValues> valCriteria) {
+            Title = valTitle;
+            XmlDocument vRows = null;
+            valModule.GetData(valQuery, ref vRows, LibSearchDefaultValues.ToSearchParams(valCriteria.Concat(GSSearchFields.Criteria(valSearchPanel)), null));
+            _Grid.ItemsSource = LibRowView.From(vRows);
+            _Grid.MouseDoubleClick += (s, e) => {
+                LibRowView vRow = _Grid.SelectedItem as LibRowView;
+                if (vRow != null) {
+                    Chosen = vRow.ToDocument();
+                    DialogResult = true;
+                }
+            };
+            Content = _Grid;
+        }
+
+        public XmlDocument Chosen { get; private set; }
+    }
+
+    /// <summary>The window of an MVVM list module.</summary>
+    public class LibSearchView : Window {
+        public LibSearchView(LibCyretra.Aos.UI.Mvvm.LibMngViewModelBase valViewModel) {
+            DataContext = valViewModel;
+            Content = new GSSearchView { DataContext = valViewModel };
+        }
+    }
+}
+
+namespace LibCyretra.Aos.UI.Contracts {
+    /// <summary>A screen module that the shell finds through MEF and shows in its window.</summary>
+    public interface ILibMefUilComponent {
+        string Name { get; }
+        Uri Image { get; }
+        ObservableCollection<LibRibbonTabData> RibbonTabData { get; }
+        ContentControl View { get; }
+        bool IsInitialized { get; }
+        LibXmlMemInfo AppMemoryInfo { get; set; }
+        LibXmlMFC Mfc { get; set; }
+        void InitializeIfNecessary();
+        void Reload();
+    }
+
+    [MetadataAttribute]
+    [AttributeUsage(AttributeTargets.Class, AllowMultiple = false)]
+    public class LibMefUilComponentMetadataAttribute : ExportAttribute {
+        public LibMefUilComponentMetadataAttribute(Type valComponentType, string valGroup) : base(typeof(ILibMefUilComponent)) {
+            ComponentType = valComponentType;
+            Group = valGroup;
+        }
+
+        public Type ComponentType { get; private set; }
+        public string Group { get; private set; }
+    }
+}

@@ -1,0 +1,181 @@
+// Stand-in for the maker's WPF controls (LibCyretra.Aos.UI.WpfControls): plain WPF controls with
+// the members this tree sets and reads. Visual parts stay plain.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Globalization;
+using System.Linq;
+using System.Windows;
+using System.Windows.Controls;
+using LibCyretra.Aos.Base;
+
+namespace LibCyretra.Aos.UI.WpfControls {
+    /// <summary>A text box that raises Validating when it loses the focus; Cancel keeps the focus in it.</summary>
+    public class GSTextBoxWpf : TextBox {
+        public event CancelEventHandler Validating;
+
+        protected override void OnLostFocus(RoutedEventArgs e) {
+            base.OnLostFocus(e);
+            if (Validating != null) {
+                CancelEventArgs vArgs = new CancelEventArgs();
+                Validating(this, vArgs);
+                if (vArgs.Cancel) {
+                    Dispatcher.BeginInvoke(new Action(() => Focus()));
+                }
+            }
+        }
+    }
+
+    public class GSTextAreaWpf : GSTextBoxWpf {
+        public GSTextAreaWpf() {
+            AcceptsReturn = true;
+            TextWrapping = TextWrapping.Wrap;
+        }
+    }
+
+    /// <summary>A box for a number; Value reads and writes the text as a decimal.</summary>
+    public class GSNumericBoxWpf : GSTextBoxWpf {
+        public decimal Value {
+            get { return LibConvert.ToDec(Text); }
+            set { Text = value.ToString(CultureInfo.InvariantCulture); }
+        }
+    }
+
+    public class DatePickerCancelEventArgs : CancelEventArgs {
+    }
+
+    /// <summary>A date picker; Date and the bindable DateWpf are the selected date.</summary>
+    public class GSDatePickerWpf : DatePicker {
+        public static readonly DependencyProperty DateWpfProperty = DependencyProperty.Register("DateWpf", typeof(DateTime), typeof(GSDatePickerWpf),
+            new FrameworkPropertyMetadata(DateTime.Today, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault, (d, e) => ((GSDatePickerWpf)d).SelectedDate = (DateTime)e.NewValue));
+
+        public GSDatePickerWpf() {
+            SelectedDateChanged += (s, e) => {
+                if (SelectedDate.HasValue && DateWpf != SelectedDate.Value) {
+                    DateWpf = SelectedDate.Value;
+                }
+            };
+        }
+
+        public DateTime DateWpf {
+            get { return (DateTime)GetValue(DateWpfProperty); }
+            set { SetValue(DateWpfProperty, value); }
+        }
+
+        public DateTime Date {
+            get { return SelectedDate ?? LibDate.EmptyDate(); }
+            set { SelectedDate = value; }
+        }
+
+        public event EventHandler<DatePickerCancelEventArgs> Validating;
+
+        protected override void OnLostFocus(RoutedEventArgs e) {
+            base.OnLostFocus(e);
+            if (Validating != null) {
+                Validating(this, new DatePickerCancelEventArgs());
+            }
+        }
+    }
+
+    /// <summary>An item of a combo box: the text shown and the value kept.</summary>
+    public class LibGSCmbGenericItem {
+        public string Text { get; set; }
+        public string Value { get; set; }
+
+        public override string ToString() {
+            return Text;
+        }
+    }
+
+    /// <summary>A combo box filled with an enumeration's members (number and description).</summary>
+    public class GSComboBoxWpf : ComboBox {
+        public event CancelEventHandler Validating;
+
+        public void Fill(IEnumerable<KeyValuePair<int, string>> valValues) {
+            Items.Clear();
+            foreach (KeyValuePair<int, string> vValue in valValues) {
+                Items.Add(new LibGSCmbGenericItem { Text = vValue.Value, Value = vValue.Key.ToString(CultureInfo.InvariantCulture) });
+            }
+        }
+
+        public int SelectedItemToInt() {
+            LibGSCmbGenericItem vItem = SelectedItem as LibGSCmbGenericItem;
+            return vItem == null ? 0 : LibConvert.ToInt(vItem.Value);
+        }
+
+        public void SelectItem(object valValue) {
+            string vValue = Convert.ToInt32(valValue).ToString(CultureInfo.InvariantCulture);
+            SelectedItem = Items.OfType<LibGSCmbGenericItem>().FirstOrDefault(i => i.Value == vValue);
+        }
+
+        /// <summary>Raises Validating for the text typed in the combo.</summary>
+        public void ValidateTextInCombo() {
+            if (Validating != null) {
+                Validating(this, new CancelEventArgs());
+            }
+        }
+    }
+
+    /// <summary>Shows who changed the record last and when.</summary>
+    public class GSLabelLastModifiedWpf : Label {
+        public string SomeoneModifiedIt { get; set; }
+
+        public void SetContent(string valNombreOperador, DateTime valFechaUltimaModificacion) {
+            Content = LibString.IsNullOrEmpty(valNombreOperador, true) ? "" : valNombreOperador + " " + (SomeoneModifiedIt ?? "en") + " " + LibConvert.ToStr(valFechaUltimaModificacion);
+        }
+    }
+
+    /// <summary>A field of a search panel: the column it filters, from its name without the txt prefix.</summary>
+    public interface IGSSearchField {
+        LibSearchDefaultValues Criterion();
+    }
+
+    public class GSTextBoxWpfSch : TextBox, IGSSearchField {
+        public LibSearchDefaultValues Criterion() {
+            return new LibSearchDefaultValues(GSSearchFields.Column(Name), Text, true, typeof(string));
+        }
+    }
+
+    public class GSNumericBoxWpfSch : TextBox, IGSSearchField {
+        public LibSearchDefaultValues Criterion() {
+            return new LibSearchDefaultValues(GSSearchFields.Column(Name), LibString.IsNullOrEmpty(Text, true) ? "" : LibConvert.ToDec(Text).ToString(CultureInfo.InvariantCulture), false, typeof(decimal));
+        }
+    }
+
+    public class GSDateSearchBoxWpf : DatePicker, IGSSearchField {
+        public LibSearchDefaultValues Criterion() {
+            return new LibSearchDefaultValues(GSSearchFields.Column(Name), SelectedDate.HasValue ? "'" + LibConvert.ToStr(SelectedDate.Value) + "'" : "", false, typeof(DateTime));
+        }
+    }
+
+    /// <summary>The criteria of a search panel: one for each search field with a value.</summary>
+    public static class GSSearchFields {
+        internal static string Column(string valControlName) {
+            return new string((valControlName ?? "").SkipWhile(char.IsLower).ToArray());
+        }
+
+        public static List<LibSearchDefaultValues> Criteria(DependencyObject valPanel) {
+            List<LibSearchDefaultValues> vResult = new List<LibSearchDefaultValues>();
+            foreach (object vChild in LogicalTreeHelper.GetChildren(valPanel)) {
+                IGSSearchField vField = vChild as IGSSearchField;
+                if (vField != null) {
+                    vResult.Add(vField.Criterion());
+                } else if (vChild is DependencyObject) {
+                    vResult.AddRange(Criteria((DependencyObject)vChild));
+                }
+            }
+            return vResult;
+        }
+    }
+
+    /// <summary>The list view of an MVVM module: a grid of its rows.</summary>
+    public class GSSearchView : ContentControl {
+        public GSSearchView() {
+            DataGrid vGrid = new DataGrid { IsReadOnly = true };
+            vGrid.SetBinding(ItemsControl.ItemsSourceProperty, "Items");
+            vGrid.SetBinding(System.Windows.Controls.Primitives.Selector.SelectedItemProperty, "CurrentItem");
+            Content = vGrid;
+        }
+    }
+}
