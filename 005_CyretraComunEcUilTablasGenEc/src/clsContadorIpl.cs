@@ -34,9 +34,11 @@ namespace Cyretra.ComunEc.Uil.TablasGenEc{
 
         internal void Clear(Contador refRecord) {
             refRecord.Clear();
-            // Reset values are not enough for a new record. Clear stamps the current company onto
-            // it, so an insert made after clearing belongs to the company in Mfc.
+            // Reset values are not enough for a new record. Clear stamps the current company and
+            // its next accountant number onto it, so an insert made after clearing belongs to the
+            // company in Mfc.
             refRecord.ConsecutivoCompania = this.Mfc.GetInt("Compania");
+            refRecord.ConsecutivoContador = GenerarProximoConsecutivoContador();
         }
 
         /// <summary>

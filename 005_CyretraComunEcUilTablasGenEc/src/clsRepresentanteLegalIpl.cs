@@ -47,9 +47,10 @@ namespace Cyretra.ComunEc.Uil.TablasGenEc
         internal void Clear(RepresentanteLegal refRecord)
         {
             refRecord.Clear();
-            // The record is reset first and then given the active company number from Mfc, so a
-            // cleared record stays tied to that company.
+            // The record is reset first and then given the active company number from Mfc and the
+            // company's next number, so a cleared record stays tied to that company.
             refRecord.ConsecutivoCompania = Mfc.GetInt("Compania");
+            refRecord.Consecutivo = GenerarProximoConsecutivo();
          }
 
         #endregion //Metodos Generados

@@ -56,6 +56,7 @@ public IList<SecuencialesDeTransacciones> ListSecuencialesDeTransacciones {
  internal void Clear(SecuencialesDeTransacciones refRecord)
   {
     refRecord.Clear();
+    refRecord.Consecutivo = GenerarProximoConsecutivo();
   } // Clear
 
         #region Métodos Generados

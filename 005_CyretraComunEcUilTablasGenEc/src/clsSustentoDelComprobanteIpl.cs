@@ -42,6 +42,7 @@ namespace Cyretra.ComunEc.Uil.TablasGenEc {
 
         internal void Clear(SustentoDelComprobante refRecord) {
             refRecord.Clear();
+            refRecord.Consecutivo = GenerarProximoConsecutivo();
         }
 
         /// <summary>

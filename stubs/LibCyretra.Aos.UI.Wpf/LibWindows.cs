@@ -278,11 +278,11 @@ namespace LibCyretra.Aos.Uil {
         }
     }
 
-    /// <summary>Picks a record in a search window and gives its row.</summary>
+    /// <summary>Picks a record of a module in a search window and gives its row.</summary>
     public static class LibFkRetrieval {
         public static bool ChooseRecord(Window valOwner, UserControl valSearchPanel, ref XmlDocument refXmlDocument, List<LibSearchDefaultValues> valSearchCriteria,
-                List<LibSearchDefaultValues> valFixedCriteria, string valTitle, ILibDbSearch valModule) {
-            LibFkPicker vPicker = new LibFkPicker(valTitle, valSearchPanel, valModule, valTitle, (valSearchCriteria ?? new List<LibSearchDefaultValues>()).Concat(valFixedCriteria ?? new List<LibSearchDefaultValues>()).ToList());
+                List<LibSearchDefaultValues> valFixedCriteria, string valTitle, ILibDbSearchModule valModule) {
+            LibFkPicker vPicker = new LibFkPicker(valTitle, valSearchPanel, valModule, (valSearchCriteria ?? new List<LibSearchDefaultValues>()).Concat(valFixedCriteria ?? new List<LibSearchDefaultValues>()).ToList());
             if (valOwner != null) {
                 vPicker.Owner = valOwner;
             }
@@ -294,40 +294,21 @@ namespace LibCyretra.Aos.Uil {
         }
     }
 
-    /// <summary>Picks a record of a business component's module, showing the columns of TFkViewModel.</summary>
+    /// <summary>Picks a record of a business component's module; TFkViewModel names the columns of the picker.</summary>
     public static class LibFKRetrievalHelper {
         public static bool ChooseRecord<TFkViewModel>(string valTitle, ref XmlDocument refXmlDocument, List<LibSearchDefaultValues> valSearchCriteria,
                 List<LibSearchDefaultValues> valFixedCriteria, ILibDbSearchModule valModule) {
-            return LibFkRetrieval.ChooseRecord(null, new UserControl(), ref refXmlDocument, valSearchCriteria, valFixedCriteria, valTitle, new LibModuleSearch(valModule));
-        }
-    }
-
-    class LibModuleSearch : ILibDbSearch {
-        readonly ILibDbSearchModule _Module;
-
-        public LibModuleSearch(ILibDbSearchModule valModule) {
-            _Module = valModule;
-        }
-
-        public void DoAction(object refCallingForm, eAccionSR valAction, string valExtendedAction, XmlDocument valXmlRow) {
-        }
-
-        public bool GetData(string valQuery, ref XmlDocument refResulset, StringBuilder valXmlParamsExpression) {
-            return _Module.GetDataFromModule(valQuery, ref refResulset, valXmlParamsExpression);
-        }
-
-        public Base.Report.ILibReportInfo GetDataRetrievesInstance() {
-            return null;
+            return LibFkRetrieval.ChooseRecord(null, new UserControl(), ref refXmlDocument, valSearchCriteria, valFixedCriteria, valTitle, valModule);
         }
     }
 
     class LibFkPicker : Window {
         readonly DataGrid _Grid = new DataGrid { IsReadOnly = true };
 
-        public LibFkPicker(string valTitle, UserControl valSearchPanel, ILibDbSearch valModule, string valQuery, List<LibSearchDefaultValues> valCriteria) {
-            Title = valTitle;
+        public LibFkPicker(string valModuleName, UserControl valSearchPanel, ILibDbSearchModule valModule, List<LibSearchDefaultValues> valCriteria) {
+            Title = valModuleName;
             XmlDocument vRows = null;
-            valModule.GetData(valQuery, ref vRows, LibSearchDefaultValues.ToSearchParams(valCriteria.Concat(GSSearchFields.Criteria(valSearchPanel)), null));
+            valModule.GetDataFromModule(valModuleName, ref vRows, LibSearchDefaultValues.ToSearchParams(valCriteria.Concat(GSSearchFields.Criteria(valSearchPanel)), null));
             _Grid.ItemsSource = LibRowView.From(vRows);
             _Grid.MouseDoubleClick += (s, e) => {
                 LibRowView vRow = _Grid.SelectedItem as LibRowView;

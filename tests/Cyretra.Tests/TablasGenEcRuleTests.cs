@@ -188,9 +188,9 @@ namespace Cyretra.Tests {
 
         [Fact]
         public void TablaDeRetencionImportFillsDefaultsAndRefusesDatesPastTheLimit() {
-            Import(new clsTablaRetencionImpEx(), "332\tOtras compras\t1,75\t01/01/2020\t\tS\tN");
+            Import(new clsTablaRetencionImpEx(), "339\tOtras compras\t1,75\t01/01/2020\t\tS\tN");
             TablaDeRetencionISLR vRead = new clsTablaDeRetencionISLRNav().GetData(eProcessMessageType.SpName, "TablaDeRetencionISLRGET", new StringBuilder())
-                .Single(r => r.Codigo == "332");
+                .Single(r => r.Codigo == "339");
             Assert.Equal(1.75m, vRead.PorcentajeRetencion);
             Assert.Equal(new DateTime(2020, 12, 31), vRead.FechaDeFinalizacion);
             Assert.True(vRead.IngresaPorcentajeAsBool);
@@ -198,7 +198,7 @@ namespace Cyretra.Tests {
             Assert.Equal("000", vRead.CodBIOriginal);
 
             string vFuture = LibConvert.ToStr(LibDate.Today().AddDays(1));
-            CyretraException vError = Assert.Throws<CyretraException>(() => Import(new clsTablaRetencionImpEx(), "333\tFutura\t2\t" + vFuture + "\t" + vFuture + "\tS\tN"));
+            CyretraException vError = Assert.Throws<CyretraException>(() => Import(new clsTablaRetencionImpEx(), "338\tFutura\t2\t" + vFuture + "\t" + vFuture + "\tS\tN"));
             Assert.Contains(LibCyretra.Aos.DefGen.LibDefGen.MessageDateRestrictionDemoProgram(), vError.Message);
         }
 

@@ -57,6 +57,12 @@ namespace LibCyretra.Aos.Base {
         bool VerifyIntegrityOfRecord(XmlReader valRecord, XmlDocument refXmlDocResult, StringBuilder refErrorMessage);
     }
 
+    /// <summary>What an outside program asks of a table's wrapper: pick a row, or run its menu.</summary>
+    public interface IWrpCs {
+        string Choose(string vfwParamInitializationList, string vfwParamFixedList);
+        void Execute(string vfwAction);
+    }
+
     /// <summary>An entry point that the shell's menu runs.</summary>
     public interface ILibMenu {
         void Ejecuta(eAccionSR valAction, int valUseInterop);
