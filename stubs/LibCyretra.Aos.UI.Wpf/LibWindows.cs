@@ -122,7 +122,7 @@ namespace LibCyretra.Aos.UI.Wpf {
             valControl.IsEnabled = valEnabled;
         }
 
-        public static Window GetWindow(object valSender) {
+        public static Window GetWindow(this object valSender) {
             return valSender is DependencyObject ? Window.GetWindow((DependencyObject)valSender) : null;
         }
 
@@ -143,6 +143,10 @@ namespace LibCyretra.Aos.UI.Wpf {
             return Show(valOwner, valMessage, valTitle, MessageBoxButton.YesNo, MessageBoxImage.Question) == MessageBoxResult.Yes;
         }
 
+        public static void Success(Window valOwner, string valMessage) {
+            Show(valOwner, valMessage, "", MessageBoxButton.OK, MessageBoxImage.Information);
+        }
+
         public static void Warning(Window valOwner, string valMessage) {
             Show(valOwner, valMessage, "", MessageBoxButton.OK, MessageBoxImage.Exclamation);
         }
@@ -161,8 +165,9 @@ namespace LibCyretra.Aos.UI.Wpf {
             Show(valException, null, valTitle);
         }
 
-        public static void Show(CyretraException valException, Window valOwner, string valTitle) {
-            LibNotifier.ValidationError(valOwner, valException.Message, valTitle);
+        /// <summary>The owner is any object (a window, or null from an outside program).</summary>
+        public static void Show(CyretraException valException, object valOwner, string valTitle) {
+            LibNotifier.ValidationError(valOwner as Window, valException.Message, valTitle);
         }
     }
 
@@ -282,7 +287,17 @@ namespace LibCyretra.Aos.Uil {
     public static class LibFkRetrieval {
         public static bool ChooseRecord(Window valOwner, UserControl valSearchPanel, ref XmlDocument refXmlDocument, List<LibSearchDefaultValues> valSearchCriteria,
                 List<LibSearchDefaultValues> valFixedCriteria, string valTitle, ILibDbSearchModule valModule) {
-            LibFkPicker vPicker = new LibFkPicker(valTitle, valSearchPanel, valModule, (valSearchCriteria ?? new List<LibSearchDefaultValues>()).Concat(valFixedCriteria ?? new List<LibSearchDefaultValues>()).ToList());
+            return Choose(valOwner, valSearchPanel, ref refXmlDocument, valSearchCriteria, valFixedCriteria, valTitle, valModule.GetDataFromModule);
+        }
+
+        public static bool ChooseRecord(Window valOwner, UserControl valSearchPanel, ref XmlDocument refXmlDocument, List<LibSearchDefaultValues> valSearchCriteria,
+                List<LibSearchDefaultValues> valFixedCriteria, string valTitle, ILibModuleSource valModule) {
+            return Choose(valOwner, valSearchPanel, ref refXmlDocument, valSearchCriteria, valFixedCriteria, valTitle, valModule.GetDataFromModule);
+        }
+
+        static bool Choose(Window valOwner, UserControl valSearchPanel, ref XmlDocument refXmlDocument, List<LibSearchDefaultValues> valSearchCriteria,
+                List<LibSearchDefaultValues> valFixedCriteria, string valTitle, LibModuleLoader valLoader) {
+            LibFkPicker vPicker = new LibFkPicker(valTitle, valSearchPanel, valLoader, (valSearchCriteria ?? new List<LibSearchDefaultValues>()).Concat(valFixedCriteria ?? new List<LibSearchDefaultValues>()).ToList());
             if (valOwner != null) {
                 vPicker.Owner = valOwner;
             }
@@ -297,18 +312,20 @@ namespace LibCyretra.Aos.Uil {
     /// <summary>Picks a record of a business component's module; TFkViewModel names the columns of the picker.</summary>
     public static class LibFKRetrievalHelper {
         public static bool ChooseRecord<TFkViewModel>(string valTitle, ref XmlDocument refXmlDocument, List<LibSearchDefaultValues> valSearchCriteria,
-                List<LibSearchDefaultValues> valFixedCriteria, ILibDbSearchModule valModule) {
+                List<LibSearchDefaultValues> valFixedCriteria, ILibModuleSource valModule) {
             return LibFkRetrieval.ChooseRecord(null, new UserControl(), ref refXmlDocument, valSearchCriteria, valFixedCriteria, valTitle, valModule);
         }
     }
 
+    delegate bool LibModuleLoader(string valModule, ref XmlDocument refXmlDocument, StringBuilder valXmlParamsExpression);
+
     class LibFkPicker : Window {
         readonly DataGrid _Grid = new DataGrid { IsReadOnly = true };
 
-        public LibFkPicker(string valModuleName, UserControl valSearchPanel, ILibDbSearchModule valModule, List<LibSearchDefaultValues> valCriteria) {
+        public LibFkPicker(string valModuleName, UserControl valSearchPanel, LibModuleLoader valLoader, List<LibSearchDefaultValues> valCriteria) {
             Title = valModuleName;
             XmlDocument vRows = null;
-            valModule.GetDataFromModule(valModuleName, ref vRows, LibSearchDefaultValues.ToSearchParams(valCriteria.Concat(GSSearchFields.Criteria(valSearchPanel)), null));
+            valLoader(valModuleName, ref vRows, LibSearchDefaultValues.ToSearchParams(valCriteria.Concat(GSSearchFields.Criteria(valSearchPanel)), null));
             _Grid.ItemsSource = LibRowView.From(vRows);
             _Grid.MouseDoubleClick += (s, e) => {
                 LibRowView vRow = _Grid.SelectedItem as LibRowView;

@@ -40,7 +40,11 @@ namespace LibCyretra.Aos.Base {
             return valValue;
         }
 
-        public static decimal ToDec(string valValue) {
+        public static string ToStr(this decimal valValue, int valDecimals) {
+            return Math.Round(valValue, valDecimals).ToString("F" + valDecimals, CultureInfo.InvariantCulture);
+        }
+
+        public static decimal ToDec(this string valValue) {
             string vValue = LibString.Trim(valValue);
             if (vValue.Contains(",") && !vValue.Contains(".")) {
                 vValue = vValue.Replace(",", ".");

@@ -11,7 +11,16 @@ namespace LibCyretra.Aos.Base {
             return valText.Substring(valStart, Math.Min(valLength, valText.Length - valStart));
         }
 
-        public static int Len(string valText) {
+        public static string Left(string valText, int valLength) {
+            return Mid(valText, 0, valLength);
+        }
+
+        public static string Right(string valText, int valLength) {
+            string vText = valText ?? "";
+            return vText.Substring(Math.Max(0, vText.Length - valLength));
+        }
+
+        public static int Len(this string valText) {
             return valText == null ? 0 : valText.Length;
         }
 

@@ -10,6 +10,16 @@ namespace LibCyretra.Aos.Base {
     public static class LibWorkPaths {
         static string _WorkPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Tablas");
 
+        /// <summary>The folder of the program.</summary>
+        public static string ProgramDir {
+            get { return AppDomain.CurrentDomain.BaseDirectory; }
+        }
+
+        /// <summary>The folder of the tables' data files that are not one country's.</summary>
+        public static string TablesDir {
+            get { return PathOfCommonTablesForCountry(""); }
+        }
+
         public static string WorkPath {
             get { return _WorkPath; }
             set { _WorkPath = value; }

@@ -77,6 +77,18 @@ namespace LibCyretra.Aos.Base {
             return vField == null ? null : vField.Value;
         }
 
+        public string GetString(int valRow, string valName) {
+            return GetString(valRow, valName, "");
+        }
+
+        public int GetInt(int valRow, string valName) {
+            return GetInt(valRow, valName, 0);
+        }
+
+        public bool GetBool(int valRow, string valName) {
+            return GetBool(valRow, valName, false);
+        }
+
         public string GetString(int valRow, string valName, string valDefault) {
             return GetText(valRow, valName) ?? valDefault;
         }

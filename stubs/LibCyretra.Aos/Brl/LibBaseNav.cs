@@ -4,14 +4,13 @@ using System.Text;
 using System.Xml;
 using System.Xml.Linq;
 using LibCyretra.Aos.Base;
-using LibCyretra.Aos.Uil;
 
 namespace LibCyretra.Aos.Brl {
     /// <summary>
     /// Business class of a table: hands each action to the data component that the subclass gives,
     /// and each list request to the subclass's module switch.
     /// </summary>
-    public abstract class LibBaseNav<T1, T2> : LibMRO, ILibBusinessComponentWithSearch<T1, T2>, ILibDbSearchModule {
+    public abstract class LibBaseNav<T1, T2> : LibMRO, ILibBusinessComponentWithSearch<T1, T2>, ILibModuleSource {
         protected ILibDataComponentWithSearch<T1, T2> _Db;
 
         protected abstract ILibDataComponentWithSearch<T1, T2> GetDataInstance();
@@ -30,14 +29,10 @@ namespace LibCyretra.Aos.Brl {
             RegisterClient();
             switch (valAction) {
                 case eAccionSR.Insertar:
-                case eAccionSR.Insert:
                     return _Db.Insert(refRecord);
                 case eAccionSR.Modificar:
-                case eAccionSR.Update:
                     return _Db.Update(refRecord);
                 case eAccionSR.Eliminar:
-                case eAccionSR.Delete:
-                case eAccionSR.Borrar:
                     _Db.CanBeChoosen(refRecord, valAction);
                     return _Db.Delete(refRecord);
                 default:

@@ -42,7 +42,7 @@ namespace LibCyretra.Aos.DefGen {
     public class LibProgramInfo {
         public LibProgramInfo() {
             Country = "Ecuador";
-            ProgramInitials = "CYRETRA";
+            ProgramInitials = "CYRETRAEC";
         }
 
         public string Country { get; set; }
@@ -55,6 +55,13 @@ namespace LibCyretra.Aos.DefGen {
 
         public bool IsCountryPeru() {
             return string.Equals(Country, "Peru", StringComparison.OrdinalIgnoreCase) || string.Equals(Country, "Perú", StringComparison.OrdinalIgnoreCase);
+        }
+    }
+
+    public static class LibProduct {
+        /// <summary>The product for Ecuador is the one whose initials end in EC.</summary>
+        public static bool IsEcuadorProduct(string valProgramInitials) {
+            return (valProgramInitials ?? "").EndsWith("EC", StringComparison.OrdinalIgnoreCase);
         }
     }
 

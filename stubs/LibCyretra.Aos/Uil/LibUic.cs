@@ -74,7 +74,7 @@ namespace LibCyretra.Aos.Base {
         public Type ValueType { get; private set; }
 
         string ToSql() {
-            string vValue = ValueType == typeof(string) || ValueType == null ? "'" + (Value ?? "").Replace("'", "''") + (UseLike ? "%'" : "'") : Value;
+            string vValue = ValueType == typeof(string) || ValueType == null ? "'" + (Value ?? "").Replace("'", "''") + (UseLike && !Value.EndsWith("%") ? "%'" : "'") : Value;
             return Field + (UseLike ? " LIKE " : " = ") + vValue;
         }
 
@@ -90,12 +90,15 @@ namespace LibCyretra.Aos.Base {
         }
     }
 
-    /// <summary>Builds search criteria from the text an outside program sends: "field=value" pairs separated by ";".</summary>
+    /// <summary>
+    /// Builds search criteria from text: "field=value" pairs, each ended by LibText.ColumnSeparator();
+    /// a * in a value stands for any text.
+    /// </summary>
     public class LibSearch {
         public List<LibSearchDefaultValues> CreateListOfParameter(string valParameters) {
-            return (valParameters ?? "").Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries)
+            return (valParameters ?? "").Split(new[] { LibText.ColumnSeparator() }, StringSplitOptions.RemoveEmptyEntries)
                 .Select(p => p.Split(new[] { '=' }, 2)).Where(p => p.Length == 2)
-                .Select(p => new LibSearchDefaultValues(p[0].Trim(), p[1].Trim(), false, typeof(string))).ToList();
+                .Select(p => new LibSearchDefaultValues(p[0].Trim(), p[1].Trim().Replace("*", "%"), p[1].Contains("*"), typeof(string))).ToList();
         }
     }
 
@@ -146,7 +149,15 @@ namespace LibCyretra.Aos.Uil {
         ILibReportInfo GetDataRetrievesInstance();
     }
 
-    public interface ILibDbSearchModule {
+    /// <summary>A search entity that also lists the rows of the modules its pickers ask for.</summary>
+    public interface ILibDbSearchModule : ILibDbSearch {
+        bool GetDataFromModule(string valModule, ref XmlDocument refXmlDocument, StringBuilder valXmlParamsExpression);
+    }
+}
+
+namespace LibCyretra.Aos.Base {
+    /// <summary>A business class that lists the rows of its modules (the Navs).</summary>
+    public interface ILibModuleSource {
         bool GetDataFromModule(string valModule, ref XmlDocument refXmlDocument, StringBuilder valXmlParamsExpression);
     }
 
@@ -164,9 +175,7 @@ namespace LibCyretra.Aos.Uil {
         public LibXmlMemInfo AppMemoryInfo { get; private set; }
         public LibXmlMFC Mfc { get; private set; }
     }
-}
 
-namespace LibCyretra.Aos.Base {
     /// <summary>Base of the screen classes (Ipl) that need the program's values and the company.</summary>
     public class LibMROMF : LibMRO {
         public LibMROMF(LibXmlMemInfo initAppMemoryInfo, LibXmlMFC initMfc) {

@@ -91,7 +91,7 @@ namespace Cyretra.Saw.Uil.Banco {
                 refListRecord.Add(refRecord);
                 // The record is wrapped in a one-item list for the business component. Only
                 // Success is returned to the caller.
-                mResult = _Reglas.DoAction(refListRecord, eAccionSR.Insert, null).Success;
+                mResult = _Reglas.DoAction(refListRecord, eAccionSR.Insertar, null).Success;
             }
             return mResult;
         }
@@ -103,7 +103,7 @@ namespace Cyretra.Saw.Uil.Banco {
                 RegistraCliente();
                 List<Beneficiario> refListRecord = new List<Beneficiario>();
                 refListRecord.Add(refRecord);
-                mResult = _Reglas.DoAction(refListRecord, eAccionSR.Update, null).Success;
+                mResult = _Reglas.DoAction(refListRecord, eAccionSR.Modificar, null).Success;
             }
             return mResult;
         }
@@ -114,7 +114,7 @@ namespace Cyretra.Saw.Uil.Banco {
             RegistraCliente();
             List<Beneficiario> refListRecord = new List<Beneficiario>();
             refListRecord.Add(refRecord);
-            mResult = _Reglas.DoAction(refListRecord, eAccionSR.Delete, null).Success;
+            mResult = _Reglas.DoAction(refListRecord, eAccionSR.Eliminar, null).Success;
             return mResult;
         }
 

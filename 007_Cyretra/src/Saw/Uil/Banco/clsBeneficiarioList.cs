@@ -62,9 +62,9 @@ namespace Cyretra.Saw.Uil.Banco {
         }
 
         void ILibDbSearch.DoAction(object refCallingForm, eAccionSR valAction, string valExtendedAction, XmlDocument valXmlRow) {
-            // Consultar opens nothing here; every other action goes through the reload and the
+            // Choose opens nothing here; every other action goes through the reload and the
             // checks below.
-            if (valAction != eAccionSR.Consultar) {
+            if (valAction != eAccionSR.Choose) {
                 RegistraCliente();
                 // The record is reloaded by its key rather than taken from the search row, so the
                 // action and the choice check work on current data.

@@ -11,15 +11,15 @@ using Cyretra.Saw.Uil.Banco.Sch;
 namespace Cyretra.Saw.Uil.Banco {
 
     /// <summary>
-    /// Payee menu entry. Insert opens a blank input form. Every other action opens the payee
+    /// Payee menu entry. Insertar opens a blank input form. Every other action opens the payee
     /// search.
     /// </summary>
     public class clsBeneficiarioMenu : ILibMenuMultiFile {
 
         void ILibMenuMultiFile.Ejecuta(eAccionSR valAction, int valUseInterop, IDictionary<string, XmlDocument> refGlobalValues) {
-            if (valAction == eAccionSR.Insert) {
+            if (valAction == eAccionSR.Insertar) {
                 clsBeneficiarioIpl mForm = new clsBeneficiarioIpl((LibXmlMemInfo)refGlobalValues[LibGlobalValues.NameAppXmlInfo], (LibXmlMFC)refGlobalValues[LibGlobalValues.NameMFCInfo]);
-                frmBeneficiarioInput frm = new frmBeneficiarioInput("Beneficiario", eAccionSR.Insert, "");
+                frmBeneficiarioInput frm = new frmBeneficiarioInput("Beneficiario", eAccionSR.Insertar, "");
                 frm.InitLookAndFeelAndSetValues(mForm.ListBeneficiario, mForm);
                 // When valUseInterop is 0, the form is modeless and owned by the application's
                 // main window. Any other value shows it modally and blocks until it closes.

@@ -212,8 +212,8 @@ namespace Cyretra.Saw.Uil.Banco {
             if (valCleanInfoBeforeStart) {
                 ClearValidationInfo();
             }
-            // Only values below zero are rejected, so zero passes.
-            if (valCodigoBanco < 0) {
+            // The bank's consecutive starts at 1, so 0 (no bank chosen) is rejected too.
+            if (valCodigoBanco <= 0) {
                 BuildValidationInfo(MsgRequiredField("Código del Banco"));
                 insResult = false;
             }

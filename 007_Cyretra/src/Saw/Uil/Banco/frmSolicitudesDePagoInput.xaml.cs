@@ -27,7 +27,7 @@ namespace Cyretra.Saw.Uil.Banco {
                 gucSolicitudesDePago.ExtendedAction = initExtendedAction;
                 // View and delete show fields the user cannot change, so field validation is
                 // switched off for those actions.
-                gucSolicitudesDePago.CancelValidations = (initAction == eAccionSR.Consultar || initAction == eAccionSR.Borrar);
+                gucSolicitudesDePago.CancelValidations = (initAction == eAccionSR.Consultar || initAction == eAccionSR.Eliminar);
                 
                 // A non-empty extended action replaces the standard action name on the store
                 // button. The leading underscore makes its first letter the access key.
@@ -141,7 +141,7 @@ namespace Cyretra.Saw.Uil.Banco {
                     xResult = _insModel.UpdateRecord(_insSolicitudesDePago[0], eAccionSR.Modificar, out xMessage);
                     if (xResult) {
                         if (valStoreAndExit) {
-                            this.Action = eAccionSR.Exit; //Esta porquerÕa es necesaria para saber en tiempo de ejecuciÛn que debe salir de la forma.
+                            this.Action = eAccionSR.FinalizeForced; //Esta porquería es necesaria para saber en tiempo de ejecución que debe salir de la forma.
                             Close();
                         }
                     } else {
@@ -153,7 +153,7 @@ namespace Cyretra.Saw.Uil.Banco {
                         this.MoveFocus(new TraversalRequest(FocusNavigationDirection.First));
                     }
                     break;
-                case eAccionSR.Borrar:
+                case eAccionSR.Eliminar:
                     gucSolicitudesDePago.SetNavigatorValuesFromForm();
                     _insSolicitudesDePago[0] = gucSolicitudesDePago.CurrentInstance;
                     if (LibNotifier.Confirm(this, "¿Está seguro de que desea eliminar este registro.?", Title))

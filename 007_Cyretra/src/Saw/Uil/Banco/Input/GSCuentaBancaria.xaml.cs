@@ -342,7 +342,7 @@ namespace Cyretra.Saw.Uil.Banco.Input {
                 LibSearch search = new LibSearch();
                 var valuesToSet = new System.Collections.Generic.List<LibSearchDefaultValues>();
                 var valuesToSearch = new System.Collections.Generic.List<LibSearchDefaultValues>();
-                parameter = "Gv_Banco_B1.Nombre=" + this.txtNombreBanco.Text + LibText.ColumnSeparator();
+                parameter = "Comun.Gv_Banco_B1.Nombre=" + this.txtNombreBanco.Text + LibText.ColumnSeparator();
                 valuesToSet = search.CreateListOfParameter(parameter);
                 valuesToSearch = search.CreateListOfParameter(others);
                 var properties = new XmlDocument();
