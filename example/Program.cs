@@ -104,7 +104,7 @@ namespace Cyretra.Example {
             Add(vButtons, "Secuenciales de Transacciones", new Cyretra.ComunEc.Uil.TablasGenEc.clsSecuencialesDeTransaccionesMenu(), new[] { eAccionSR.ProcesarImportacion, eAccionSR.ProcesarExportacion });
             Add(vButtons, "Retención ISLR", new Cyretra.ComunEc.Uil.TablasGenEc.clsTablaDeRetencionISLRMenu(), new[] { eAccionSR.Consultar, eAccionSR.Instalar, eAccionSR.ReInstalar });
             Add(vButtons, "Beneficiario", new Cyretra.Saw.Uil.Banco.clsBeneficiarioMenu(), vTable);
-            Add(vButtons, "Calendario SSO", new Cyretra.Nomina.Uil.TablasGob.clsCalendarioSSOMenu(), vTable.Concat(new[] { eAccionSR.Importar, eAccionSR.ExportarDatos }));
+            Add(vButtons, "Calendario SSO", new Cyretra.Nomina.Uil.TablasGob.clsCalendarioSSOMenu(), vTable.Concat(new[] { eAccionSR.ImportarDatos, eAccionSR.ExportarDatos }));
             Add(vButtons, "Agente Material", new Cyretra.Nomina.Uil.TablasGob.clsTablaAgenteMaterialMenu(), vTable.Concat(new[] { eAccionSR.Importar }));
             Add(vButtons, "Naturaleza de la Lesión", new Cyretra.Nomina.Uil.TablasGob.clsTablaNaturalezaDeLaLesionMenu(), vTable.Concat(new[] { eAccionSR.Importar, eAccionSR.Exportar }));
             Add(vButtons, "Ocupación Lopcymat", new Cyretra.Nomina.Uil.TablasGob.clsTablaOcupacionLopcymatMenu(), vTable.Concat(new[] { eAccionSR.Importar, eAccionSR.Exportar }));

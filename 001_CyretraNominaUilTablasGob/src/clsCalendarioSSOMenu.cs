@@ -39,8 +39,9 @@ namespace Cyretra.Nomina.Uil.TablasGob {
                 string initFullFileNameAndPath;
                 LibCyretra.Aos.UI.Wpf.LibFrmImportExport importExportControl;
                 initFullFileNameAndPath = System.IO.Path.Combine(LibWorkPaths.TablesDir, "CalendarioSSO.txt");
-                // The sixth argument is true only for an import. Fields are comma-delimited.
-                importExportControl = new LibCyretra.Aos.UI.Wpf.LibFrmImportExport(valAction == eAccionSR.ExportarDatos, initFullFileNameAndPath, "Calendario SSO", "CalendarioSSO", new Cyretra.Nomina.Brl.TablasGob.clsCalendarioSSOImpEx(), valAction != eAccionSR.ExportarDatos, LibCyretra.Aos.Base.LibEExportDelimiterType.ToDelimiter(eExportDelimiterType.Coma));
+                // The first flag is true only for an import and the sixth only for an export.
+                // Fields are comma-delimited.
+                importExportControl = new LibCyretra.Aos.UI.Wpf.LibFrmImportExport(valAction == eAccionSR.ImportarDatos, initFullFileNameAndPath, "Calendario SSO", "CalendarioSSO", new Cyretra.Nomina.Brl.TablasGob.clsCalendarioSSOImpEx(), valAction != eAccionSR.ImportarDatos, LibCyretra.Aos.Base.LibEExportDelimiterType.ToDelimiter(eExportDelimiterType.Comma));
                 importExportControl.StartInstallProcess();
             } else {
                 LibCyretra.Aos.Uil.LibFrmSearch dialogoSch = new LibCyretra.Aos.Uil.LibFrmSearch("Calendario SSO", new Cyretra.Nomina.Uil.TablasGob.Sch.GSCalendarioSSOSch());

@@ -41,7 +41,7 @@ namespace Cyretra.Nomina.Uil.TablasGob {
         /// </summary>
         private void RegistraCliente() {
             if (WorkWithRemoting) {
-                _Reglas = (ILibBusinessComponentWithSearch<IList<TablaOcupacionLopcymat>, IList<TablaOcupacionLopcymat>>)this.RegisterType<clsTablaOcupacionLopcymatNav>();
+                _Reglas = (ILibBusinessComponentWithSearch<IList<TablaOcupacionLopcymat>, IList<TablaOcupacionLopcymat>>)this.RegisterType();
             } else {
                 _Reglas = new clsTablaOcupacionLopcymatNav();
             }
@@ -84,7 +84,7 @@ namespace Cyretra.Nomina.Uil.TablasGob {
             // Re-reads the row by its code instead of trusting the list row, so the window works
             // on current data; a null or empty result means the row changed or was deleted after
             // the search.
-            ListTablaOcupacionLopcymat = _Reglas.GetData(eProcessMessageType.Query, "TablaOcupacionLopcymatGET", GetPkParams(valXmlRow));
+            ListTablaOcupacionLopcymat = _Reglas.GetData(eProcessMessageType.SpName, "TablaOcupacionLopcymatGET", GetPkParams(valXmlRow));
             if (ListTablaOcupacionLopcymat != null && ListTablaOcupacionLopcymat.Count > 0) {
                 if (_Reglas.CanBeChoosen(ListTablaOcupacionLopcymat, valAction)) {
                     moTablaOcupacionLopcymatCls = new clsTablaOcupacionLopcymatIpl();

@@ -40,7 +40,7 @@ namespace Cyretra.Nomina.Uil.TablasGob {
                 string TextPath = Path.Combine(LibWorkPaths.PathOfTablesForCountry(LibDefGen.ProgramInfo.Country), "Ocupaciones.txt");
                 // The first flag is true only for import and the later one only for export, so
                 // exactly one of them is set.
-                LibFrmImportExport frmImportExport = new LibFrmImportExport(valAction == eAccionSR.Importar, TextPath, "Ocupación Lopcymat", "OcupacionLopcymat", new Cyretra.Nomina.Brl.TablasGob.clsTablaOcupacionLopcymatImpEx(), valAction != eAccionSR.Importar, LibEExportDelimiterType.ToDelimiter());
+                LibFrmImportExport frmImportExport = new LibFrmImportExport(valAction == eAccionSR.Importar, TextPath, "Ocupación Lopcymat", "OcupacionLopcymat", new Cyretra.Nomina.Brl.TablasGob.clsTablaOcupacionLopcymatImpEx(), valAction != eAccionSR.Importar, LibEExportDelimiterType.ToDelimiter(eExportDelimiterType.Tab));
                 frmImportExport.StartInstallProcess();
             } else {    //Consulta, Cambio, Eliminar.
                 LibFrmSearch frmSearch = new LibFrmSearch("Ocupación", new GSTablaOcupacionLopcymatSch());

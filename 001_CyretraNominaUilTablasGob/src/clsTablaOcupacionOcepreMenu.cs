@@ -18,9 +18,9 @@ namespace Cyretra.Nomina.Uil.TablasGob {
         #region ILibMenu Members
 
         void ILibMenu.Ejecuta(eAccionSR valAction, int valUseInterop) {
-            // Install and ReInstall share one path and the view model gets the action. Every other
-            // action opens the search screen.
-            if ((valAction == eAccionSR.Install) || (valAction == eAccionSR.ReInstall)) {
+            // Instalar and ReInstalar share one path and the view model gets the action. Every
+            // other action opens the search screen.
+            if ((valAction == eAccionSR.Instalar) || (valAction == eAccionSR.ReInstalar)) {
                 if (LibDefGen.ProgramInfo.IsCountryVenezuela()) {
                     TablaOcupacionOcepreMngViewModel tablaOcupacionOcepreMngViewModel = new TablaOcupacionOcepreMngViewModel();
                     tablaOcupacionOcepreMngViewModel.InstallOrReInstallDataFromFile(valAction);

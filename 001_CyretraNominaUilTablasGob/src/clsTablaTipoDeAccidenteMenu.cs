@@ -21,9 +21,9 @@ namespace Cyretra.Nomina.Uil.TablasGob {
 				} else {
 					tempForm.ShowDialog();
 				}
-			} else if (valAction == eAccionSR.Modificar || valAction == eAccionSR.Exportar) {
+			} else if (valAction == eAccionSR.Importar || valAction == eAccionSR.Exportar) {
 				string FullPath = System.IO.Path.Combine(LibCyretra.Aos.Base.LibWorkPaths.TablesDir, "TipoDeAccidente.txt");
-			LibCyretra.Aos.UI.Wpf.LibFrmImportExport frmImportExport = new LibCyretra.Aos.UI.Wpf.LibFrmImportExport(valAction == eAccionSR.Modificar,FullPath, "Tipo de accidente", "TipoDeAccidente", new Cyretra.Nomina.Brl.TablasGob.clsTablaTipoDeAccidenteImpEx(), valAction != eAccionSR.Modificar, LibEExportDelimiterType.ToDelimiter(eExportDelimiterType.Comma));
+			LibCyretra.Aos.UI.Wpf.LibFrmImportExport frmImportExport = new LibCyretra.Aos.UI.Wpf.LibFrmImportExport(valAction == eAccionSR.Importar,FullPath, "Tipo de accidente", "TipoDeAccidente", new Cyretra.Nomina.Brl.TablasGob.clsTablaTipoDeAccidenteImpEx(), valAction != eAccionSR.Importar, LibEExportDelimiterType.ToDelimiter(eExportDelimiterType.Comma));
 				frmImportExport.StartInstallProcess();
 			} else {
 				// Every other action opens the search list, which stays open after a selection.

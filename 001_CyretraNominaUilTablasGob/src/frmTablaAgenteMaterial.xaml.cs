@@ -24,7 +24,7 @@ namespace Cyretra.Nomina.Uil.TablasGob {
 				gucTablaAgenteMaterial.ExtendedAction = initExtendedAction;
 				// Viewing and deleting change no fields, so the input control skips its
 				// validations in those modes.
-				gucTablaAgenteMaterial.CancelValidations = (initAction == eAccionSR.Ver || initAction == eAccionSR.Eliminar);
+				gucTablaAgenteMaterial.CancelValidations = (initAction == eAccionSR.Consultar || initAction == eAccionSR.Eliminar);
 				// A non-empty ExtendedAction labels the store button instead of the standard
 				// action name. The leading underscore makes the first letter the access key.
 				if (ExtendedAction.Length > 0) {
@@ -32,7 +32,7 @@ namespace Cyretra.Nomina.Uil.TablasGob {
 				} else {
 					btnStore.Content = string.Format("_{0}", LibEAccionSR.ToString(Action));
 				}
-				if (this.Action == eAccionSR.Ver) {
+				if (this.Action == eAccionSR.Consultar) {
 					this.btnStore.IsEnabled = false;
 					this.btnStore.Visibility = System.Windows.Visibility.Hidden;
 				}
@@ -132,13 +132,13 @@ namespace Cyretra.Nomina.Uil.TablasGob {
 						LibNotifier.ValidationError(this, error, insModel.MessageName);
 					}
 					break;
-				case eAccionSR.Editar:
+				case eAccionSR.Modificar:
 					gucTablaAgenteMaterial.SetNavigatorValuesFromForm();
 					insTablaAgenteMaterial[0] = gucTablaAgenteMaterial.CurrentInstance;
-					result = insModel.UpdateRecord(insTablaAgenteMaterial[0], eAccionSR.Editar, out error);
+					result = insModel.UpdateRecord(insTablaAgenteMaterial[0], eAccionSR.Modificar, out error);
 					if (result) {
 						if (valStoreAndExit) {
-							this.Action = eAccionSR.Cerrar;
+							this.Action = eAccionSR.Salir;
 							this.Close();
 						}
 					} else {

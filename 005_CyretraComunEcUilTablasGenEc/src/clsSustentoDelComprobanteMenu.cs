@@ -14,7 +14,7 @@ using Cyretra.ComunEc.Brl.TablasGenEc.Reportes;
 namespace Cyretra.ComunEc.Uil.TablasGenEc {
 /// <summary>
 /// Menu entry for document support types. Insert opens the input form, the two import actions load
-/// a pipe-delimited file, and any other action opens search.
+/// a tab-delimited file, and any other action opens search.
 /// </summary>
 public class clsSustentoDelComprobanteMenu:ILibMenu {
 

@@ -77,8 +77,8 @@ namespace Cyretra.Nomina.Uil.TablasGob.Input {
             Title = initModel.MessageName;
             Action = initAction;
             ExtendedAction = initExtendedAction;
-            // Anular and Eliminar show the record read-only.
-            LibApiAwp.DisableAllFieldsIfActionIn(gwMain.Children, (int)Action, (int)eAccionSR.Anular, (int)eAccionSR.Eliminar);
+            // Consultar and Eliminar show the record read-only.
+            LibApiAwp.DisableAllFieldsIfActionIn(gwMain.Children, (int)Action, (int)eAccionSR.Consultar, (int)eAccionSR.Eliminar);
             // On insert the instance is cleared through the model before it is shown; any other
             // action shows the stored values.
             if (Action == eAccionSR.Insertar) {

@@ -33,7 +33,7 @@ namespace Cyretra.Nomina.Uil.TablasGob.ViewModel {
         #region Propiedades
 
         public override string ModuleName {
-            get { return "Ocupación Sunat"; }
+            get { return "Ocupación SUNAT"; }
         }
 
 

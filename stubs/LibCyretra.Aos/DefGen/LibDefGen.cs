@@ -27,6 +27,13 @@ namespace LibCyretra.Aos.DefGen {
             get { return _ProgramInfo; }
         }
 
+        static readonly LibDataBaseInfo _DataBaseInfo = new LibDataBaseInfo();
+
+        /// <summary>The database the program works on; the shell says whether it is read-only.</summary>
+        public static LibDataBaseInfo DataBaseInfo {
+            get { return _DataBaseInfo; }
+        }
+
         /// <summary>Advanced mode (maintenance of the bundled tables) is a setting of the shell; off unless it is set.</summary>
         public static bool ProgramIsInAdvancedWay { get; set; }
 
@@ -37,6 +44,10 @@ namespace LibCyretra.Aos.DefGen {
         public static string MessageDateRestrictionDemoProgram() {
             return "Esta es una versión de demostración: no se pueden ingresar fechas posteriores al " + LibConvert.ToStr(DateLimitForEnterData()) + ".";
         }
+    }
+
+    public class LibDataBaseInfo {
+        public bool IsReadOnlyRMDB { get; set; }
     }
 
     public class LibProgramInfo {
