@@ -10,7 +10,6 @@ using LibCyretra.Aos.Catching;
 using LibCyretra.Aos.UI.Wpf;
 using Cyretra.ComunEc.Brl.TablasGenEc.Reportes;
 using Cyretra.ComunEc.Uil.TablasGenEc.Sch;
-using Cyretra.ComunEc.Brl.TablasGenEc.Reportes;
 
 namespace Cyretra.ComunEc.Uil.TablasGenEc {
     /// <summary>

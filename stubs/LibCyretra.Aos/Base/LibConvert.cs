@@ -75,9 +75,6 @@ namespace LibCyretra.Aos.Base {
             return valValue.ToString(CultureInfo.InvariantCulture);
         }
 
-        public static string ToStr(decimal valValue) {
-            return valValue.ToString(CultureInfo.InvariantCulture);
-        }
     }
 
     public static class LibDate {

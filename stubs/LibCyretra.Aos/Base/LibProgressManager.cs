@@ -5,19 +5,11 @@ using System.IO;
 using System.Security.Principal;
 
 namespace LibCyretra.Aos.Base {
-    /// <summary>Progress of a long process; a caller may ask it to stop.</summary>
+    /// <summary>Progress of a long process; a caller may ask it to stop. No progress bar is shown here.</summary>
     public class LibProgressManager {
         public bool CancellationPending { get; set; }
 
-        public string LastMessage { get; private set; }
-
-        public event EventHandler ProgressChanged;
-
         public void ReportProgress(int valProgress, string valTitle, string valMessage, bool valShowFinalMessage) {
-            LastMessage = valMessage;
-            if (ProgressChanged != null) {
-                ProgressChanged(this, EventArgs.Empty);
-            }
         }
     }
 

@@ -118,10 +118,7 @@ namespace LibCyretra.Aos.Base {
     public class LibXmlResult {
         readonly XElement _Result = new XElement("LibXmlResult");
 
-        public string Title { get; private set; }
-
         public void AddTitle(string valTitle) {
-            Title = valTitle;
             _Result.SetAttributeValue("Title", valTitle);
         }
 

@@ -163,9 +163,6 @@ namespace LibCyretra.Aos.UI.Mvvm {
         public RelayCommand UpdateCommand { get; private set; }
         public RelayCommand DeleteCommand { get; private set; }
 
-        /// <summary>The input view model that a command opens; the view shows it.</summary>
-        public TViewModel EditingItem { get; private set; }
-
         protected abstract TViewModel CreateNewElement(TModel valModel, eAccionSR valAction);
 
         protected abstract ILibBusinessComponentWithSearch<IList<TModel>, IList<TModel>> GetBusinessComponent();
@@ -202,9 +199,9 @@ namespace LibCyretra.Aos.UI.Mvvm {
 
         /// <summary>Makes the input view model for the action; any action but Insertar reads the record again.</summary>
         public TViewModel Open(TModel valModel, eAccionSR valAction) {
-            EditingItem = CreateNewElement(valModel, valAction);
-            EditingItem.InitializeViewModel();
-            return EditingItem;
+            TViewModel vResult = CreateNewElement(valModel, valAction);
+            vResult.InitializeViewModel();
+            return vResult;
         }
 
         /// <summary>The search parameters of the list: its criteria, ordered by OrderByMember.</summary>
@@ -236,15 +233,16 @@ namespace LibCyretra.Aos.UI.Mvvm.Command {
         readonly Action _Execute;
         readonly Func<bool> _CanExecute;
 
-        public RelayCommand(Action valExecute) : this(valExecute, null) {
-        }
-
         public RelayCommand(Action valExecute, Func<bool> valCanExecute) {
             _Execute = valExecute;
             _CanExecute = valCanExecute;
         }
 
-        public event EventHandler CanExecuteChanged;
+        /// <summary>The screens ask CanExecute again when they redraw; nothing is raised here.</summary>
+        public event EventHandler CanExecuteChanged {
+            add { }
+            remove { }
+        }
 
         public bool CanExecute(object valParameter) {
             return _CanExecute == null || _CanExecute();
@@ -254,11 +252,6 @@ namespace LibCyretra.Aos.UI.Mvvm.Command {
             _Execute();
         }
 
-        public void RaiseCanExecuteChanged() {
-            if (CanExecuteChanged != null) {
-                CanExecuteChanged(this, EventArgs.Empty);
-            }
-        }
     }
 }
 
