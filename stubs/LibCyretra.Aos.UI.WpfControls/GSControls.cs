@@ -45,24 +45,8 @@ namespace LibCyretra.Aos.UI.WpfControls {
     public class DatePickerCancelEventArgs : CancelEventArgs {
     }
 
-    /// <summary>A date picker; Date and the bindable DateWpf are the selected date.</summary>
+    /// <summary>A date picker; Date is the selected date.</summary>
     public class GSDatePickerWpf : DatePicker {
-        public static readonly DependencyProperty DateWpfProperty = DependencyProperty.Register("DateWpf", typeof(DateTime), typeof(GSDatePickerWpf),
-            new FrameworkPropertyMetadata(DateTime.Today, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault, (d, e) => ((GSDatePickerWpf)d).SelectedDate = (DateTime)e.NewValue));
-
-        public GSDatePickerWpf() {
-            SelectedDateChanged += (s, e) => {
-                if (SelectedDate.HasValue && DateWpf != SelectedDate.Value) {
-                    DateWpf = SelectedDate.Value;
-                }
-            };
-        }
-
-        public DateTime DateWpf {
-            get { return (DateTime)GetValue(DateWpfProperty); }
-            set { SetValue(DateWpfProperty, value); }
-        }
-
         public DateTime Date {
             get { return SelectedDate ?? LibDate.EmptyDate(); }
             set { SelectedDate = value; }
