@@ -264,14 +264,17 @@ namespace LibCyretra.Aos.Uil {
     /// <summary>A row of a search result, shown in a grid and handed on as GpData/GpResult.</summary>
     public class LibRowView {
         readonly XElement _Row;
+        readonly IList<string> _Columns;
 
-        LibRowView(XElement valRow) {
+        LibRowView(XElement valRow, IList<string> valColumns) {
             _Row = valRow;
+            _Columns = valColumns;
         }
 
-        public static List<LibRowView> From(XmlDocument valRows) {
+        /// <summary>The rows; valColumns, when given, are the only columns shown.</summary>
+        public static List<LibRowView> From(XmlDocument valRows, IList<string> valColumns = null) {
             XElement vRoot = LibXml.ToXElement(valRows);
-            return vRoot == null ? new List<LibRowView>() : vRoot.Elements(LibXml.RecordName).Select(r => new LibRowView(r)).ToList();
+            return vRoot == null ? new List<LibRowView>() : vRoot.Elements(LibXml.RecordName).Select(r => new LibRowView(r, valColumns)).ToList();
         }
 
         public XmlDocument ToDocument() {
@@ -279,7 +282,7 @@ namespace LibCyretra.Aos.Uil {
         }
 
         public string Fila {
-            get { return string.Join("  |  ", _Row.Elements().Where(e => e.Name != "ColControl").Select(e => e.Value)); }
+            get { return string.Join("  |  ", _Row.Elements().Where(e => e.Name != "ColControl" && (_Columns == null || _Columns.Contains(e.Name.LocalName))).Select(e => e.Value)); }
         }
     }
 
@@ -287,17 +290,17 @@ namespace LibCyretra.Aos.Uil {
     public static class LibFkRetrieval {
         public static bool ChooseRecord(Window valOwner, UserControl valSearchPanel, ref XmlDocument refXmlDocument, List<LibSearchDefaultValues> valSearchCriteria,
                 List<LibSearchDefaultValues> valFixedCriteria, string valTitle, ILibDbSearchModule valModule) {
-            return Choose(valOwner, valSearchPanel, ref refXmlDocument, valSearchCriteria, valFixedCriteria, valTitle, valModule.GetDataFromModule);
+            return Choose(valOwner, valSearchPanel, ref refXmlDocument, valSearchCriteria, valFixedCriteria, valTitle, valModule.GetDataFromModule, null);
         }
 
         public static bool ChooseRecord(Window valOwner, UserControl valSearchPanel, ref XmlDocument refXmlDocument, List<LibSearchDefaultValues> valSearchCriteria,
                 List<LibSearchDefaultValues> valFixedCriteria, string valTitle, ILibModuleSource valModule) {
-            return Choose(valOwner, valSearchPanel, ref refXmlDocument, valSearchCriteria, valFixedCriteria, valTitle, valModule.GetDataFromModule);
+            return Choose(valOwner, valSearchPanel, ref refXmlDocument, valSearchCriteria, valFixedCriteria, valTitle, valModule.GetDataFromModule, null);
         }
 
-        static bool Choose(Window valOwner, UserControl valSearchPanel, ref XmlDocument refXmlDocument, List<LibSearchDefaultValues> valSearchCriteria,
-                List<LibSearchDefaultValues> valFixedCriteria, string valTitle, LibModuleLoader valLoader) {
-            LibFkPicker vPicker = new LibFkPicker(valTitle, valSearchPanel, valLoader, (valSearchCriteria ?? new List<LibSearchDefaultValues>()).Concat(valFixedCriteria ?? new List<LibSearchDefaultValues>()).ToList());
+        internal static bool Choose(Window valOwner, UserControl valSearchPanel, ref XmlDocument refXmlDocument, List<LibSearchDefaultValues> valSearchCriteria,
+                List<LibSearchDefaultValues> valFixedCriteria, string valTitle, LibModuleLoader valLoader, IList<string> valColumns) {
+            LibFkPicker vPicker = new LibFkPicker(valTitle, valSearchPanel, valLoader, (valSearchCriteria ?? new List<LibSearchDefaultValues>()).Concat(valFixedCriteria ?? new List<LibSearchDefaultValues>()).ToList(), valColumns);
             if (valOwner != null) {
                 vPicker.Owner = valOwner;
             }
@@ -313,7 +316,8 @@ namespace LibCyretra.Aos.Uil {
     public static class LibFKRetrievalHelper {
         public static bool ChooseRecord<TFkViewModel>(string valTitle, ref XmlDocument refXmlDocument, List<LibSearchDefaultValues> valSearchCriteria,
                 List<LibSearchDefaultValues> valFixedCriteria, ILibModuleSource valModule) {
-            return LibFkRetrieval.ChooseRecord(null, new UserControl(), ref refXmlDocument, valSearchCriteria, valFixedCriteria, valTitle, valModule);
+            return LibFkRetrieval.Choose(null, new UserControl(), ref refXmlDocument, valSearchCriteria, valFixedCriteria, valTitle, valModule.GetDataFromModule,
+                new LibCyretra.Aos.ARRpt.Reports.LibCollFieldFormatForGrid(typeof(TFkViewModel)).Columns);
         }
     }
 
@@ -322,11 +326,11 @@ namespace LibCyretra.Aos.Uil {
     class LibFkPicker : Window {
         readonly DataGrid _Grid = new DataGrid { IsReadOnly = true };
 
-        public LibFkPicker(string valModuleName, UserControl valSearchPanel, LibModuleLoader valLoader, List<LibSearchDefaultValues> valCriteria) {
+        public LibFkPicker(string valModuleName, UserControl valSearchPanel, LibModuleLoader valLoader, List<LibSearchDefaultValues> valCriteria, IList<string> valColumns) {
             Title = valModuleName;
             XmlDocument vRows = null;
             valLoader(valModuleName, ref vRows, LibSearchDefaultValues.ToSearchParams(valCriteria.Concat(GSSearchFields.Criteria(valSearchPanel)), null));
-            _Grid.ItemsSource = LibRowView.From(vRows);
+            _Grid.ItemsSource = LibRowView.From(vRows, valColumns);
             _Grid.MouseDoubleClick += (s, e) => {
                 LibRowView vRow = _Grid.SelectedItem as LibRowView;
                 if (vRow != null) {
