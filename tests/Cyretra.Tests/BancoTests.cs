@@ -16,18 +16,6 @@ using Xunit;
 namespace Cyretra.Tests {
     /// <summary>The bank jobs from the classes the screens call: Ipl, search list, Nav.</summary>
     public class BancoTests : HostTest {
-        static LibXmlMemInfo MemInfo() {
-            LibXmlMemInfo vResult = new LibXmlMemInfo();
-            vResult.LoadXml("<GlobalValues><RecordName><CodigoMonedaLocal>USD</CodigoMonedaLocal></RecordName></GlobalValues>");
-            return vResult;
-        }
-
-        static LibXmlMFC Company(int valCompania) {
-            LibXmlMFC vResult = new LibXmlMFC();
-            vResult.LoadXml("<MFC><Compania>" + valCompania + "</Compania></MFC>");
-            return vResult;
-        }
-
         static string[] List(ILibDbSearch valList, int valCompania, string valView, string valColumn) {
             XmlDocument vRows = null;
             valList.GetData("", ref vRows, LibSearchDefaultValues.ToSearchParams(new[] { new LibSearchDefaultValues(valView + ".ConsecutivoCompania", valCompania.ToString(), false, typeof(int)) }, null));

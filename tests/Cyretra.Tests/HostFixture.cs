@@ -13,6 +13,20 @@ namespace Cyretra.Tests {
             Thread.CurrentPrincipal = new GenericPrincipal(new CustomIdentity("PRUEBAS"), new string[0]);
         }
 
+        /// <summary>The program's values in memory, as the shell gives them.</summary>
+        protected static LibXmlMemInfo MemInfo() {
+            LibXmlMemInfo vResult = new LibXmlMemInfo();
+            vResult.LoadXml("<GlobalValues><RecordName><CodigoPais>EC</CodigoPais><CodigoMonedaLocal>USD</CodigoMonedaLocal></RecordName></GlobalValues>");
+            return vResult;
+        }
+
+        /// <summary>The company the user works in.</summary>
+        protected static LibXmlMFC Company(int valCompania) {
+            LibXmlMFC vResult = new LibXmlMFC();
+            vResult.LoadXml("<MFC><Compania>" + valCompania + "</Compania></MFC>");
+            return vResult;
+        }
+
         protected static StringBuilder Params(params object[] valNamesAndValues) {
             LibGpParams vParams = new LibGpParams();
             for (int i = 0; i < valNamesAndValues.Length; i += 2) {

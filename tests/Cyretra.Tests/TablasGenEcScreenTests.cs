@@ -23,18 +23,6 @@ using Xunit;
 namespace Cyretra.Tests {
     /// <summary>The Ecuador tables' jobs from the classes the screens call: Ipl, search list, view models, MEF parts.</summary>
     public class TablasGenEcScreenTests : HostTest {
-        static LibXmlMemInfo MemInfo() {
-            LibXmlMemInfo vResult = new LibXmlMemInfo();
-            vResult.LoadXml("<GlobalValues><RecordName><CodigoPais>EC</CodigoPais></RecordName></GlobalValues>");
-            return vResult;
-        }
-
-        static LibXmlMFC Company(int valCompania) {
-            LibXmlMFC vResult = new LibXmlMFC();
-            vResult.LoadXml("<MFC><Compania>" + valCompania + "</Compania></MFC>");
-            return vResult;
-        }
-
         static XmlDocument Search(ILibDbSearch valList, string valQuery, params LibSearchDefaultValues[] valCriteria) {
             XmlDocument vRows = null;
             valList.GetData(valQuery, ref vRows, LibSearchDefaultValues.ToSearchParams(valCriteria, null));
