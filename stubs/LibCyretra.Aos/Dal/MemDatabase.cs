@@ -213,9 +213,10 @@ namespace LibCyretra.Aos.Dal {
             return valRows.Select(r => new Dictionary<string, object>(r, StringComparer.OrdinalIgnoreCase)).ToList();
         }
 
-        static void CheckKeys(MemTable valTable, Dictionary<string, object> valRow) {
+        /// <summary>Refuses valRow when another row than valReplaced has the same values in a key.</summary>
+        static void CheckKeys(MemTable valTable, Dictionary<string, object> valRow, Dictionary<string, object> valReplaced) {
             foreach (string[] vKey in valTable.Keys) {
-                if (valTable.Rows.Any(r => r != valRow && vKey.All(c => Compare(Get(r, c), Get(valRow, c)) == 0))) {
+                if (valTable.Rows.Any(r => r != valReplaced && vKey.All(c => Compare(Get(r, c), Get(valRow, c)) == 0))) {
                     throw SqlError(2627, "Infracción de la restricción PRIMARY KEY o UNIQUE (" + string.Join(", ", vKey) + "). No se puede insertar una clave duplicada.");
                 }
             }
@@ -226,7 +227,7 @@ namespace LibCyretra.Aos.Dal {
             foreach (MemParam vColumn in valColumns) {
                 vRow[vColumn.Name] = vColumn.Value;
             }
-            CheckKeys(valTable, vRow);
+            CheckKeys(valTable, vRow, null);
             vRow[TimeStampColumn] = ++_RowVersion;
             valTable.Rows.Add(vRow);
         }
@@ -247,12 +248,7 @@ namespace LibCyretra.Aos.Dal {
             foreach (MemParam vColumn in valColumns) {
                 Set(vNew, vColumn.Name, vColumn.Value);
             }
-            valTable.Rows.Remove(valRow);
-            try {
-                CheckKeys(valTable, vNew);
-            } finally {
-                valTable.Rows.Add(valRow);
-            }
+            CheckKeys(valTable, vNew, valRow);
             foreach (KeyValuePair<string, object> vColumn in vNew) {
                 valRow[vColumn.Key] = vColumn.Value;
             }
