@@ -33,9 +33,10 @@ namespace Cyretra.Example {
             AppDomain.CurrentDomain.SetThreadPrincipal(vPrincipal);
             Thread.CurrentPrincipal = vPrincipal;
             Dictionary<string, XmlDocument> vGlobalValues = GlobalValues();
-            Install();
+            CompositionContainer vContainer = new CompositionContainer(new AggregateCatalog(PlugIns.Select(a => new AssemblyCatalog(a))));
+            Install(vContainer);
             Application vApplication = new Application();
-            vApplication.Run(new MainWindow(vGlobalValues, UiParts(vGlobalValues)));
+            vApplication.Run(new MainWindow(vGlobalValues, UiParts(vContainer, vGlobalValues)));
         }
 
         /// <summary>The shell's administrator holds every role that the plug-ins demand.</summary>
@@ -58,25 +59,23 @@ namespace Cyretra.Example {
         }
 
         /// <summary>Installs the tables through their installers (ED classes and MEF Dal parts), then the values from the data files.</summary>
-        static void Install() {
+        static void Install(CompositionContainer valContainer) {
             new Cyretra.ComunEc.Dal.TablasGenEc.clsContadorED().InstalarTabla();
             new Cyretra.ComunEc.Dal.TablasGenEc.clsRepresentanteLegalED().InstalarTabla();
-            CompositionContainer vContainer = new CompositionContainer(new AggregateCatalog(PlugIns.Select(a => new AssemblyCatalog(a))));
-            foreach (ILibMefDalComponent vPart in vContainer.GetExportedValues<ILibMefDalComponent>().OrderBy(p => p.Table)) {
+            foreach (ILibMefDalComponent vPart in valContainer.GetExportedValues<ILibMefDalComponent>().OrderBy(p => p.Table)) {
                 vPart.InstallTable();
             }
             new Cyretra.ComunEc.Dal.TablasGenEc.clsParaisoFiscalED().InstalarTabla();
             new Cyretra.ComunEc.Dal.TablasGenEc.clsSecuencialesTransaccionesED().InstalarTabla();
             new Cyretra.ComunEc.Dal.TablasGenEc.clsSustentoTributarioED().InstalarTabla();
             new Cyretra.ComunEc.Dal.TablasGenEc.clsTipoDeComprobanteFiscalED().InstalarVistasYSps();
-            foreach (ILibMefInstallValues vValues in vContainer.GetExportedValues<ILibMefInstallValues>()) {
+            foreach (ILibMefInstallValues vValues in valContainer.GetExportedValues<ILibMefInstallValues>()) {
                 vValues.InstallFromFile();
             }
         }
 
-        static List<ILibMefUilComponent> UiParts(Dictionary<string, XmlDocument> valGlobalValues) {
-            CompositionContainer vContainer = new CompositionContainer(new AggregateCatalog(PlugIns.Select(a => new AssemblyCatalog(a))));
-            List<ILibMefUilComponent> vResult = vContainer.GetExportedValues<ILibMefUilComponent>().ToList();
+        static List<ILibMefUilComponent> UiParts(CompositionContainer valContainer, Dictionary<string, XmlDocument> valGlobalValues) {
+            List<ILibMefUilComponent> vResult = valContainer.GetExportedValues<ILibMefUilComponent>().ToList();
             vResult.ForEach(p => {
                 p.AppMemoryInfo = (LibXmlMemInfo)valGlobalValues[LibGlobalValues.NameAppXmlInfo];
                 p.Mfc = (LibXmlMFC)valGlobalValues[LibGlobalValues.NameMFCInfo];
