@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.ComponentModel.Composition.Hosting;
 using System.Linq;
 using System.Reflection;
-using System.Security.Permissions;
 using System.Security.Principal;
 using System.Threading;
 using System.Windows;
@@ -29,7 +28,7 @@ namespace Cyretra.Example {
 
         [STAThread]
         static void Main() {
-            IPrincipal vPrincipal = new GenericPrincipal(new CustomIdentity("ADMIN"), Roles());
+            IPrincipal vPrincipal = new AdministratorPrincipal(new CustomIdentity("ADMIN"));
             AppDomain.CurrentDomain.SetThreadPrincipal(vPrincipal);
             Thread.CurrentPrincipal = vPrincipal;
             Dictionary<string, XmlDocument> vGlobalValues = GlobalValues();
@@ -37,14 +36,6 @@ namespace Cyretra.Example {
             Install(vContainer);
             Application vApplication = new Application();
             vApplication.Run(new MainWindow(vGlobalValues, UiParts(vContainer, vGlobalValues)));
-        }
-
-        /// <summary>The shell's administrator holds every role that the plug-ins demand.</summary>
-        static string[] Roles() {
-            IEnumerable<string> vDemanded = PlugIns.Append(typeof(Cyretra.Saw.Brl.Banco.clsBeneficiarioNav).Assembly)
-                .SelectMany(a => a.GetTypes()).SelectMany(t => t.GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                .SelectMany(m => m.GetCustomAttributes(typeof(PrincipalPermissionAttribute), false)).Cast<PrincipalPermissionAttribute>().Select(p => p.Role);
-            return vDemanded.Concat(new[] { "Tablas.Consultar", "Tablas.Insertar", "Retención ISLR.Consultar", "Retención ISLR.Insertar" }).Distinct().ToArray();
         }
 
         static Dictionary<string, XmlDocument> GlobalValues() {
@@ -81,6 +72,16 @@ namespace Cyretra.Example {
                 p.Mfc = (LibXmlMFC)valGlobalValues[LibGlobalValues.NameMFCInfo];
             });
             return vResult;
+        }
+    }
+
+    /// <summary>The shell's administrator: the user who holds every role that the plug-ins demand or check.</summary>
+    class AdministratorPrincipal : GenericPrincipal {
+        public AdministratorPrincipal(IIdentity valIdentity) : base(valIdentity, new string[0]) {
+        }
+
+        public override bool IsInRole(string valRole) {
+            return true;
         }
     }
 

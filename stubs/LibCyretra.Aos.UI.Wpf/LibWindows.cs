@@ -14,7 +14,10 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Xml;
 using System.Xml.Linq;
+using Microsoft.Win32;
+using LibCyretra.Aos.ARRpt.Reports;
 using LibCyretra.Aos.Base;
+using LibCyretra.Aos.Base.Report;
 using LibCyretra.Aos.Catching;
 using LibCyretra.Aos.UI.Mvvm.Ribbon;
 using LibCyretra.Aos.UI.WpfControls;
@@ -43,7 +46,7 @@ namespace LibCyretra.Aos.UI.Wpf {
             ButtonBase vStore = FindName("btnStore") as ButtonBase;
             ButtonBase vExit = FindName("btnExit") as ButtonBase;
             if (vStore != null) {
-                vStore.Click += (s, e) => Run(() => StoreRecord(true));
+                vStore.Click += (s, e) => LibExceptionDisplay.Run(this, Title, () => StoreRecord(true));
             }
             if (vExit != null) {
                 vExit.Click += (s, e) => Close();
@@ -52,14 +55,6 @@ namespace LibCyretra.Aos.UI.Wpf {
             Closing += (s, e) => ResyncListOnClosing();
             if (Action == eAccionSR.Consultar || Action == eAccionSR.Eliminar) {
                 DisableAllFields();
-            }
-        }
-
-        void Run(Action valAction) {
-            try {
-                valAction();
-            } catch (CyretraException vException) {
-                LibExceptionDisplay.Show(vException, this, Title);
             }
         }
 
@@ -169,6 +164,23 @@ namespace LibCyretra.Aos.UI.Wpf {
         public static void Show(CyretraException valException, object valOwner, string valTitle) {
             LibNotifier.ValidationError(valOwner as Window, valException.Message, valTitle);
         }
+
+        /// <summary>
+        /// Runs a window's work and shows its error as the forms do: a CyretraException with the
+        /// window as owner, any other exception shown, an access violation thrown on.
+        /// </summary>
+        internal static void Run(Window valOwner, string valTitle, Action valAction) {
+            try {
+                valAction();
+            } catch (CyretraException vException) {
+                Show(vException, valOwner, valTitle);
+            } catch (Exception vException) {
+                if (vException is AccessViolationException) {
+                    throw;
+                }
+                Show(vException);
+            }
+        }
     }
 
     /// <summary>
@@ -193,49 +205,96 @@ namespace LibCyretra.Aos.UI.Wpf {
         }
 
         public void StartInstallProcess() {
-            try {
+            LibExceptionDisplay.Run(null, _Title, () => {
+                string vPath = ChooseFile();
+                if (vPath == null) {
+                    return;
+                }
                 if (_IsImport) {
-                    LibXmlResult vResult = LibImportExport.ImportFile(_Path, _ImpExp, _Delimiter, new LibProgressManager(), true);
+                    LibXmlResult vResult = LibImportExport.ImportFile(vPath, _ImpExp, _Delimiter, new LibProgressManager(), true);
                     LibNotifier.Warning(null, vResult.ToString() + LibImportExport.LastErrors);
                 } else {
-                    LibImportExport.ExportFile(_Path, _ModuleName, _ImpExp, _Delimiter);
+                    LibImportExport.ExportFile(vPath, _ModuleName, _ImpExp, _Delimiter);
                     LibNotifier.Warning(null, "Exportación de " + _Title + " terminada.");
                 }
-            } catch (CyretraException vException) {
-                LibExceptionDisplay.Show(vException, _Title);
-            }
+            });
+        }
+
+        /// <summary>The file chosen in an open (import) or save (export) dialog that starts at the menu's path; null when cancelled.</summary>
+        string ChooseFile() {
+            FileDialog vDialog = _IsImport ? (FileDialog)new OpenFileDialog() : new SaveFileDialog();
+            vDialog.Title = _Title;
+            vDialog.InitialDirectory = Path.GetDirectoryName(_Path);
+            vDialog.FileName = Path.GetFileName(_Path);
+            return vDialog.ShowDialog() == true ? vDialog.FileName : null;
         }
     }
 }
 
 namespace LibCyretra.Aos.Uil {
+    using LibCyretra.Aos.UI.Wpf;
+
+    /// <summary>
+    /// Base of the search and picker windows: the search panel above a row of buttons and the grid
+    /// of rows. Buscar reads the panel's criteria each time; Escoger or a double click chooses.
+    /// </summary>
+    public abstract class LibFrmSearchBase : Window {
+        readonly UserControl _SearchPanel;
+        readonly DataGrid _Grid = new DataGrid { IsReadOnly = true, AutoGenerateColumns = true };
+        readonly DockPanel _Buttons = new DockPanel();
+
+        protected LibFrmSearchBase(string valTitle, UserControl valSearchPanel) {
+            Title = valTitle;
+            _SearchPanel = valSearchPanel;
+            AddButton("_Buscar", ResyncList);
+            AddButton("_Escoger", Choose);
+            _Grid.MouseDoubleClick += (s, e) => LibExceptionDisplay.Run(this, Title, Choose);
+            DockPanel vRoot = new DockPanel();
+            DockPanel.SetDock(_SearchPanel, Dock.Top);
+            DockPanel.SetDock(_Buttons, Dock.Top);
+            vRoot.Children.Add(_SearchPanel);
+            vRoot.Children.Add(_Buttons);
+            vRoot.Children.Add(_Grid);
+            Content = vRoot;
+        }
+
+        protected void AddButton(string valText, Action valAction) {
+            Button vButton = new Button { Content = valText };
+            vButton.Click += (s, e) => LibExceptionDisplay.Run(this, Title, valAction);
+            _Buttons.Children.Add(vButton);
+        }
+
+        /// <summary>The panel's criteria as they stand now.</summary>
+        protected IEnumerable<LibSearchDefaultValues> PanelCriteria() {
+            return GSSearchFields.Criteria(_SearchPanel);
+        }
+
+        /// <summary>Searches again with the criteria as they stand now.</summary>
+        public void ResyncList() {
+            _Grid.ItemsSource = Search();
+        }
+
+        protected abstract List<LibRowView> Search();
+
+        protected abstract void Choose(LibRowView valRow);
+
+        void Choose() {
+            LibRowView vRow = _Grid.SelectedItem as LibRowView;
+            if (vRow != null) {
+                Choose(vRow);
+            }
+        }
+    }
+
     /// <summary>
     /// The search window: its panel gives the criteria, its Entity loads the rows of DbQuery with the
     /// panel's and the fixed criteria, and a chosen row goes to Entity.DoAction with CurrentAction.
+    /// Imprimir shows the rows of the list's report for the same criteria.
     /// </summary>
-    public class LibFrmSearch : Window {
-        readonly UserControl _SearchPanel;
-        readonly DataGrid _Grid = new DataGrid { IsReadOnly = true, AutoGenerateColumns = true };
-
-        public LibFrmSearch(string valTitle, UserControl valSearchPanel) {
-            Title = valTitle;
-            _SearchPanel = valSearchPanel;
+    public class LibFrmSearch : LibFrmSearchBase {
+        public LibFrmSearch(string valTitle, UserControl valSearchPanel) : base(valTitle, valSearchPanel) {
             FixedCriteria = new List<LibSearchDefaultValues>();
-            Button vSearch = new Button { Content = "_Buscar" };
-            Button vChoose = new Button { Content = "_Escoger" };
-            vSearch.Click += (s, e) => ResyncList();
-            vChoose.Click += (s, e) => Choose();
-            _Grid.MouseDoubleClick += (s, e) => Choose();
-            DockPanel vButtons = new DockPanel();
-            vButtons.Children.Add(vSearch);
-            vButtons.Children.Add(vChoose);
-            DockPanel vRoot = new DockPanel();
-            DockPanel.SetDock(_SearchPanel, Dock.Top);
-            DockPanel.SetDock(vButtons, Dock.Top);
-            vRoot.Children.Add(_SearchPanel);
-            vRoot.Children.Add(vButtons);
-            vRoot.Children.Add(_Grid);
-            Content = vRoot;
+            AddButton("_Imprimir", Print);
         }
 
         public string DbQuery { get; set; }
@@ -244,20 +303,37 @@ namespace LibCyretra.Aos.Uil {
         public eAccionSR CurrentAction { get; set; }
         public List<LibSearchDefaultValues> FixedCriteria { get; set; }
 
-        public void ResyncList() {
-            XmlDocument vRows = null;
-            Entity.GetData(DbQuery, ref vRows, LibSearchDefaultValues.ToSearchParams(FixedCriteria.Concat(GSSearchFields.Criteria(_SearchPanel)), null));
-            _Grid.ItemsSource = LibRowView.From(vRows);
+        IEnumerable<LibSearchDefaultValues> Criteria() {
+            return FixedCriteria.Concat(PanelCriteria());
         }
 
-        void Choose() {
-            LibRowView vRow = _Grid.SelectedItem as LibRowView;
-            if (vRow != null) {
-                Entity.DoAction(this, CurrentAction, "", vRow.ToDocument());
-                if (!LeaveOpenOnSelect) {
-                    Close();
-                }
+        protected override List<LibRowView> Search() {
+            XmlDocument vRows = null;
+            Entity.GetData(DbQuery, ref vRows, LibSearchDefaultValues.ToSearchParams(Criteria(), null));
+            return LibRowView.From(vRows);
+        }
+
+        protected override void Choose(LibRowView valRow) {
+            Entity.DoAction(this, CurrentAction, "", valRow.ToDocument());
+            if (!LeaveOpenOnSelect) {
+                Close();
             }
+        }
+
+        /// <summary>The list's report (the one whose search procedure is DbQuery) for the criteria as they stand now.</summary>
+        void Print() {
+            ILibReportInfo vInfo = Entity.GetDataRetrievesInstance();
+            string vModule = vInfo.PropertiesForReportList.Where(p => p.Value["SpSearchName"] == DbQuery).Select(p => p.Key).FirstOrDefault() ?? Title;
+            LibReportWindow.Show(this, Title, new LibGenericList(vModule, vInfo, new LibCollFieldFormatForGrid(), LibSearchDefaultValues.ToGpParams(Criteria(), null)));
+        }
+    }
+
+    /// <summary>The rows of a report in a plain window: the report engine is not rebuilt.</summary>
+    static class LibReportWindow {
+        public static void Show(Window valOwner, string valTitle, ILibRpt valReport) {
+            Window vWindow = new Window { Title = valTitle, Owner = valOwner, Width = 800, Height = 600 };
+            vWindow.Content = new DataGrid { IsReadOnly = true, ItemsSource = LibRowView.From(valReport.Data()) };
+            vWindow.Show();
         }
     }
 
@@ -323,25 +399,32 @@ namespace LibCyretra.Aos.Uil {
 
     delegate bool LibModuleLoader(string valModule, ref XmlDocument refXmlDocument, StringBuilder valXmlParamsExpression);
 
-    class LibFkPicker : Window {
-        readonly DataGrid _Grid = new DataGrid { IsReadOnly = true };
+    /// <summary>Picks a row of a module: the rows of the loader for the given and the panel's criteria.</summary>
+    class LibFkPicker : LibFrmSearchBase {
+        readonly LibModuleLoader _Loader;
+        readonly List<LibSearchDefaultValues> _Criteria;
+        readonly IList<string> _Columns;
 
-        public LibFkPicker(string valModuleName, UserControl valSearchPanel, LibModuleLoader valLoader, List<LibSearchDefaultValues> valCriteria, IList<string> valColumns) {
-            Title = valModuleName;
-            XmlDocument vRows = null;
-            valLoader(valModuleName, ref vRows, LibSearchDefaultValues.ToSearchParams(valCriteria.Concat(GSSearchFields.Criteria(valSearchPanel)), null));
-            _Grid.ItemsSource = LibRowView.From(vRows, valColumns);
-            _Grid.MouseDoubleClick += (s, e) => {
-                LibRowView vRow = _Grid.SelectedItem as LibRowView;
-                if (vRow != null) {
-                    Chosen = vRow.ToDocument();
-                    DialogResult = true;
-                }
-            };
-            Content = _Grid;
+        public LibFkPicker(string valModuleName, UserControl valSearchPanel, LibModuleLoader valLoader, List<LibSearchDefaultValues> valCriteria, IList<string> valColumns)
+            : base(valModuleName, valSearchPanel) {
+            _Loader = valLoader;
+            _Criteria = valCriteria;
+            _Columns = valColumns;
+            Loaded += (s, e) => LibExceptionDisplay.Run(this, Title, ResyncList);
         }
 
         public XmlDocument Chosen { get; private set; }
+
+        protected override List<LibRowView> Search() {
+            XmlDocument vRows = null;
+            _Loader(Title, ref vRows, LibSearchDefaultValues.ToSearchParams(_Criteria.Concat(PanelCriteria()), null));
+            return LibRowView.From(vRows, _Columns);
+        }
+
+        protected override void Choose(LibRowView valRow) {
+            Chosen = valRow.ToDocument();
+            DialogResult = true;
+        }
     }
 
     /// <summary>The window of an MVVM list module.</summary>

@@ -72,8 +72,11 @@ namespace LibCyretra.Aos.UI.WpfControls {
         }
     }
 
-    /// <summary>A combo box filled with an enumeration's members (number and description).</summary>
-    public class GSComboBoxWpf : ComboBox {
+    /// <summary>
+    /// A combo box filled with an enumeration's members (number and description); on a search panel
+    /// its chosen item's value is a criterion.
+    /// </summary>
+    public class GSComboBoxWpf : ComboBox, IGSSearchField {
         public event CancelEventHandler Validating;
 
         public void Fill(IEnumerable<KeyValuePair<int, string>> valValues) {
@@ -91,6 +94,11 @@ namespace LibCyretra.Aos.UI.WpfControls {
         public void SelectItem(object valValue) {
             string vValue = Convert.ToInt32(valValue).ToString(CultureInfo.InvariantCulture);
             SelectedItem = Items.OfType<LibGSCmbGenericItem>().FirstOrDefault(i => i.Value == vValue);
+        }
+
+        public LibSearchDefaultValues Criterion() {
+            LibGSCmbGenericItem vItem = SelectedItem as LibGSCmbGenericItem;
+            return new LibSearchDefaultValues(GSSearchFields.Column(Name), vItem == null ? "" : vItem.Value, false, typeof(int));
         }
 
         /// <summary>Raises Validating for the text typed in the combo.</summary>

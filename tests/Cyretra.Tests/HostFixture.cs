@@ -7,10 +7,22 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace Cyretra.Tests {
-    /// <summary>Puts on the thread what the host puts there: its principal, whose identity gives the operator's login.</summary>
+    /// <summary>
+    /// Puts on the thread what the host puts there: its principal, the administrator who holds every
+    /// role, whose identity gives the operator's login.
+    /// </summary>
     public abstract class HostTest {
         protected HostTest() {
-            Thread.CurrentPrincipal = new GenericPrincipal(new CustomIdentity("PRUEBAS"), new string[0]);
+            Thread.CurrentPrincipal = new AdministratorPrincipal(new CustomIdentity("PRUEBAS"));
+        }
+
+        class AdministratorPrincipal : GenericPrincipal {
+            public AdministratorPrincipal(IIdentity valIdentity) : base(valIdentity, new string[0]) {
+            }
+
+            public override bool IsInRole(string valRole) {
+                return true;
+            }
         }
 
         /// <summary>The program's values in memory, as the shell gives them.</summary>

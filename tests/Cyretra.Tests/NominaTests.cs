@@ -125,10 +125,11 @@ namespace Cyretra.Tests {
             TablaTipoDeAccidente vRecord = vIpl.ListTablaTipoDeAccidente[0];
             vView.Clear(vRecord);
             vRecord.Codigo = "TA01";
-            vRecord.Descripcion = "Caída";
+            vRecord.Descripcion = "Golpe, contusión por objeto";
             Assert.True(vView.InsertRecord(vRecord, out vMessage));
-            Assert.Contains("TA01,Caída", RoundTrip("TipoDeAccidente", new clsTablaTipoDeAccidenteImpEx(), "Nomina.TablaTipoDeAccidente", ","));
+            Assert.Contains("TA01,\"Golpe, contusión por objeto\"", RoundTrip("TipoDeAccidente", new clsTablaTipoDeAccidenteImpEx(), "Nomina.TablaTipoDeAccidente", ","));
             TablaTipoDeAccidente vStored = new clsTablaTipoDeAccidenteNav().GetData(eProcessMessageType.SpName, "TablaTipoDeAccidenteGET", Params("Codigo", "TA01")).Single();
+            Assert.Equal("Golpe, contusión por objeto", vStored.Descripcion);
             vStored.Descripcion = "Caída de altura";
             Assert.True(vView.UpdateRecord(vStored, eAccionSR.Modificar, out vMessage));
             Assert.True(vView.DeleteRecord(new clsTablaTipoDeAccidenteNav().GetData(eProcessMessageType.SpName, "TablaTipoDeAccidenteGET", Params("Codigo", "TA01")).Single()));

@@ -104,6 +104,7 @@ namespace Cyretra.Tests {
             vRecord = new clsParaisoFiscalNav().GetData(eProcessMessageType.SpNativeQueryST, "ParaisoFiscalGET", Params("Codigo", "X09", "CodigoPaisDIMM", "136")).Single();
             Assert.True(vView.DeleteRecord(vRecord));
             LibImportExport.ImportFile(vFile, new clsParaisoFiscalImpExp(), "\t", new LibProgressManager(), false);
+            Assert.True(LibImportExport.ExportFile(vFile, "ParaisoFiscal", new clsParaisoFiscalImpExp(), "\t") > 0);
             File.Delete(vFile);
             Assert.Equal(new DateTime(2019, 12, 31), new clsParaisoFiscalNav().GetData(eProcessMessageType.SpNativeQueryST, "ParaisoFiscalGET", Params("Codigo", "X09", "CodigoPaisDIMM", "136")).Single().FechaFin);
         }
@@ -212,7 +213,7 @@ namespace Cyretra.Tests {
             Assert.True(vView.InsertRecord(vRecord, out vMessage));
 
             string vFile = Path.GetTempFileName();
-            LibImportExport.ExportFile(vFile, "SecuencialesDeTransacciones", new clsSecuencialesDeTransaccioneslImpEx(), "\t");
+            LibImportExport.ExportFile(vFile, "Secuenciales De Transacciones", new clsSecuencialesDeTransaccioneslImpEx(), "\t");
             Assert.Contains("99\tV\tF", File.ReadAllLines(vFile));
             LibImportExport.ImportFile(vFile, new clsSecuencialesDeTransaccioneslImpEx(), "\t", new LibProgressManager(), false);
             File.Delete(vFile);

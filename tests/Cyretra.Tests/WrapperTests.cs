@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using System.Xml;
 using System.Xml.Linq;
 using Cyretra.Comun.Brl.TablasGen;
 using Cyretra.Comun.Ccl.TablasGen;
@@ -17,6 +19,10 @@ namespace Cyretra.Tests {
         [Fact]
         public void BancoLookUpsFindTheRow() {
             Insert(new clsBancoNav(), new Banco { Consecutivo = 71, Codigo = "0010", Nombre = "Banco del Pichincha" });
+            Insert(new clsBancoNav(), new Banco { Consecutivo = 72, Codigo = "0017", Nombre = "Produbanco" });
+            XmlDocument vPicked = null;
+            new clsBancoNav().GetDataFromModule(StaticBanco.ModuleName, ref vPicked, LibSearchDefaultValues.ToSearchParams(new[] { new LibSearchDefaultValues("Nombre", "Banco del", true, typeof(string)) }, null));
+            Assert.Equal(new[] { "71" }, vPicked.SelectNodes("/GpData/GpResult/Consecutivo").Cast<XmlNode>().Select(n => n.InnerText).ToArray());
             IWrpBanco vWrapper = new wrpBanco();
             Assert.Equal("Banco del Pichincha", LibXml.GetPropertyString(vWrapper.BuscaPorConsecutivo(71), "Nombre"));
             Assert.Equal("71", LibXml.GetPropertyString(vWrapper.BuscaPorNombre("Banco del Pichincha"), "Consecutivo"));

@@ -24,6 +24,7 @@ namespace LibCyretra.Aos.Base {
 
 namespace LibCyretra.Aos.UI.Wpf {
     using LibCyretra.Aos.Base;
+    using LibCyretra.Aos.Catching;
 
     /// <summary>
     /// Runs an import class (ILibImpExp) on a delimited file: reads it into records, checks each one,
@@ -51,14 +52,21 @@ namespace LibCyretra.Aos.UI.Wpf {
 
         /// <summary>
         /// Writes the rows of the module's table (named as the module, or Tabla + module) to the file,
-        /// each value in the column that the import class reads it from.
+        /// each value in the column that the import class reads it from; a value that holds the
+        /// separator goes in double quotes. The file's folder is created when missing; a module with
+        /// no table is refused and nothing is written.
         /// </summary>
         public static int ExportFile(string valPathFile, string valModuleName, ILibImpExp valImpExp, string valSeparator) {
-            string[] vColumns = ColumnsOf(valImpExp, valSeparator);
             List<Dictionary<string, object>> vRows = LibCyretra.Aos.Dal.MemDatabase.RowsOfModule(valModuleName);
+            if (vRows == null) {
+                throw new CyretraException("No hay tabla para exportar " + valModuleName + ".");
+            }
+            string[] vColumns = ColumnsOf(valImpExp, valSeparator);
+            Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(valPathFile)));
             File.WriteAllLines(valPathFile, vRows.Select(r => string.Join(valSeparator, vColumns.Select(c => {
                 object vValue;
-                return c != null && r.TryGetValue(c, out vValue) ? LibXml.ToText(vValue) : "";
+                string vText = c != null && r.TryGetValue(c, out vValue) ? LibXml.ToText(vValue) : "";
+                return vText.Contains(valSeparator) || vText.StartsWith("\"") ? "\"" + vText.Replace("\"", "\"\"") + "\"" : vText;
             }))), Encoding.Default);
             return vRows.Count;
         }

@@ -36,11 +36,13 @@ namespace LibCyretra.Aos.Base {
     }
 
     public static class StreamReaderSequence {
-        /// <summary>The lines of the reader, read as they are asked for.</summary>
+        /// <summary>The lines of the reader, read as they are asked for; the reader is closed when they have been read.</summary>
         public static IEnumerable<string> Lines(this StreamReader valReader) {
-            string vLine;
-            while ((vLine = valReader.ReadLine()) != null) {
-                yield return vLine;
+            using (valReader) {
+                string vLine;
+                while ((vLine = valReader.ReadLine()) != null) {
+                    yield return vLine;
+                }
             }
         }
     }

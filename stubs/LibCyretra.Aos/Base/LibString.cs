@@ -1,5 +1,7 @@
 // Stand-in for the maker's framework (LibCyretra.Aos): only the members this tree calls.
 using System;
+using System.Collections.Generic;
+using System.Linq;
 
 namespace LibCyretra.Aos.Base {
     public static class LibString {
@@ -40,9 +42,34 @@ namespace LibCyretra.Aos.Base {
             return Split(valLine, valSeparator, false);
         }
 
-        /// <summary>Cuts the line at each separator; with valRemoveEmpty the empty pieces are left out.</summary>
+        /// <summary>
+        /// Cuts the line at each separator; a value in double quotes (as an export writes one that
+        /// holds the separator) is read whole, its doubled quotes as one. With valRemoveEmpty the
+        /// empty pieces are left out.
+        /// </summary>
         public static string[] Split(string valLine, string valSeparator, bool valRemoveEmpty) {
-            return (valLine ?? "").Split(new[] { valSeparator }, valRemoveEmpty ? StringSplitOptions.RemoveEmptyEntries : StringSplitOptions.None);
+            string[] vPieces = (valLine ?? "").Split(new[] { valSeparator }, StringSplitOptions.None);
+            List<string> vResult = new List<string>();
+            for (int i = 0; i < vPieces.Length; i++) {
+                string vValue = vPieces[i];
+                if (vValue.StartsWith("\"")) {
+                    while (!IsQuoted(vValue) && i + 1 < vPieces.Length) {
+                        vValue += valSeparator + vPieces[++i];
+                    }
+                    if (IsQuoted(vValue)) {
+                        vValue = vValue.Substring(1, vValue.Length - 2).Replace("\"\"", "\"");
+                    }
+                }
+                if (!valRemoveEmpty || vValue.Length > 0) {
+                    vResult.Add(vValue);
+                }
+            }
+            return vResult.ToArray();
+        }
+
+        /// <summary>A value that opens and closes its double quotes (an even number of them).</summary>
+        static bool IsQuoted(string valValue) {
+            return valValue.Length > 1 && valValue.EndsWith("\"") && valValue.Count(c => c == '"') % 2 == 0;
         }
     }
 }

@@ -382,12 +382,16 @@ namespace LibCyretra.Aos.Dal {
         #endregion
 
         #region Direct table access
-        /// <summary>The rows of the table that a module names: the table of that name, or Tabla + name, in any schema.</summary>
+        /// <summary>
+        /// The rows of the table that a module names (its spaces left out): the table of that name,
+        /// or Tabla + name, in any schema; null when there is no such table.
+        /// </summary>
         public static List<Dictionary<string, object>> RowsOfModule(string valModuleName) {
+            string vName = valModuleName.Replace(" ", "");
             lock (_Lock) {
-                string vTable = _Tables.Keys.FirstOrDefault(t => t.EndsWith("." + valModuleName, StringComparison.OrdinalIgnoreCase))
-                    ?? _Tables.Keys.FirstOrDefault(t => t.EndsWith(".Tabla" + valModuleName, StringComparison.OrdinalIgnoreCase));
-                return vTable == null ? new List<Dictionary<string, object>>() : Copy(_Tables[vTable].Rows);
+                string vTable = _Tables.Keys.FirstOrDefault(t => t.EndsWith("." + vName, StringComparison.OrdinalIgnoreCase))
+                    ?? _Tables.Keys.FirstOrDefault(t => t.EndsWith(".Tabla" + vName, StringComparison.OrdinalIgnoreCase));
+                return vTable == null ? null : Copy(_Tables[vTable].Rows);
             }
         }
 

@@ -80,13 +80,18 @@ namespace LibCyretra.Aos.Base {
 
         /// <summary>The parameters of a search procedure (SCH) for these criteria, ordered by valOrderBy.</summary>
         public static StringBuilder ToSearchParams(IEnumerable<LibSearchDefaultValues> valCriteria, string valOrderBy) {
+            return ToGpParams(valCriteria, valOrderBy).Get();
+        }
+
+        /// <summary>The same parameters, as the reports of a list take them.</summary>
+        public static LibGpParams ToGpParams(IEnumerable<LibSearchDefaultValues> valCriteria, string valOrderBy) {
             LibGpParams vParams = new LibGpParams();
             string vWhere = string.Join(" AND ", (valCriteria ?? Enumerable.Empty<LibSearchDefaultValues>()).Where(c => c != null && !LibString.IsNullOrEmpty(c.Value, true)).Select(c => c.ToSql()));
             vParams.AddInString("SQLWhere", vWhere, 2000);
             vParams.AddInString("SQLOrderBy", valOrderBy ?? "", 500);
             vParams.AddInDateFormat("DateFormat");
             vParams.AddInString("UseTopClausule", "S", 1);
-            return vParams.Get();
+            return vParams;
         }
     }
 
