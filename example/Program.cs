@@ -85,7 +85,7 @@ namespace Cyretra.Example {
         }
     }
 
-    /// <summary>One button for each entry point and action; the MEF screens open in a tab.</summary>
+    /// <summary>One button for each entry point and action; the MEF screens open in a tab, with their ribbon.</summary>
     class MainWindow : Window {
         readonly IDictionary<string, XmlDocument> _GlobalValues;
         readonly TabControl _Tabs = new TabControl();
@@ -119,9 +119,19 @@ namespace Cyretra.Example {
             }
             foreach (ILibMefUilComponent vPart in valParts) {
                 ILibMefUilComponent vTarget = vPart;
+                TabItem vTab = null;
                 AddButton(vButtons, vPart.Name, () => {
                     vTarget.Reload();
-                    _Tabs.Items.Add(new TabItem { Header = vTarget.Name, Content = vTarget.View });
+                    if (vTab == null) {
+                        DockPanel vScreen = new DockPanel();
+                        LibRibbon vRibbon = new LibRibbon(vTarget.RibbonTabData);
+                        DockPanel.SetDock(vRibbon, Dock.Top);
+                        vScreen.Children.Add(vRibbon);
+                        vScreen.Children.Add(vTarget.View);
+                        vTab = new TabItem { Header = vTarget.Name, Content = vScreen };
+                        _Tabs.Items.Add(vTab);
+                    }
+                    vTab.IsSelected = true;
                 });
             }
             DockPanel vRoot = new DockPanel();

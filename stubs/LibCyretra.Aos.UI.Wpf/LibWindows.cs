@@ -8,10 +8,12 @@ using System.ComponentModel;
 using System.ComponentModel.Composition;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
+using System.Windows.Input;
 using System.Xml;
 using System.Xml.Linq;
 using Microsoft.Win32;
@@ -19,6 +21,8 @@ using LibCyretra.Aos.ARRpt.Reports;
 using LibCyretra.Aos.Base;
 using LibCyretra.Aos.Base.Report;
 using LibCyretra.Aos.Catching;
+using LibCyretra.Aos.UI.Mvvm;
+using LibCyretra.Aos.UI.Mvvm.Helpers;
 using LibCyretra.Aos.UI.Mvvm.Ribbon;
 using LibCyretra.Aos.UI.WpfControls;
 using LibCyretra.Aos.Uil;
@@ -427,11 +431,149 @@ namespace LibCyretra.Aos.Uil {
         }
     }
 
-    /// <summary>The window of an MVVM list module.</summary>
+    /// <summary>The window of an MVVM list module: the ribbon of its view model above its list view.</summary>
     public class LibSearchView : Window {
-        public LibSearchView(LibCyretra.Aos.UI.Mvvm.LibMngViewModelBase valViewModel) {
+        public LibSearchView(LibMngViewModelBase valViewModel) {
+            Title = valViewModel.Title;
             DataContext = valViewModel;
-            Content = new GSSearchView { DataContext = valViewModel };
+            DockPanel vRoot = new DockPanel();
+            LibRibbon vRibbon = new LibRibbon(valViewModel.RibbonData.TabDataCollection);
+            DockPanel.SetDock(vRibbon, Dock.Top);
+            vRoot.Children.Add(vRibbon);
+            vRoot.Children.Add(new GSSearchView { DataContext = valViewModel });
+            Content = vRoot;
+        }
+    }
+}
+
+namespace LibCyretra.Aos.UI.WpfControls {
+    using LibCyretra.Aos.UI.Wpf;
+
+    /// <summary>
+    /// The list view of an MVVM module: Imprimir (the list's report as searched now) above the grid
+    /// of its rows, whose selection is the view model's CurrentItem. It shows in an edit window the
+    /// input view model that a command of its view model opens.
+    /// </summary>
+    public class GSSearchView : ContentControl {
+        public GSSearchView() {
+            DataGrid vGrid = new DataGrid { IsReadOnly = true };
+            vGrid.SetBinding(ItemsControl.ItemsSourceProperty, "Items");
+            vGrid.SetBinding(Selector.SelectedItemProperty, new System.Windows.Data.Binding("CurrentItem") { Mode = System.Windows.Data.BindingMode.TwoWay });
+            Button vPrint = new Button { Content = "_Imprimir", HorizontalAlignment = HorizontalAlignment.Left };
+            vPrint.Click += (s, e) => LibExceptionDisplay.Run(Window.GetWindow(this), "Imprimir", () =>
+                LibReportWindow.Show(Window.GetWindow(this), ViewModel.Title, ViewModel.ReportOfList()));
+            DataContextChanged += (s, e) => {
+                if (e.OldValue is LibMngViewModelBase) {
+                    ((LibMngViewModelBase)e.OldValue).InputOpened -= ShowInput;
+                }
+                if (e.NewValue is LibMngViewModelBase) {
+                    ((LibMngViewModelBase)e.NewValue).InputOpened += ShowInput;
+                }
+            };
+            DockPanel vRoot = new DockPanel();
+            DockPanel.SetDock(vPrint, Dock.Top);
+            vRoot.Children.Add(vPrint);
+            vRoot.Children.Add(vGrid);
+            Content = vRoot;
+        }
+
+        LibMngViewModelBase ViewModel {
+            get { return (LibMngViewModelBase)DataContext; }
+        }
+
+        void ShowInput(LibInputViewModelBase valInput) {
+            new LibFrmInputViewModel(ViewModel.Title, valInput) { Owner = Window.GetWindow(this) }.ShowDialog();
+        }
+    }
+}
+
+namespace LibCyretra.Aos.UI.Wpf {
+    /// <summary>The buttons of a view model's ribbon: one for each visible button, bound to its command.</summary>
+    public class LibRibbon : WrapPanel {
+        public LibRibbon(IEnumerable<LibRibbonTabData> valTabs) {
+            foreach (LibRibbonButtonData vData in valTabs.SelectMany(t => t.GroupDataCollection).SelectMany(g => g.ControlDataCollection).Where(c => c.IsVisible)) {
+                Children.Add(new Button { Content = vData.Label, Command = new LibRequeryCommand(vData.Command), Margin = new Thickness(2) });
+            }
+        }
+
+        /// <summary>A ribbon command, asked again whether it can run whenever WPF suggests it (after input); its errors are shown.</summary>
+        class LibRequeryCommand : ICommand {
+            readonly ICommand _Command;
+
+            public LibRequeryCommand(ICommand valCommand) {
+                _Command = valCommand;
+            }
+
+            public event EventHandler CanExecuteChanged {
+                add { CommandManager.RequerySuggested += value; }
+                remove { CommandManager.RequerySuggested -= value; }
+            }
+
+            public bool CanExecute(object valParameter) {
+                return _Command != null && _Command.CanExecute(valParameter);
+            }
+
+            public void Execute(object valParameter) {
+                LibExceptionDisplay.Run(null, "", () => _Command.Execute(valParameter));
+            }
+        }
+    }
+
+    /// <summary>
+    /// The edit window of an input view model (the tree holds no view for one): a field for each
+    /// public settable property that the view model's class declares, labelled with its LibGridColum
+    /// header, bound both ways and disabled for Consultar and Eliminar. The button named as the
+    /// action runs SaveCommand and shows its refusals without closing; Salir closes.
+    /// </summary>
+    public class LibFrmInputViewModel : Window {
+        public LibFrmInputViewModel(string valTitle, LibInputViewModelBase valViewModel) {
+            Title = valTitle;
+            DataContext = valViewModel;
+            bool vEnabled = valViewModel.Action != eAccionSR.Consultar && valViewModel.Action != eAccionSR.Eliminar;
+            StackPanel vFields = new StackPanel { Margin = new Thickness(5) };
+            foreach (PropertyInfo vProperty in valViewModel.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly).Where(p => p.GetSetMethod() != null)) {
+                LibGridColumAttribute vColumn = (LibGridColumAttribute)Attribute.GetCustomAttribute(vProperty, typeof(LibGridColumAttribute));
+                DependencyProperty vValue;
+                Control vField = FieldFor(vProperty.PropertyType, out vValue);
+                vField.IsEnabled = vEnabled;
+                vField.SetBinding(vValue, new System.Windows.Data.Binding(vProperty.Name) {
+                    Mode = System.Windows.Data.BindingMode.TwoWay, UpdateSourceTrigger = System.Windows.Data.UpdateSourceTrigger.PropertyChanged });
+                DockPanel vRow = new DockPanel { Margin = new Thickness(2) };
+                vRow.Children.Add(new Label { Content = vColumn == null ? vProperty.Name : vColumn.Header, Width = 200 });
+                vRow.Children.Add(vField);
+                vFields.Children.Add(vRow);
+            }
+            Button vSave = new Button { Content = valViewModel.Action.ToString(), IsEnabled = valViewModel.SaveCommand.CanExecute(null), Margin = new Thickness(2) };
+            vSave.Click += (s, e) => LibExceptionDisplay.Run(this, Title, () => {
+                valViewModel.SaveCommand.Execute(null);
+                Close();
+            });
+            Button vExit = new Button { Content = "Salir", Margin = new Thickness(2) };
+            vExit.Click += (s, e) => Close();
+            StackPanel vButtons = new StackPanel { Orientation = Orientation.Horizontal };
+            vButtons.Children.Add(vSave);
+            vButtons.Children.Add(vExit);
+            vFields.Children.Add(vButtons);
+            Content = vFields;
+            SizeToContent = SizeToContent.WidthAndHeight;
+        }
+
+        /// <summary>The field for a property's type: check box, combo of an enumeration's values, date picker, else text box.</summary>
+        static Control FieldFor(Type valType, out DependencyProperty outValue) {
+            if (valType == typeof(bool)) {
+                outValue = ToggleButton.IsCheckedProperty;
+                return new CheckBox();
+            }
+            if (valType.IsEnum) {
+                outValue = Selector.SelectedItemProperty;
+                return new ComboBox { ItemsSource = Enum.GetValues(valType) };
+            }
+            if (valType == typeof(DateTime)) {
+                outValue = DatePicker.SelectedDateProperty;
+                return new DatePicker();
+            }
+            outValue = TextBox.TextProperty;
+            return new TextBox { MinWidth = 200 };
         }
     }
 }

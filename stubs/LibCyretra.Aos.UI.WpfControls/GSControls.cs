@@ -161,13 +161,4 @@ namespace LibCyretra.Aos.UI.WpfControls {
         }
     }
 
-    /// <summary>The list view of an MVVM module: a grid of its rows.</summary>
-    public class GSSearchView : ContentControl {
-        public GSSearchView() {
-            DataGrid vGrid = new DataGrid { IsReadOnly = true };
-            vGrid.SetBinding(ItemsControl.ItemsSourceProperty, "Items");
-            vGrid.SetBinding(System.Windows.Controls.Primitives.Selector.SelectedItemProperty, "CurrentItem");
-            Content = vGrid;
-        }
-    }
 }

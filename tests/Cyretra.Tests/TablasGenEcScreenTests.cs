@@ -120,7 +120,6 @@ namespace Cyretra.Tests {
             vNew.Codigo = "099";
             vNew.Nombre = "Bermudas";
             Assert.True(vNew.Save());
-            vMng.ExecuteSearchAndInitLookAndFeel();
             Assert.Contains(vMng.Items, i => i.Codigo == "593");
             Assert.Contains(vMng.Items, i => i.Nombre == "Bermudas");
             vMng.CurrentItem = vMng.Items.Single(i => i.Codigo == "099");
@@ -130,7 +129,8 @@ namespace Cyretra.Tests {
             Assert.True(vMng.Open(vEdit.Model, eAccionSR.Eliminar).Save());
             vMng.ExecuteSearchAndInitLookAndFeel();
             Assert.DoesNotContain(vMng.Items, i => i.Codigo == "099");
-            Assert.Contains("Ecuador", string.Join(",", Column(vMng.ReportOfList().Data(), "Nombre")));
+            vMng.SearchCriteria.Add(new LibSearchDefaultValues("Codigo", "593", false, typeof(string)));
+            Assert.Equal(new[] { "Ecuador" }, Column(vMng.ReportOfList().Data(), "Nombre"));
         }
 
         [Fact]
@@ -170,11 +170,12 @@ namespace Cyretra.Tests {
         [Fact]
         public void TipoDeComprobanteFiscalThroughItsViewModels() {
             TipoDeComprobanteFiscalMngViewModel vMng = new TipoDeComprobanteFiscalMngViewModel();
-            TipoDeComprobanteFiscalViewModel vNew = vMng.Open(null, eAccionSR.Insertar);
+            TipoDeComprobanteFiscalViewModel vNew = null;
+            vMng.InputOpened += v => vNew = (TipoDeComprobanteFiscalViewModel)v;
+            vMng.CreateCommand.Execute(null);
             vNew.Codigo = "41";
             vNew.Descripcion = "Comprobante de venta emitido por reembolso";
             Assert.True(vNew.Save());
-            vMng.ExecuteSearchAndInitLookAndFeel();
             TipoDeComprobanteFiscalViewModel vStored = vMng.Items.Single(i => i.Codigo == "41");
             TipoDeComprobanteFiscalViewModel vEdit = vMng.Open(vStored.Model, eAccionSR.Modificar);
             vEdit.Descripcion = "Reembolso";

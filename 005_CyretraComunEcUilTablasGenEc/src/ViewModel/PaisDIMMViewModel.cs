@@ -48,7 +48,7 @@ namespace Cyretra.ComunEc.Uil.TablasGenEc.ViewModel {
         #region Propiedades
 
         public override string ModuleName {
-            get { return "País DIMM"; }
+            get { return "País"; }
         }
 
         [LibGridColum("Código")]

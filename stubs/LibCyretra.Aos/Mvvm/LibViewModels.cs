@@ -30,12 +30,19 @@ namespace LibCyretra.Aos.UI.Mvvm {
         }
     }
 
+    /// <summary>What the edit window asks of an input view model: its action and its save command.</summary>
+    public abstract class LibInputViewModelBase : LibViewModelBase {
+        public eAccionSR Action { get; protected set; }
+
+        public RelayCommand SaveCommand { get; protected set; }
+    }
+
     /// <summary>
     /// One record on an input screen. Its properties read and write the model; the attributes on
     /// them (LibRequired, LibCustomValidation) give the field checks; Save hands the model to the
     /// business component for the screen's action.
     /// </summary>
-    public abstract class LibInputViewModel<T> : LibViewModelBase, IDataErrorInfo where T : class, new() {
+    public abstract class LibInputViewModel<T> : LibInputViewModelBase, IDataErrorInfo where T : class, new() {
         ILibBusinessComponentWithSearch<IList<T>, IList<T>> _BusinessComponent;
 
         protected LibInputViewModel(T initModel, eAccionSR initAction) {
@@ -48,13 +55,9 @@ namespace LibCyretra.Aos.UI.Mvvm {
 
         public T Model { get; private set; }
 
-        public eAccionSR Action { get; private set; }
-
         public bool IsDirty { get; set; }
 
         public string DefaultFocusedPropertyName { get; set; }
-
-        public RelayCommand SaveCommand { get; private set; }
 
         protected ILibBusinessComponentWithSearch<IList<T>, IList<T>> BusinessComponent {
             get { return _BusinessComponent ?? (_BusinessComponent = GetBusinessComponent()); }
@@ -127,30 +130,50 @@ namespace LibCyretra.Aos.UI.Mvvm {
         }
     }
 
+    /// <summary>What the list's view asks of a list screen: its ribbon, the input it opens, and its report.</summary>
     public abstract class LibMngViewModelBase : LibViewModelBase {
+        protected LibMngViewModelBase() {
+            RibbonData = new LibRibbonData();
+        }
+
+        public string Title { get; set; }
+
+        public LibRibbonData RibbonData { get; private set; }
+
+        /// <summary>Raised with the input view model that a command opened, for the view to show it.</summary>
+        public event Action<LibInputViewModelBase> InputOpened;
+
+        protected void ShowInput(LibInputViewModelBase valInput) {
+            if (InputOpened != null) {
+                InputOpened(valInput);
+            }
+        }
+
+        public abstract ILibRpt ReportOfList();
     }
 
     /// <summary>
     /// The list screen of a module: searches its rows through the business component, keeps them
-    /// as input view models, gives the commands of the ribbon, and the report of the list.
+    /// as input view models, gives the commands of the ribbon, and the report of the list. It
+    /// searches again when a screen tells the module's list to refresh.
     /// </summary>
     public abstract class LibMngViewModel<TViewModel, TModel> : LibMngViewModelBase
         where TViewModel : LibInputViewModel<TModel> where TModel : class, new() {
         protected LibMngViewModel() {
-            RibbonData = new LibRibbonData();
             Items = new ObservableCollection<TViewModel>();
             SearchCriteria = new List<LibSearchDefaultValues>();
             InitializeCommands();
             InitializeRibbon();
+            LibMessages.RefreshList.Received += m => {
+                if (m == ModuleName) {
+                    ExecuteSearchAndInitLookAndFeel();
+                }
+            };
         }
 
         public abstract string ModuleName { get; }
 
-        public string Title { get; set; }
-
         public string OrderByMember { get; set; }
-
-        public LibRibbonData RibbonData { get; private set; }
 
         public ObservableCollection<TViewModel> Items { get; private set; }
 
@@ -180,10 +203,10 @@ namespace LibCyretra.Aos.UI.Mvvm {
         }
 
         protected virtual void InitializeCommands() {
-            CreateCommand = new RelayCommand(() => Open(null, eAccionSR.Insertar), HasAccessToModule);
-            ReadCommand = new RelayCommand(() => Open(CurrentItem.Model, eAccionSR.Consultar), CanExecuteReadCommand);
-            UpdateCommand = new RelayCommand(() => Open(CurrentItem.Model, eAccionSR.Modificar), () => HasAccessToModule() && CurrentItem != null);
-            DeleteCommand = new RelayCommand(() => Open(CurrentItem.Model, eAccionSR.Eliminar), () => HasAccessToModule() && CurrentItem != null);
+            CreateCommand = new RelayCommand(() => ShowInput(Open(null, eAccionSR.Insertar)), HasAccessToModule);
+            ReadCommand = new RelayCommand(() => ShowInput(Open(CurrentItem.Model, eAccionSR.Consultar)), CanExecuteReadCommand);
+            UpdateCommand = new RelayCommand(() => ShowInput(Open(CurrentItem.Model, eAccionSR.Modificar)), () => HasAccessToModule() && CurrentItem != null);
+            DeleteCommand = new RelayCommand(() => ShowInput(Open(CurrentItem.Model, eAccionSR.Eliminar)), () => HasAccessToModule() && CurrentItem != null);
         }
 
         protected virtual void InitializeRibbon() {
@@ -205,14 +228,14 @@ namespace LibCyretra.Aos.UI.Mvvm {
         }
 
         /// <summary>The search parameters of the list: its criteria, ordered by OrderByMember.</summary>
-        protected StringBuilder SearchParams() {
-            return LibSearchDefaultValues.ToSearchParams(SearchCriteria, OrderByMember);
+        LibGpParams SearchParams() {
+            return LibSearchDefaultValues.ToGpParams(SearchCriteria, OrderByMember);
         }
 
         /// <summary>Loads the rows of the module that match the criteria.</summary>
         public void ExecuteSearchAndInitLookAndFeel() {
             XmlDocument vRows = null;
-            GetBusinessComponent().GetDataFromModule(ModuleName, ref vRows, SearchParams());
+            GetBusinessComponent().GetDataFromModule(ModuleName, ref vRows, SearchParams().Get());
             Items.Clear();
             foreach (TModel vModel in LibXmlToEntity.ToList<TModel>(vRows)) {
                 Items.Add(CreateNewElement(vModel, eAccionSR.Consultar));
@@ -221,9 +244,8 @@ namespace LibCyretra.Aos.UI.Mvvm {
         }
 
         /// <summary>The report of the list as it is searched now.</summary>
-        public ILibRpt ReportOfList() {
-            LibGpParams vParams = new LibGpParams();
-            return GetReportForList(ModuleName, GetDataRetrievesInstance(), new LibCollFieldFormatForGrid(typeof(TViewModel)), vParams);
+        public override ILibRpt ReportOfList() {
+            return GetReportForList(ModuleName, GetDataRetrievesInstance(), new LibCollFieldFormatForGrid(typeof(TViewModel)), SearchParams());
         }
     }
 }
@@ -341,7 +363,7 @@ namespace LibCyretra.Aos.UI.Mvvm.Ribbon {
         public Uri LargeImage { get; set; }
         public string ToolTipDescription { get; set; }
         public string ToolTipTitle { get; set; }
-        public bool IsVisible { get; set; }
+        public bool IsVisible { get; set; } = true;
     }
 }
 
