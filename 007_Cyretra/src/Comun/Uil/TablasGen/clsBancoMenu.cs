@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Windows;
 using System.Xml;
 using LibCyretra.Aos.Base;
 using LibCyretra.Aos.Uil;
@@ -7,8 +8,9 @@ using Cyretra.Comun.Ccl.TablasGen;
 
 namespace Cyretra.Comun.Uil.TablasGen {
     /// <summary>
-    /// Menu entry of the bancos. The tree holds no input window for them, so every action shows
-    /// their list to pick from; the outside program picks through ChooseFromInterop.
+    /// Menu entry of the bancos. Insertar opens the input window on a new bank; every other action
+    /// opens their search, whose chosen bank opens in the input window for that action. The outside
+    /// program picks through ChooseFromInterop.
     /// </summary>
     public class clsBancoMenu : ILibMenu {
         /// <summary>How the window opens: Interop (from the outside program) is modal.</summary>
@@ -18,8 +20,26 @@ namespace Cyretra.Comun.Uil.TablasGen {
         }
 
         void ILibMenu.Ejecuta(eAccionSR valAction, int valUseInterop) {
-            XmlDocument vRow = null;
-            ChooseFromInterop(ref vRow, null, null);
+            Window vForm;
+            if (valAction == eAccionSR.Insertar) {
+                clsBancoIpl vIpl = new clsBancoIpl();
+                frmBancoInput vInput = new frmBancoInput(StaticBanco.ModuleName, valAction, "");
+                vInput.InitLookAndFeelAndSetValues(vIpl.ListBanco, vIpl);
+                vForm = vInput;
+            } else {
+                LibFrmSearch vSearch = new LibFrmSearch(StaticBanco.ModuleName, new Sch.GSBancoSch());
+                vSearch.DbQuery = StaticBanco.SpPrefixName + StaticBanco.SpSufixSCH;
+                vSearch.LeaveOpenOnSelect = true;
+                vSearch.Entity = new clsBancoList();
+                vSearch.CurrentAction = valAction;
+                vForm = vSearch;
+            }
+            if (valUseInterop == (int)eFormName.Normal) {
+                vForm.Owner = Application.Current.MainWindow;
+                vForm.Show();
+            } else {
+                vForm.ShowDialog();
+            }
         }
 
         /// <summary>

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Windows;
 using System.Xml;
 using LibCyretra.Aos.Base;
 using LibCyretra.Aos.Uil;
@@ -7,8 +8,9 @@ using Cyretra.Comun.Ccl.TablasGen;
 
 namespace Cyretra.Comun.Uil.TablasGen {
     /// <summary>
-    /// Menu entry of the ciudades. The tree holds no input window for them, so every action shows
-    /// their list to pick from; the outside program picks through ChooseCiudadFromInterop.
+    /// Menu entry of the ciudades. Insertar opens the input window on a new one; every other action
+    /// opens their search, whose chosen row opens in the input window for that action. The outside
+    /// program picks through ChooseCiudadFromInterop.
     /// </summary>
     public class clsCiudadMenu : ILibMenu {
         /// <summary>How the window opens: Interop (from the outside program) is modal.</summary>
@@ -18,8 +20,26 @@ namespace Cyretra.Comun.Uil.TablasGen {
         }
 
         void ILibMenu.Ejecuta(eAccionSR valAction, int valUseInterop) {
-            XmlDocument vRow = null;
-            ChooseCiudadFromInterop(ref vRow, null, null);
+            Window vForm;
+            if (valAction == eAccionSR.Insertar) {
+                clsCiudadIpl vIpl = new clsCiudadIpl();
+                frmCiudadInput vInput = new frmCiudadInput(StaticCiudad.ModuleName, valAction, "");
+                vInput.InitLookAndFeelAndSetValues(vIpl.ListCiudad, vIpl);
+                vForm = vInput;
+            } else {
+                LibFrmSearch vSearch = new LibFrmSearch(StaticCiudad.ModuleName, new System.Windows.Controls.UserControl());
+                vSearch.DbQuery = StaticCiudad.SpPrefixName + StaticCiudad.SpSufixSCH;
+                vSearch.LeaveOpenOnSelect = true;
+                vSearch.Entity = new clsCiudadList();
+                vSearch.CurrentAction = valAction;
+                vForm = vSearch;
+            }
+            if (valUseInterop == (int)eFormName.Normal) {
+                vForm.Owner = Application.Current.MainWindow;
+                vForm.Show();
+            } else {
+                vForm.ShowDialog();
+            }
         }
 
         /// <summary>

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Windows;
 using System.Xml;
 using LibCyretra.Aos.Base;
 using LibCyretra.Aos.Uil;
@@ -7,8 +8,9 @@ using Cyretra.Comun.Ccl.TablasGen;
 
 namespace Cyretra.Comun.Uil.TablasGen {
     /// <summary>
-    /// Menu entry of the monedas locales. The tree holds no input window for them, so every action shows
-    /// their list to pick from; the outside program picks through ChooseFromInterop.
+    /// Menu entry of the monedas locales. Insertar opens the input window on a new one; every other
+    /// action opens their search, whose chosen row opens in the input window for that action. The
+    /// outside program picks through ChooseFromInterop.
     /// </summary>
     public class clsMonedaLocalMenu : ILibMenu {
         /// <summary>How the window opens: Interop (from the outside program) is modal.</summary>
@@ -18,16 +20,35 @@ namespace Cyretra.Comun.Uil.TablasGen {
         }
 
         void ILibMenu.Ejecuta(eAccionSR valAction, int valUseInterop) {
-            XmlDocument vRow = null;
-            ChooseFromInterop(ref vRow, null, null);
+            Window vForm;
+            if (valAction == eAccionSR.Insertar) {
+                clsMonedaLocalIpl vIpl = new clsMonedaLocalIpl();
+                frmMonedaLocalInput vInput = new frmMonedaLocalInput(StaticMonedaLocal.ModuleName, valAction, "");
+                vInput.InitLookAndFeelAndSetValues(vIpl.ListMonedaLocal, vIpl);
+                vForm = vInput;
+            } else {
+                LibFrmSearch vSearch = new LibFrmSearch(StaticMonedaLocal.ModuleName, new System.Windows.Controls.UserControl());
+                vSearch.DbQuery = StaticMonedaLocal.SpPrefixName + StaticMonedaLocal.SpSufixSCH;
+                vSearch.LeaveOpenOnSelect = true;
+                vSearch.Entity = new clsMonedaLocalList();
+                vSearch.CurrentAction = valAction;
+                vForm = vSearch;
+            }
+            if (valUseInterop == (int)eFormName.Normal) {
+                vForm.Owner = Application.Current.MainWindow;
+                vForm.Show();
+            } else {
+                vForm.ShowDialog();
+            }
         }
 
         /// <summary>
-        /// Shows the list of StaticMonedaLocal.ModuleName (Moneda Local) over its search panel, with the search
-        /// and fixed criteria given; true and the chosen row when one is picked.
+        /// Shows the list of StaticMonedaLocal.ModuleName (Moneda Local), with the search and fixed
+        /// criteria given (an empty panel: GSMonedaSch's fields name the columns of the currencies, not
+        /// Moneda Local's); true and the chosen row when one is picked.
         /// </summary>
         public static bool ChooseFromInterop(ref XmlDocument refXmlDocument, List<LibSearchDefaultValues> valSearchCriteria, List<LibSearchDefaultValues> valFixedCriteria) {
-            return LibFkRetrieval.ChooseRecord(null, new Sch.GSMonedaSch(), ref refXmlDocument, valSearchCriteria, valFixedCriteria, StaticMonedaLocal.ModuleName, new clsMonedaLocalNav());
+            return LibFkRetrieval.ChooseRecord(null, new System.Windows.Controls.UserControl(), ref refXmlDocument, valSearchCriteria, valFixedCriteria, StaticMonedaLocal.ModuleName, new clsMonedaLocalNav());
         }
     }
 }

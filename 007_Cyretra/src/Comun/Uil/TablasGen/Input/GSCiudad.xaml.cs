@@ -1,0 +1,42 @@
+using System.Windows.Controls;
+using LibCyretra.Aos.Base;
+using LibCyretra.Aos.UI.Wpf;
+using Cyretra.Comun.Ccl.TablasGen;
+
+namespace Cyretra.Comun.Uil.TablasGen.Input {
+    /// <summary>
+    /// The fields of a city in its input window, copied to and from the record shown.
+    /// </summary>
+    internal partial class GSCiudad : UserControl {
+        private Ciudad _CurrentInstance;
+        private ILibView _CurrentModel;
+
+        public GSCiudad() {
+            InitializeComponent();
+        }
+
+        internal void DisableControl() {
+            gwMain.Children.DisableInputControls();
+        }
+
+        internal void InitializeControl(Ciudad initInstance, ILibView initModel, eAccionSR initAction) {
+            _CurrentInstance = initInstance;
+            _CurrentModel = initModel;
+            SetFormValuesFromNavigator(initAction == eAccionSR.Insertar);
+        }
+
+        internal void SetNavigatorValuesFromForm() {
+            _CurrentInstance.NombreCiudad = txtNombreCiudad.Text;
+        }
+
+        /// <summary>
+        /// valClearRecord has the model clear the record first, for a new one.
+        /// </summary>
+        internal void SetFormValuesFromNavigator(bool valClearRecord) {
+            if (valClearRecord) {
+                _CurrentModel.Clear(_CurrentInstance);
+            }
+            txtNombreCiudad.Text = _CurrentInstance.NombreCiudad;
+        }
+    }
+}

@@ -1,0 +1,54 @@
+using System.Collections.Generic;
+using System.Text;
+using System.Xml;
+using LibCyretra.Aos.Base;
+using LibCyretra.Aos.Base.Report;
+using LibCyretra.Aos.Catching;
+using LibCyretra.Aos.UI.Wpf;
+using LibCyretra.Aos.Uil;
+using Cyretra.Comun.Brl.TablasGen;
+using Cyretra.Comun.Ccl.TablasGen;
+
+namespace Cyretra.Comun.Uil.TablasGen {
+    /// <summary>
+    /// Entity of the city search: lists the cities through clsCiudadNav's module search, and opens
+    /// a chosen one, read again by its key, in the input window for the search's action.
+    /// </summary>
+    public sealed class clsCiudadList : LibUic, ILibDbSearch {
+        /// <summary>
+        /// The city of the first row of a search, read again by its key.
+        /// </summary>
+        public IList<Ciudad> GetDataOfRow(XmlDocument valXmlRow) {
+            LibGpParams vParams = new LibGpParams();
+            vParams.AddInString("NombreCiudad", new LibXmlDataParse(valXmlRow).GetString(0, "NombreCiudad", ""), 100);
+            return new clsCiudadNav().GetData(eProcessMessageType.SpName, "CiudadGET", vParams.Get());
+        }
+
+        void ILibDbSearch.DoAction(object refCallingForm, eAccionSR valAction, string valExtendedAction, XmlDocument valXmlRow) {
+            IList<Ciudad> vRecords = GetDataOfRow(valXmlRow);
+            if (vRecords.Count == 0) {
+                throw new CyretraAlertException("El conjunto de registros seleccionados por usted en la búsqueda original ha sido modificado en la base de datos.\r\nPor favor, salga de la lista y vuelva a ejecutar la consulta para que se hagan visibles los cambios de los otros usuarios.");
+            }
+            clsCiudadIpl vIpl = new clsCiudadIpl();
+            vIpl.ListCiudad = vRecords;
+            frmCiudadInput vForm = new frmCiudadInput(StaticCiudad.ModuleName, valAction, valExtendedAction);
+            vForm.InitLookAndFeelAndSetValues(vIpl.ListCiudad, vIpl);
+            LibApiAwp.SetOwnerToWindow(vForm, refCallingForm);
+            vForm.Show();
+        }
+
+        /// <summary>
+        /// valQuery is not used; the rows are those of the module StaticCiudad.ModuleName.
+        /// </summary>
+        bool ILibDbSearch.GetData(string valQuery, ref XmlDocument refResulset, StringBuilder valXmlParamsExpression) {
+            return new clsCiudadNav().GetDataFromModule(StaticCiudad.ModuleName, ref refResulset, valXmlParamsExpression);
+        }
+
+        /// <summary>
+        /// The tree holds no report of the cities.
+        /// </summary>
+        ILibReportInfo ILibDbSearch.GetDataRetrievesInstance() {
+            return null;
+        }
+    }
+}
