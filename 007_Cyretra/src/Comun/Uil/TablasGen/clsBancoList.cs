@@ -7,6 +7,7 @@ using LibCyretra.Aos.Catching;
 using LibCyretra.Aos.UI.Wpf;
 using LibCyretra.Aos.Uil;
 using Cyretra.Comun.Brl.TablasGen;
+using Cyretra.Comun.Brl.TablasGen.Reportes;
 using Cyretra.Comun.Ccl.TablasGen;
 
 namespace Cyretra.Comun.Uil.TablasGen {
@@ -44,11 +45,8 @@ namespace Cyretra.Comun.Uil.TablasGen {
             return new clsBancoNav().GetDataFromModule(StaticBanco.ModuleName, ref refResulset, valXmlParamsExpression);
         }
 
-        /// <summary>
-        /// The tree holds no report of the banks.
-        /// </summary>
         ILibReportInfo ILibDbSearch.GetDataRetrievesInstance() {
-            return null;
+            return new clsTablasGenRpt();
         }
     }
 }
