@@ -114,7 +114,10 @@ namespace Cyretra.Example {
                     { "Banco", new Cyretra.Dna.Wrp.TablasGen.wrpBanco() }, { "Ciudad", new Cyretra.Dna.Wrp.TablasGen.wrpCiudad() },
                     { "País", new Cyretra.Dna.Wrp.TablasGen.wrpPais() }, { "Moneda Local", new Cyretra.Dna.Wrp.TablasGen.wrpMonedaLocal() } }) {
                 IWrpCs vTarget = vWrapper.Value;
-                AddButton(vButtons, vWrapper.Key + ": Execute", () => vTarget.Execute("Consultar"));
+                foreach (eAccionSR vAction in vTable) {
+                    string vThis = vAction.ToString();
+                    AddButton(vButtons, vWrapper.Key + ": Execute " + vThis, () => vTarget.Execute(vThis));
+                }
                 AddButton(vButtons, vWrapper.Key + ": Choose", () => MessageBox.Show(this, vTarget.Choose("", ""), vWrapper.Key));
             }
             foreach (ILibMefUilComponent vPart in valParts) {
