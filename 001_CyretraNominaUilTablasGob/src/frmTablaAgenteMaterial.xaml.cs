@@ -138,7 +138,7 @@ namespace Cyretra.Nomina.Uil.TablasGob {
 					result = insModel.UpdateRecord(insTablaAgenteMaterial[0], eAccionSR.Modificar, out error);
 					if (result) {
 						if (valStoreAndExit) {
-							this.Action = eAccionSR.Salir;
+							this.Action = eAccionSR.Cerrar;
 							this.Close();
 						}
 					} else {

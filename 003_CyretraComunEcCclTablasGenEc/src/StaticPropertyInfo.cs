@@ -9,9 +9,9 @@ namespace Cyretra.ComunEc.Ccl.TablasGenEc {
         readonly string _Name;
         readonly int _OrdinalPosition;
 
-        public StaticPropertyInfo(string name, int ordinalPosition) {
-            _Name = name;
-            _OrdinalPosition = ordinalPosition;
+        public StaticPropertyInfo(string initName, int initOrdinalPosition) {
+            _Name = initName;
+            _OrdinalPosition = initOrdinalPosition;
         }
 
         public string Name {

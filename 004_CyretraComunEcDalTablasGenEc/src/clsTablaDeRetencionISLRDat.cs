@@ -198,9 +198,7 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
             string vErrorMessage = "";
             foreach (TablaDeRetencionISLR vRecord in refRecords) {
                 CurrentRecord = vRecord;
-                // Short-circuit evaluation means that once one record fails, Validate is no longer
-                // called for the rest, and the message of the failing record is the last one
-                // appended.
+                // Every record is validated, also after one fails, and each message is appended.
                 vResult = Validate(valAction, out vErrorMessage) && vResult;
                 if (!vErrorMessage.IsNullOrEmpty(true)) {
                     refErrorMessage.AppendLine(vErrorMessage);

@@ -191,9 +191,7 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
             string tMsg = "";
             foreach (TipoDeComprobanteFiscal tTipoDeComprobanteFiscal in refRecords) {
                 CurrentRecord = tTipoDeComprobanteFiscal;
-                // Short-circuiting would skip Validate after the first failure, but its message is
-                // read below; tMsg keeps the last value when Validate is not called, so that
-                // message may be appended again.
+                // Every record is validated, also after one fails, and each message is appended.
                 vResult = Validate(valAction, out tMsg) && vResult;
                 if (!tMsg.IsNullOrEmpty(true)) {
                     refErrorMessage.AppendLine(tMsg);

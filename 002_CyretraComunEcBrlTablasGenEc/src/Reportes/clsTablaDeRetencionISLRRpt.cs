@@ -18,7 +18,6 @@ namespace Cyretra.ComunEc.Brl.TablasGenEc.Reportes {
 
         public clsTablaDeRetencionISLRRpt() {
             _PropertiesForReportList = new Dictionary<string, Dictionary<string, string>>();
-            // The accented key has to match the name the report list asks for.
             _PropertiesForReportList.Add(StaticTablaDeRetencionISLR.ModuleName, TablaDeRetencionISLRInfo());
         }
 

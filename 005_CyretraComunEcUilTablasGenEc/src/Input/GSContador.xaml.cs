@@ -73,25 +73,37 @@ namespace Cyretra.ComunEc.Uil.TablasGenEc.Input {
             this.txtNombre.Validating += new System.ComponentModel.CancelEventHandler(txtNombre_Validating);
         }
 
-        private void txtNumeroRUC_Validating(object sender, System.ComponentModel.CancelEventArgs e) {
-            Validate(sender, e, vIpl => vIpl.IsValidNumeroRUC(this.Action, this.txtNumeroRUC.Text, true));
-        }
-
-        private void txtNombre_Validating(object sender, System.ComponentModel.CancelEventArgs e) {
-            Validate(sender, e, vIpl => vIpl.IsValidNombre(this.Action, this.txtNombre.Text, true));
-        }
-
         /// <summary>
         /// Skipped while CancelValidations is set; the check runs on its own Ipl so the model's
         /// messages stay untouched.
         /// </summary>
-        private void Validate(object sender, System.ComponentModel.CancelEventArgs e, Func<clsContadorIpl, bool> valCheck) {
+        private void txtNumeroRUC_Validating(object sender, System.ComponentModel.CancelEventArgs e) {
             try {
                 if (this.CancelValidations) {
                     return;
                 }
                 clsContadorIpl clsIpl = new clsContadorIpl(((clsContadorIpl)this.CurrentModel).AppMemoryInfo, ((clsContadorIpl)this.CurrentModel).Mfc);
-                if (!valCheck(clsIpl)) {
+                if (!clsIpl.IsValidNumeroRUC(this.Action, this.txtNumeroRUC.Text, true)) {
+                    LibNotifier.ValidationError(LibApiAwp.GetWindow(sender), clsIpl.Information.ToString(), this.CurrentModel.MessageName);
+                    e.Cancel = true;
+                }
+            } catch (CyretraException ex) {
+                LibExceptionDisplay.Show(ex, this.Title);
+            } catch (Exception ex) {
+                if (ex is AccessViolationException) {
+                    throw;
+                }
+                LibExceptionDisplay.Show(ex);
+            }
+        }
+
+        private void txtNombre_Validating(object sender, System.ComponentModel.CancelEventArgs e) {
+            try {
+                if (this.CancelValidations) {
+                    return;
+                }
+                clsContadorIpl clsIpl = new clsContadorIpl(((clsContadorIpl)this.CurrentModel).AppMemoryInfo, ((clsContadorIpl)this.CurrentModel).Mfc);
+                if (!clsIpl.IsValidNombre(this.Action, this.txtNombre.Text, true)) {
                     LibNotifier.ValidationError(LibApiAwp.GetWindow(sender), clsIpl.Information.ToString(), this.CurrentModel.MessageName);
                     e.Cancel = true;
                 }

@@ -3,13 +3,12 @@ namespace LibCyretra.Aos.Base {
     public enum eAccionSR {
         Insertar, Eliminar, Consultar, Modificar, Delete, Insert, Importar, Instalar, Update, Cancel, Anular, Borrar,
         ProcesarImportacion, View, ReInstalar, Imprimir, Ver, InsertForContinue, Actualizar, ExportarDatos, Exportar,
-        Editar, Buscar, Salir, ProcesarExportacion, Find, Cerrar, Catalog, Reporte, ReportData, ReInstall, Install,
+        Buscar, Salir, ProcesarExportacion, Find, Cerrar, Catalog, Reporte, ReportData,
         IniciarImportaciones, ImportarFromExterno, ImportarDatosIniciales, ImportarDatos, FinalizeForced, Exit, Custom, Choose
     }
 
     public enum eProcessMessageType {
-        SpName, Message, SpNativeQueryST, SPProcess, QueryST, QueryProximoConsecutivo, QueryInfo, SPNavigate,
-        QueryStatement, QueryId, Query, CustomQuery, Count, Consecutive
+        SpName, Message, SpNativeQueryST, QueryST, QueryInfo, QueryStatement, QueryId, CustomQuery, Count, Consecutive
     }
 
     public enum eXmlResultType { Information, Warning, Error, ErrorForeign }

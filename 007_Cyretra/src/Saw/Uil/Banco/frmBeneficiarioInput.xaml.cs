@@ -142,9 +142,9 @@ namespace Cyretra.Saw.Uil.Banco {
                     executeStore = insModel.UpdateRecord(insBeneficiario[0], eAccionSR.Modificar, out mess);
                     if(executeStore) {
                         if(valStoreAndExit) {
-                            // Action becomes FinalizeForced before Close, so code run while closing
-                            // sees FinalizeForced, not Modificar.
-                            Action = eAccionSR.FinalizeForced;
+                            // Action becomes Cerrar before Close, so code run while closing sees
+                            // Cerrar, not Modificar.
+                            Action = eAccionSR.Cerrar;
                             Close();
                         }
                     } else {

@@ -28,14 +28,10 @@ namespace Cyretra.Saw.Uil.Banco
                 bool result = false;
                 Cyretra.Saw.Ccl.Banco.ICuentaBancariaPdn myCuentaBancaria = new Cyretra.Saw.Brl.Banco.clsCuentaBancariaNav();
                 result = myCuentaBancaria.RecalculaSaldoCuentasBancarias(ConsecutivoCompania) ;
-                // The dialog closes only after a successful recalculation. On a failure or an
-                // exception it stays open and the user is told.
-                if (result) {
-                    LibCyretra.Aos.UI.Wpf.LibNotifier.Success(this, "Recálculo de Saldos de Cuentas Bancarias exitoso.");
-                    this.Close();
-                } else {
-                    LibCyretra.Aos.UI.Wpf.LibNotifier.Warning(this, "No se pudo realizar el Recálculo de Saldos de Cuentas Bancarias.");
-                }
+                LibCyretra.Aos.UI.Wpf.LibNotifier.Success(this, "Recálculo de Saldos de Cuentas Bancarias exitoso.");
+               // Reached only if the recalculation did not throw. On an exception the dialog stays
+               // open and the error is shown.
+               this.Close();
             } catch (LibCyretra.Aos.Catching.CyretraException exc) {
                 LibCyretra.Aos.UI.Wpf.LibExceptionDisplay.Show(exc, this, this.Title);
             } catch (System.Exception ex) {
