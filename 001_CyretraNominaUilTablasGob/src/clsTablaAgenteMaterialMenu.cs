@@ -30,12 +30,11 @@ namespace Cyretra.Nomina.Uil.TablasGob {
                 }
             } else {
                 // Both import actions read AgenteMaterial.txt from the tables folder,
-                // pipe-delimited. The two flags are opposite: the first is true only for Importar,
-                // the second only for IniciarImportaciones.
+                // pipe-delimited, so both pass the import flags.
                 if (valAction == eAccionSR.Importar || valAction == eAccionSR.IniciarImportaciones) {
                     string xFileName = System.IO.Path.Combine(LibWorkPaths.TablesDir, "AgenteMaterial.txt");
-                    LibFrmImportExport xFrm = new LibFrmImportExport(valAction == eAccionSR.Importar, xFileName, "Agente Material", "AgenteMaterial",
-                        (ILibImpExp)(new Cyretra.Nomina.Brl.TablasGob.clsTablaAgenteMaterialImpEx()), valAction != eAccionSR.Importar,
+                    LibFrmImportExport xFrm = new LibFrmImportExport(true, xFileName, "Agente Material", "AgenteMaterial",
+                        (ILibImpExp)(new Cyretra.Nomina.Brl.TablasGob.clsTablaAgenteMaterialImpEx()), false,
                         LibEExportDelimiterType.ToDelimiter(eExportDelimiterType.Pipe));
                     xFrm.StartInstallProcess();
                 } else {

@@ -92,7 +92,7 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
             StringBuilder vMessage = new StringBuilder();
             string vResultMessage = "";
             LibDatabase vDb = new LibDatabase();
-            if (valAction == eAccionSR.Delete) {
+            if (valAction == eAccionSR.Eliminar) {
                 // Each table that can hold a reference adds one line to the message, so more
                 // checks can be added the same way.
                 if (vDb.ExistsValue("ComunEc.SustentoTributario", "ConsecutivoSustento", vDb.InsSql.ToSqlValue(vRecord.Consecutivo), true)) {

@@ -40,9 +40,8 @@ public class clsSustentoDelComprobanteMenu:ILibMenu {
       if (valAction == eAccionSR.Importar || valAction == eAccionSR.ImportarDatosIniciales) {
               // Reads SustentoComprobante.txt from the country's common-tables folder.
               String fullPath = System.IO.Path.Combine(LibCyretra.Aos.Base.LibWorkPaths.PathOfCommonTablesForCountry(""), "SustentoComprobante" + ".txt");        
-              // The first flag is true only for Importar, the later one true only for
-              // ImportarDatosIniciales, so the two are never both true.
-              LibFrmImportExport importInterface = new LibFrmImportExport(valAction == eAccionSR.Importar, fullPath, "SustentoComprobante", "SustentoComprobante", new Cyretra.ComunEc.Brl.TablasGenEc.clsSustentoDelComprobanteImpEx() , valAction != eAccionSR.Importar, LibEExportDelimiterType.ToDelimiter(eExportDelimiterType.TabDelimited));
+              // Both actions import, so both pass the import flags.
+              LibFrmImportExport importInterface = new LibFrmImportExport(true, fullPath, "SustentoComprobante", "SustentoComprobante", new Cyretra.ComunEc.Brl.TablasGenEc.clsSustentoDelComprobanteImpEx() , false, LibEExportDelimiterType.ToDelimiter(eExportDelimiterType.TabDelimited));
               importInterface.StartInstallProcess();
     }/*nif*/else {
        LibFrmSearch frmSearch = new LibFrmSearch("SustentoDelComprobante",new Sch.GSSustentoDelComprobanteSch());

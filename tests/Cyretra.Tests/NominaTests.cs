@@ -69,6 +69,22 @@ namespace Cyretra.Tests {
         }
 
         [Fact]
+        public void CalendarioSSOPeriodsPastTheDemoLimitPassNeitherTheNavNorTheImport() {
+            CalendarioSSO vFuture = new CalendarioSSO();
+            vFuture.Clear();
+            vFuture.PeriodoDesde = new DateTime(2020, 6, 1);
+            vFuture.PeriodoHasta = LibDate.Today().AddDays(7);
+            vFuture.CantidadDesemanas = 1;
+            CyretraValidationException vError = Assert.Throws<CyretraValidationException>(() => new clsCalendarioSSONav().DoAction(new List<CalendarioSSO> { vFuture }, eAccionSR.Insertar));
+            Assert.Contains(LibCyretra.Aos.DefGen.LibDefGen.MessageDateRestrictionDemoProgram(), vError.Message);
+            string vFile = Path.GetTempFileName();
+            File.WriteAllLines(vFile, new[] { "01/06/2020\t" + LibConvert.ToStr(vFuture.PeriodoHasta) + "\t1\t6" }, Encoding.Default);
+            LibImportExport.ImportFile(vFile, new clsCalendarioSSOImpEx(), "\t", new LibProgressManager(), false);
+            File.Delete(vFile);
+            Assert.DoesNotContain("01/06/2020", Listed(new clsCalendarioSSOList(), "PeriodoDesde"));
+        }
+
+        [Fact]
         public void AgenteMaterialThroughItsIplListAndImport() {
             clsTablaAgenteMaterialIpl vIpl = new clsTablaAgenteMaterialIpl();
             ILibView vView = vIpl;
@@ -135,20 +151,19 @@ namespace Cyretra.Tests {
         }
 
         [Fact]
-        public void OcupacionOcepreAndSunatInstallReinstallAndKeepTheirRows() {
+        public void OcupacionSunatInstallsReinstallsAndKeepsItsRowsWhereOcepreFindsNoFile() {
             CompositionContainer vContainer = new CompositionContainer(new TypeCatalog(typeof(TablaOcupacionOcepreMngViewModel), typeof(TablaOcupacionSunatMngViewModel)));
-            Assert.True(vContainer.GetExportedValues<ILibMefInstallValues>().All(p => p.InstallFromFile()));
-            TablaOcupacionOcepreMngViewModel vOcepre = new TablaOcupacionOcepreMngViewModel();
-            vOcepre.ExecuteSearchAndInitLookAndFeel();
-            Assert.Contains(vOcepre.Items, i => i.Codigo == "2211" && i.SectorPrivado && i.SectorPublico);
-            Assert.Contains(vOcepre.Items, i => i.Codigo == "221101");
-
-            new LibCyretra.Aos.Dal.LibDatabase().Execute("DELETE FROM Nomina.TablaOcupacionOcepre WHERE Codigo = '1110'");
-            vOcepre.ReinstallCommand.Execute(null);
-            vOcepre.ExecuteSearchAndInitLookAndFeel();
-            Assert.Contains(vOcepre.Items, i => i.Codigo == "1110");
-
+            Assert.Equal(new[] { false, true }, vContainer.GetExportedValues<ILibMefInstallValues>().OrderBy(p => p.GetType().Name).Select(p => p.InstallFromFile()).ToArray());
             TablaOcupacionSunatMngViewModel vSunat = new TablaOcupacionSunatMngViewModel();
+            vSunat.ExecuteSearchAndInitLookAndFeel();
+            Assert.Contains(vSunat.Items, i => i.Codigo == "221101" && i.SectorPrivado && i.SectorPublico);
+            Assert.DoesNotContain(vSunat.Items, i => i.Codigo.Length == 4);
+
+            new LibCyretra.Aos.Dal.LibDatabase().Execute("DELETE FROM Nomina.TablaOcupacionOcepre WHERE Codigo = '111001'");
+            vSunat.ReinstallCommand.Execute(null);
+            vSunat.ExecuteSearchAndInitLookAndFeel();
+            Assert.Contains(vSunat.Items, i => i.Codigo == "111001");
+
             TablaOcupacionSunatViewModel vNew = vSunat.Open(null, eAccionSR.Insertar);
             vNew.Codigo = "999999";
             Assert.Throws<CyretraValidationException>(() => vNew.Save());

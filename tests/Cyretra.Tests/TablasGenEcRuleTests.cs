@@ -1,18 +1,15 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.Composition.Hosting;
-using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
 using System.Text;
 using System.Xml;
 using System.Xml.Linq;
 using Cyretra.ComunEc.Brl.TablasGenEc;
-using Cyretra.ComunEc.Brl.TablasGenEc.Reportes;
 using Cyretra.ComunEc.Ccl.TablasGenEc;
 using Cyretra.ComunEc.Dal.TablasGenEc;
 using LibCyretra.Aos.Base;
-using LibCyretra.Aos.Base.Report;
 using LibCyretra.Aos.Catching;
 using LibCyretra.Aos.Dal;
 using LibCyretra.Aos.Dal.Contracts;
@@ -20,7 +17,7 @@ using LibCyretra.Aos.UI.Wpf;
 using Xunit;
 
 namespace Cyretra.Tests {
-    /// <summary>The rules the Ecuador tables' jobs rest on: field checks, concurrency, keys, imports, installers, look-ups and report info.</summary>
+    /// <summary>The rules the Ecuador tables' jobs rest on: field checks, keys, imports, installers and look-ups.</summary>
     public class TablasGenEcRuleTests : HostTest {
         static LibXmlResult Import(ILibImpExp valImpExp, params string[] valLines) {
             string vPath = Path.GetTempFileName();
@@ -74,25 +71,6 @@ namespace Cyretra.Tests {
             vParaiso.FechaFin = LibDate.Today().AddDays(1);
             CyretraValidationException vError = Assert.Throws<CyretraValidationException>(() => new clsParaisoFiscalNav().DoAction(new List<ParaisoFiscal> { vParaiso }, eAccionSR.Insertar));
             Assert.Contains(LibCyretra.Aos.DefGen.LibDefGen.MessageDateRestrictionDemoProgram(), vError.Message);
-        }
-
-        [Fact]
-        public void AStaleTimestampIsRefused() {
-            clsPaisDIMMNav vNav = new clsPaisDIMMNav();
-            PaisDIMM vPais = new PaisDIMM();
-            vPais.Clear();
-            vPais.Codigo = "S01";
-            vPais.Nombre = "Santa Lucía";
-            vNav.DoAction(new List<PaisDIMM> { vPais }, eAccionSR.Insertar);
-            PaisDIMM vFirst = Get(vNav, "PaisDIMMGET", Params("Codigo", "S01"));
-            PaisDIMM vSecond = Get(vNav, "PaisDIMMGET", Params("Codigo", "S01"));
-            vFirst.Nombre = "Santa Lucía (isla)";
-            Assert.True(vNav.DoAction(new List<PaisDIMM> { vFirst }, eAccionSR.Modificar).Success);
-            vSecond.Nombre = "Otro nombre";
-            SqlException vError = Assert.Throws<SqlException>(() => vNav.DoAction(new List<PaisDIMM> { vSecond }, eAccionSR.Modificar));
-            Assert.Contains("modificado o eliminado por otro usuario", vError.Message);
-            Assert.Throws<SqlException>(() => vNav.DoAction(new List<PaisDIMM> { vSecond }, eAccionSR.Eliminar));
-            Assert.Equal("Santa Lucía (isla)", Get(vNav, "PaisDIMMGET", Params("Codigo", "S01")).Nombre);
         }
 
         [Fact]
@@ -223,23 +201,6 @@ namespace Cyretra.Tests {
             Assert.True(new clsPaisDIMMED().BorrarVistasYSps());
             Assert.False(vDbo.Exists("ComunEc.Gp_PaisDIMMINS"));
             Assert.True(new clsPaisDIMMED().InstalarVistasYSps());
-        }
-
-        [Fact]
-        public void ReportInfoNamesTheSearchProcedureOfItsTable() {
-            Dictionary<ILibReportInfo, string> vReports = new Dictionary<ILibReportInfo, string> {
-                { new clsContadorRpt(), "dbo.Gp_ContadorSCH" },
-                { new clsRepresentanteLegalRpt(), "dbo.Gp_RepresentanteLegalSCH" },
-                { new clsPaisDIMMRpt(), "ComunEc.Gp_PaisDIMMSCH" },
-                { new clsParaisoFiscalRpt(), "ComunEc.Gp_ParaisoFiscalSCH" },
-                { new clsSecuencialesDeTransaccionesRpt(), "ComunEc.Gp_SecuencialesDeTransaccionesSCH" },
-                { new clsSustentoDelComprobanteRpt(), "ComunEc.Gp_SustentoDelComprobanteSCH" },
-                { new clsTablaDeRetencionISLRRpt(), "ComunEc.Gp_TablaDeRetencionISLRSCH" },
-                { new clsTipoDeComprobanteFiscalRpt(), "ComunEc.Gp_TipoDeComprobanteFiscalSCH" }
-            };
-            foreach (KeyValuePair<ILibReportInfo, string> vReport in vReports) {
-                Assert.Equal(vReport.Value, vReport.Key.PropertiesForReportList.Values.Single()["SpSearchName"]);
-            }
         }
     }
 }

@@ -81,6 +81,14 @@ namespace Cyretra.Tests {
             XmlDocument vRows = Search(vList, "dbo.Gp_RepresentanteLegalSCH", new LibSearchDefaultValues("dbo.Gv_RepresentanteLegal_B1.ConsecutivoCompania", "32", false, typeof(int)));
             Assert.Equal(new[] { "1" }, Column(vRows, "Consecutivo"));
             Assert.Contains("Pedro", ReportColumn(vList, "Representante Legal", "Nombre"));
+
+            RepresentanteLegal vStored = new clsRepresentanteLegalNav().GetData(eProcessMessageType.SpName, "RepresentanteLegalGET", Params("ConsecutivoCompania", 32, "Consecutivo", 1)).Single();
+            vStored.Lugar = "Quito";
+            Assert.True(vView.UpdateRecord(vStored, eAccionSR.Modificar, out vMessage));
+            vStored = new clsRepresentanteLegalNav().GetData(eProcessMessageType.SpName, "RepresentanteLegalGET", Params("ConsecutivoCompania", 32, "Consecutivo", 1)).Single();
+            Assert.Equal("Quito", vStored.Lugar);
+            Assert.True(vView.DeleteRecord(vStored));
+            Assert.Empty(Column(Search(vList, "dbo.Gp_RepresentanteLegalSCH", new LibSearchDefaultValues("dbo.Gv_RepresentanteLegal_B1.ConsecutivoCompania", "32", false, typeof(int))), "Consecutivo"));
         }
 
         [Fact]
@@ -102,6 +110,10 @@ namespace Cyretra.Tests {
             Assert.True(LibImportExport.ExportFile(vFile, "ParaisoFiscal", new clsParaisoFiscalImpExp(), "\t") > 0);
             Assert.Contains("X09\tGran Caimán\t136\t01/01/2018\t31/12/2019", File.ReadAllLines(vFile, Encoding.Default));
             vRecord = new clsParaisoFiscalNav().GetData(eProcessMessageType.SpNativeQueryST, "ParaisoFiscalGET", Params("Codigo", "X09", "CodigoPaisDIMM", "136")).Single();
+            vRecord.Nombre = "Islas Caimán";
+            Assert.True(vView.UpdateRecord(vRecord, eAccionSR.Modificar, out vMessage));
+            vRecord = new clsParaisoFiscalNav().GetData(eProcessMessageType.SpNativeQueryST, "ParaisoFiscalGET", Params("Codigo", "X09", "CodigoPaisDIMM", "136")).Single();
+            Assert.Equal("Islas Caimán", vRecord.Nombre);
             Assert.True(vView.DeleteRecord(vRecord));
             LibImportExport.ImportFile(vFile, new clsParaisoFiscalImpExp(), "\t", new LibProgressManager(), false);
             File.Delete(vFile);
@@ -144,7 +156,6 @@ namespace Cyretra.Tests {
             Assert.False(vMng.ReinstallCommand.CanExecute(null));
             LibDefGen.ProgramIsInAdvancedWay = true;
             try {
-                new LibDatabase().Execute("DELETE FROM ComunEc.TablaDeRetencionISLR");
                 vMng.ReinstallCommand.Execute(null);
             } finally {
                 LibDefGen.ProgramIsInAdvancedWay = false;
@@ -164,6 +175,13 @@ namespace Cyretra.Tests {
             Assert.True(vView.InsertRecord(vRecord, out vMessage));
             Assert.Contains("340", Column(Search(new clsTablaDeRetencionISLRList(), "ComunEc.Gp_TablaDeRetencionISLRSCH"), "Codigo"));
             Assert.Equal("ComunEc.Gp_TablaDeRetencionISLRSCH", ((LibGenericList)vMng.ReportOfList()).SpSearchName);
+            Func<TablaDeRetencionISLR> vStored = () => new clsTablaDeRetencionISLRNav().GetData(eProcessMessageType.SpName, "TablaDeRetencionISLRGET", new StringBuilder()).Single(r => r.Codigo == "340");
+            vRecord = vStored();
+            vRecord.PorcentajeRetencion = 8;
+            Assert.True(vView.UpdateRecord(vRecord, eAccionSR.Modificar, out vMessage));
+            Assert.Equal(8m, vStored().PorcentajeRetencion);
+            Assert.True(vView.DeleteRecord(vStored()));
+            Assert.DoesNotContain("340", Column(Search(new clsTablaDeRetencionISLRList(), "ComunEc.Gp_TablaDeRetencionISLRSCH"), "Codigo"));
         }
 
         [Fact]
@@ -172,10 +190,14 @@ namespace Cyretra.Tests {
             TipoDeComprobanteFiscalViewModel vNew = vMng.Open(null, eAccionSR.Insertar);
             vNew.Codigo = "41";
             vNew.Descripcion = "Comprobante de venta emitido por reembolso";
+            vNew.Model.DetailSustentoTributario.Add(new SustentoTributario { ConsecutivoSustento = 1, CodigoSustento = "01" });
+            vNew.Model.DetailSecuencialesTransacciones.Add(new SecuencialesTransacciones { ConsecutivoDeTransacciones = 2, CodigoTransacciones = "02" });
             Assert.True(vNew.Save());
             vMng.ExecuteSearchAndInitLookAndFeel();
             TipoDeComprobanteFiscalViewModel vStored = vMng.Items.Single(i => i.Codigo == "41");
             TipoDeComprobanteFiscalViewModel vEdit = vMng.Open(vStored.Model, eAccionSR.Modificar);
+            Assert.Equal("01", vEdit.Model.DetailSustentoTributario.Single().CodigoSustento);
+            Assert.Equal("02", vEdit.Model.DetailSecuencialesTransacciones.Single().CodigoTransacciones);
             vEdit.Descripcion = "Reembolso";
             Assert.True(vEdit.Save());
             Assert.True(vMng.Open(vEdit.Model, eAccionSR.Eliminar).Save());
@@ -197,6 +219,16 @@ namespace Cyretra.Tests {
             Assert.True(vView.InsertRecord(vRecord, out vMessage));
             Assert.Contains("77", Column(Search(new clsSustentoDelComprobanteList(), "ComunEc.Gp_SustentoDelComprobanteSCH"), "Codigo"));
             Assert.Contains("77", ReportColumn(new clsSustentoDelComprobanteList(), "SustentoDelComprobante", "Codigo"));
+
+            Func<SustentoDelComprobante> vStored = () => new clsSustentoDelComprobanteNav().GetData(eProcessMessageType.SpName, "SustentoDelComprobanteGET", Params("Consecutivo", vNext)).Single();
+            vRecord = vStored();
+            vRecord.TipoDeSustento = "Reembolso";
+            Assert.True(vView.UpdateRecord(vRecord, eAccionSR.Modificar, out vMessage));
+            Assert.Equal("Reembolso", vStored().TipoDeSustento);
+            new clsSustentoTributarioNav().Insert(new List<SustentoTributario> { new SustentoTributario { ConsecutivoTipoComprobante = 801, ConsecutivoSustento = vNext, CodigoSustento = "77" } }, null);
+            Assert.Throws<CyretraAlertException>(() => vView.DeleteRecord(vStored()));
+            new LibDatabase().Execute("DELETE FROM ComunEc.SustentoTributario");
+            Assert.True(vView.DeleteRecord(vStored()));
         }
 
         [Fact]
@@ -216,7 +248,13 @@ namespace Cyretra.Tests {
             Assert.Contains("99\tV\tF", File.ReadAllLines(vFile));
             LibImportExport.ImportFile(vFile, new clsSecuencialesDeTransaccioneslImpEx(), "\t", new LibProgressManager(), false);
             File.Delete(vFile);
-            Assert.Contains("99", new clsSecuencialesDeTransaccionesNav().GetData(eProcessMessageType.SpName, "SecuencialesDeTransaccionesGET", new StringBuilder()).Select(r => r.Codigo));
+            Func<IList<SecuencialesDeTransacciones>> vRows = () => new clsSecuencialesDeTransaccionesNav().GetData(eProcessMessageType.SpName, "SecuencialesDeTransaccionesGET", new StringBuilder());
+            vRecord = vRows().Single(r => r.Codigo == "99");
+            vRecord.CodigoTipoTransaccion = "C";
+            Assert.True(vView.UpdateRecord(vRecord, eAccionSR.Modificar, out vMessage));
+            Assert.Equal("C", vRows().Single(r => r.Codigo == "99").CodigoTipoTransaccion);
+            Assert.True(vView.DeleteRecord(vRows().Single(r => r.Codigo == "99")));
+            Assert.DoesNotContain(vRows(), r => r.Codigo == "99");
         }
 
         [Fact]

@@ -177,8 +177,14 @@ namespace LibCyretra.Aos.Dal {
                 MemTable vTable = Table(vTableName);
                 List<MemParam> vColumns = ColumnParams(vParams);
                 switch (vSuffix) {
-                    case "INS":
                     case "UPDFromFile":
+                        // A row loaded from a data file is refused when its Codigo already stands in the table.
+                        if (vTable.Rows.Any(r => Compare(Get(r, "Codigo"), ParamValue(vColumns, "Codigo")) == 0)) {
+                            throw SqlError(2627, "Infracción de la restricción PRIMARY KEY o UNIQUE (Codigo). No se puede insertar una clave duplicada.");
+                        }
+                        Insert(vTable, vColumns);
+                        break;
+                    case "INS":
                         Insert(vTable, vColumns);
                         break;
                     case "INST":

@@ -5,6 +5,7 @@ using System.Text;
 using System.Xml;
 using System.Xml.Linq;
 using LibCyretra.Aos.Base;
+using LibCyretra.Aos.DefGen;
 using Cyretra.Nomina.Ccl.TablasGob;
 using Cyretra.Nomina.Dal.TablasGob;
 
@@ -64,8 +65,9 @@ namespace Cyretra.Nomina.Brl.TablasGob {
         }
 
         /// <summary>
-        /// Appends the record to refXmlDocResult when both dates are dates, the weeks are not zero
-        /// and the month is one of the twelve; otherwise adds the messages to refErrorMessage.
+        /// Appends the record to refXmlDocResult when both dates are dates not past the limit for
+        /// entering data, the weeks are not zero and the month is one of the twelve; otherwise adds
+        /// the messages to refErrorMessage.
         /// </summary>
         bool ILibImpExp.VerifyIntegrityOfRecord(XmlReader valRecord, XmlDocument refXmlDocResult, StringBuilder refErrorMessage) {
             XElement vRecord = DistributeLine(valRecord);
@@ -100,6 +102,10 @@ namespace Cyretra.Nomina.Brl.TablasGob {
         bool IsValidDate(XElement valRecord, string valField, string valCaption, StringBuilder refErrorMessage) {
             if (!LibDate.IsDate(LibXml.GetPropertyString(valRecord, valField))) {
                 refErrorMessage.AppendLine(LibResText.InfoRequiredField(valCaption));
+                return false;
+            }
+            if (LibDefGen.DateIsGreaterThanDateLimitForEnterData(LibConvert.ToDate(LibXml.GetPropertyString(valRecord, valField)), false, eAccionSR.Importar)) {
+                refErrorMessage.AppendLine(LibDefGen.MessageDateRestrictionDemoProgram());
                 return false;
             }
             return true;

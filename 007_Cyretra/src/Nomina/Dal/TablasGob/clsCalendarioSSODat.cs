@@ -9,6 +9,7 @@ using System.Xml.Linq;
 using LibCyretra.Aos.Base;
 using LibCyretra.Aos.Catching;
 using LibCyretra.Aos.Dal;
+using LibCyretra.Aos.DefGen;
 using Cyretra.Nomina.Ccl.TablasGob;
 
 namespace Cyretra.Nomina.Dal.TablasGob {
@@ -183,12 +184,14 @@ namespace Cyretra.Nomina.Dal.TablasGob {
 
         #region Validaciones
         /// <summary>
-        /// Both checks always run, so one call reports every field that fails.
+        /// Every check always runs, so one call reports every field that fails.
         /// </summary>
         protected override bool Validate(eAccionSR valAction, out string outErrorMessage) {
             bool vResult = true;
             ClearValidationInfo();
             vResult = IsValidPeriodoDesde(valAction, CurrentRecord.PeriodoDesde);
+            vResult = IsValidDateLimit(valAction, CurrentRecord.PeriodoDesde) && vResult;
+            vResult = IsValidDateLimit(valAction, CurrentRecord.PeriodoHasta) && vResult;
             vResult = IsValidCantidadDesemanas(valAction, CurrentRecord.CantidadDesemanas) && vResult;
             outErrorMessage = Information.ToString();
             return vResult;
@@ -226,6 +229,20 @@ namespace Cyretra.Nomina.Dal.TablasGob {
                 vResult = false;
             }
             return vResult;
+        }
+
+        /// <summary>
+        /// Rejects a date past the limit that LibDefGen allows for data entry, with its demo message.
+        /// </summary>
+        bool IsValidDateLimit(eAccionSR valAction, DateTime valDate) {
+            if (valAction == eAccionSR.Consultar || valAction == eAccionSR.Eliminar) {
+                return true;
+            }
+            if (LibDefGen.DateIsGreaterThanDateLimitForEnterData(valDate, false, valAction)) {
+                BuildValidationInfo(LibDefGen.MessageDateRestrictionDemoProgram());
+                return false;
+            }
+            return true;
         }
 
         bool KeyExists(DateTime valPeriodoDesde) {
