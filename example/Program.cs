@@ -120,6 +120,8 @@ namespace Cyretra.Example {
                 }
                 AddButton(vButtons, vWrapper.Key + ": Choose", () => MessageBox.Show(this, vTarget.Choose("", ""), vWrapper.Key));
             }
+            AddChoose(vButtons, "Retención ISLR", Cyretra.ComunEc.Uil.TablasGenEc.clsTablaDeRetencionISLRMenu.ChooseFromInterop);
+            AddChoose(vButtons, "Ocupación OCEPRE / SUNAT", Cyretra.Nomina.Uil.TablasGob.clsTablaOcupacionOcepreMenu.ChooseFromInterop);
             foreach (ILibMefUilComponent vPart in valParts) {
                 ILibMefUilComponent vTarget = vPart;
                 TabItem vTab = null;
@@ -155,6 +157,15 @@ namespace Cyretra.Example {
                     }
                 });
             }
+        }
+
+        delegate bool ChooseFromInterop(ref XmlDocument refXmlDocument, List<LibSearchDefaultValues> valSearchCriteria, List<LibSearchDefaultValues> valFixedCriteria);
+
+        void AddChoose(Panel valPanel, string valTitle, ChooseFromInterop valChoose) {
+            AddButton(valPanel, valTitle + ": Choose", () => {
+                XmlDocument vXmlDocument = null;
+                MessageBox.Show(this, valChoose(ref vXmlDocument, new List<LibSearchDefaultValues>(), new List<LibSearchDefaultValues>()) ? vXmlDocument.InnerXml : "", valTitle);
+            });
         }
 
         void AddButton(Panel valPanel, string valText, Action valAction) {

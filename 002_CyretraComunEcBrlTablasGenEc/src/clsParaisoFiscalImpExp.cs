@@ -35,8 +35,8 @@ namespace Cyretra.ComunEc.Brl.TablasGenEc {
             return _Db.Import(refRecord, refManager, valShowMessage);
         }
         /// <summary>
-        /// The columns are indexed directly, so a line with fewer than four columns throws
-        /// IndexOutOfRangeException. Column 3 is written to both FechaInicio and FechaFin.
+        /// The columns are indexed directly, so a line with fewer than five columns throws
+        /// IndexOutOfRangeException. Columns 3 and 4 (counted from 0) are FechaInicio and FechaFin.
         /// </summary>
         XmlReader ILibImpExp.ImportFile(string valPathFile, string valSeparator) {
             StreamReader srLines = new StreamReader(valPathFile, Encoding.Default);

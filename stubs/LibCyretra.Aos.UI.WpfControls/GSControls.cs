@@ -6,24 +6,51 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Globalization;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Windows;
 using System.Windows.Controls;
 using LibCyretra.Aos.Base;
+using LibCyretra.Aos.Catching;
 
 namespace LibCyretra.Aos.UI.WpfControls {
+    /// <summary>
+    /// The check of a field, run when the focus leaves the field and its inner parts. A check that fails
+    /// puts the focus back in its own field, and no other field's check runs while it is put back.
+    /// </summary>
+    static class GSFieldCheck {
+        static bool _PuttingFocusBack;
+
+        internal static void Attach<T>(Control valField, Action<T> valRaiseValidating) where T : CancelEventArgs, new() {
+            valField.AddHandler(UIElement.LostFocusEvent, new RoutedEventHandler((s, e) => {
+                if (_PuttingFocusBack || valField.IsKeyboardFocusWithin) {
+                    return;
+                }
+                T vArgs = new T();
+                valRaiseValidating(vArgs);
+                if (vArgs.Cancel) {
+                    _PuttingFocusBack = true;
+                    valField.Dispatcher.BeginInvoke(new Action(() => {
+                        try {
+                            valField.Focus();
+                        } finally {
+                            _PuttingFocusBack = false;
+                        }
+                    }));
+                }
+            }));
+        }
+    }
+
     /// <summary>A text box that raises Validating when it loses the focus; Cancel keeps the focus in it.</summary>
     public class GSTextBoxWpf : TextBox {
         public event CancelEventHandler Validating;
 
-        protected override void OnLostFocus(RoutedEventArgs e) {
-            base.OnLostFocus(e);
-            if (Validating != null) {
-                CancelEventArgs vArgs = new CancelEventArgs();
-                Validating(this, vArgs);
-                if (vArgs.Cancel) {
-                    Dispatcher.BeginInvoke(new Action(() => Focus()));
+        public GSTextBoxWpf() {
+            GSFieldCheck.Attach<CancelEventArgs>(this, e => {
+                if (Validating != null) {
+                    Validating(this, e);
                 }
-            }
+            });
         }
     }
 
@@ -54,11 +81,12 @@ namespace LibCyretra.Aos.UI.WpfControls {
 
         public event EventHandler<DatePickerCancelEventArgs> Validating;
 
-        protected override void OnLostFocus(RoutedEventArgs e) {
-            base.OnLostFocus(e);
-            if (Validating != null) {
-                Validating(this, new DatePickerCancelEventArgs());
-            }
+        public GSDatePickerWpf() {
+            GSFieldCheck.Attach<DatePickerCancelEventArgs>(this, e => {
+                if (Validating != null) {
+                    Validating(this, e);
+                }
+            });
         }
     }
 
@@ -78,6 +106,14 @@ namespace LibCyretra.Aos.UI.WpfControls {
     /// </summary>
     public class GSComboBoxWpf : ComboBox, IGSSearchField {
         public event CancelEventHandler Validating;
+
+        public GSComboBoxWpf() {
+            GSFieldCheck.Attach<CancelEventArgs>(this, e => {
+                if (Validating != null) {
+                    Validating(this, e);
+                }
+            });
+        }
 
         public void Fill(IEnumerable<KeyValuePair<int, string>> valValues) {
             Items.Clear();
@@ -101,10 +137,10 @@ namespace LibCyretra.Aos.UI.WpfControls {
             return new LibSearchDefaultValues(GSSearchFields.Column(Name), vItem == null ? "" : vItem.Value, false, typeof(int));
         }
 
-        /// <summary>Raises Validating for the text typed in the combo.</summary>
+        /// <summary>Refuses a text typed in the combo that is none of its items.</summary>
         public void ValidateTextInCombo() {
-            if (Validating != null) {
-                Validating(this, new CancelEventArgs());
+            if (!Items.OfType<LibGSCmbGenericItem>().Any(i => i.Text == Text)) {
+                throw new CyretraException(LibResText.InfoInvalidFieldValue(Regex.Replace(GSSearchFields.Column(Name), "\\B([A-Z])", " $1")));
             }
         }
     }
