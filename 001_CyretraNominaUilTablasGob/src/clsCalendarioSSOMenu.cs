@@ -27,9 +27,10 @@ namespace Cyretra.Nomina.Uil.TablasGob {
                 RegLogic = new clsCalendarioSSOIpl();
                 dialogNavegador = new frmCalendarioSSOInput("Calendario SSO", eAccionSR.Insertar, "");
                 // The list passed here holds the single blank record seeded by the parameterless
-                // constructor.
-                dialogNavegador.InitLookAndFeelAndSetValues(RegLogic.ListCalendarioSSO, new clsCalendarioSSOIpl());
-                if (valUseInterop == 0) {
+                // constructor; a window whose set-up fails is closed unshown.
+                if (!dialogNavegador.InitLookAndFeelAndSetValues(RegLogic.ListCalendarioSSO, RegLogic)) {
+                    dialogNavegador.Close();
+                } else if (valUseInterop == 0) {
                     dialogNavegador.Owner = Application.Current.MainWindow;
                     dialogNavegador.Show();
                 } else {

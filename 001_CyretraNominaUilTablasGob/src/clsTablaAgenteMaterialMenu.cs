@@ -19,10 +19,11 @@ namespace Cyretra.Nomina.Uil.TablasGob {
             if (valAction == eAccionSR.Insertar) {
                 clsTablaAgenteMaterialIpl mClsIpl = new clsTablaAgenteMaterialIpl();
                 frmTablaAgenteMaterialInput mfrmInput = new frmTablaAgenteMaterialInput("Agente Material", eAccionSR.Insertar, "");
-                // The input form gets the single blank record from a new Ipl and a separate Ipl
-                // instance as its view.
-                mfrmInput.InitLookAndFeelAndSetValues(mClsIpl.ListTablaAgenteMaterial, new clsTablaAgenteMaterialIpl());
-                if (valUseInterop == 0) {
+                // The input form gets the single blank record of the Ipl and that Ipl as its view;
+                // a form whose set-up fails is closed unshown.
+                if (!mfrmInput.InitLookAndFeelAndSetValues(mClsIpl.ListTablaAgenteMaterial, mClsIpl)) {
+                    mfrmInput.Close();
+                } else if (valUseInterop == 0) {
                     mfrmInput.Owner = System.Windows.Application.Current.MainWindow;
                     mfrmInput.Show();
                 } else {

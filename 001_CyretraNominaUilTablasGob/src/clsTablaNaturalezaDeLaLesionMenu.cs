@@ -25,10 +25,11 @@ namespace Cyretra.Nomina.Uil.TablasGob {
             if (valAction == eAccionSR.Insertar) {
                 insTablaNaturalezaDeLaLesion = new clsTablaNaturalezaDeLaLesionIpl();
                 winObj = new frmTablaNaturalezaDeLaLesionInput("Naturaleza de la lesión", eAccionSR.Insertar, string.Empty);
-                winObj.InitLookAndFeelAndSetValues(insTablaNaturalezaDeLaLesion.ListTablaNaturalezaDeLaLesion, (clsTablaNaturalezaDeLaLesionIpl)new clsTablaNaturalezaDeLaLesionIpl());
-                // valUseInterop 0 shows a modeless window owned by the main window. Any other
-                // value shows it modally.
-                if (valUseInterop == 0) {
+                // A window whose set-up fails is closed unshown. valUseInterop 0 shows a modeless
+                // window owned by the main window. Any other value shows it modally.
+                if (!winObj.InitLookAndFeelAndSetValues(insTablaNaturalezaDeLaLesion.ListTablaNaturalezaDeLaLesion, insTablaNaturalezaDeLaLesion)) {
+                    winObj.Close();
+                } else if (valUseInterop == 0) {
                     winObj.Owner = System.Windows.Application.Current.MainWindow;
                     winObj.Show();
                 } else {

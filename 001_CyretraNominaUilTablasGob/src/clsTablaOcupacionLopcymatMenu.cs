@@ -25,10 +25,12 @@ namespace Cyretra.Nomina.Uil.TablasGob {
             if (valAction == eAccionSR.Insertar) {
                 clsTablaOcupacionLopcymatIpl oIplTablaOcupacionLopcymat = new clsTablaOcupacionLopcymatIpl();
                 frmTablaOcupacionLopcymatInput frmInput = new frmTablaOcupacionLopcymatInput("Ocupación", eAccionSR.Insertar, "");
-                frmInput.InitLookAndFeelAndSetValues(oIplTablaOcupacionLopcymat.ListTablaOcupacionLopcymat, new clsTablaOcupacionLopcymatIpl());
-                // A zero valUseInterop shows the window modelessly, owned by the main window, and
-                // returns at once; any other value blocks in ShowDialog until the window closes.
-                if (valUseInterop == 0) {
+                // A window whose set-up fails is closed unshown. A zero valUseInterop shows it
+                // modelessly, owned by the main window, and returns at once; any other value
+                // blocks in ShowDialog until the window closes.
+                if (!frmInput.InitLookAndFeelAndSetValues(oIplTablaOcupacionLopcymat.ListTablaOcupacionLopcymat, oIplTablaOcupacionLopcymat)) {
+                    frmInput.Close();
+                } else if (valUseInterop == 0) {
                     frmInput.Owner = Application.Current.MainWindow;
                     frmInput.Show();
                 } else {

@@ -14,8 +14,9 @@ namespace Cyretra.Nomina.Uil.TablasGob {
 			if (valAction == eAccionSR.Insertar) {
 				clsTablaTipoDeAccidenteIpl tempModel = new clsTablaTipoDeAccidenteIpl();
 				frmTablaTipoDeAccidenteInput tempForm = new frmTablaTipoDeAccidenteInput("Tipo de accidente", eAccionSR.Insertar, "");
-				tempForm.InitLookAndFeelAndSetValues(tempModel.ListTablaTipoDeAccidente,new clsTablaTipoDeAccidenteIpl());
-				if (valUseInterop == 0) {
+				if (!tempForm.InitLookAndFeelAndSetValues(tempModel.ListTablaTipoDeAccidente,tempModel)) {
+					tempForm.Close();
+				} else if (valUseInterop == 0) {
 					tempForm.Owner = System.Windows.Application.Current.MainWindow;
 					tempForm.Show();
 				} else {

@@ -131,6 +131,7 @@ namespace Cyretra.Tests {
             Assert.True(vView.InsertRecord(vRecord, out vMessage));
             Assert.Contains("OL01\tAlbañil", RoundTrip("OcupacionLopcymat", new clsTablaOcupacionLopcymatImpEx(), "Nomina.TablaOcupacionLopcymat", "\t"));
             Assert.Contains("OL01", Listed(new clsTablaOcupacionLopcymatList(), "Codigo"));
+            Assert.Equal("Albañil", new clsTablaOcupacionLopcymatNav().GetData(eProcessMessageType.SpName, "TablaOcupacionLopcymatGET", Params("Codigo", "OL01")).Single().Descripcion);
         }
 
         [Fact]

@@ -90,8 +90,7 @@ namespace Cyretra.Nomina.Uil.TablasGob.ViewModel{
             myButton.LargeImage = new Uri("/LibCyretra.Aos.UI.WpfRD;component/Images/add.png", UriKind.Relative);
             myButton.ToolTipDescription = "Reinstalar datos";
             myButton.ToolTipTitle = "Reinstalar";
-            // The button is hidden when the database is read-only; the SUNAT screen does not do
-            // this.
+            // The button is hidden when the database is read-only.
             myButton.IsVisible = !LibDefGen.DataBaseInfo.IsReadOnlyRMDB;
             return myButton;
         }

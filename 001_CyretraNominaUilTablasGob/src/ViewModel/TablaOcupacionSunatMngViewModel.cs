@@ -91,8 +91,8 @@ namespace Cyretra.Nomina.Uil.TablasGob.ViewModel{
             myButton.LargeImage = new Uri("/LibCyretra.Aos.UI.WpfRD;component/Images/add.png", UriKind.Relative);
             myButton.ToolTipDescription = "Reinstalar datos";
             myButton.ToolTipTitle = "Reinstalar";
-            // The visibility flag is not set here, so the button does not follow the read-only
-            // database setting as the OCEPRE screen does.
+            // The button is hidden when the database is read-only.
+            myButton.IsVisible = !LibDefGen.DataBaseInfo.IsReadOnlyRMDB;
             return myButton;
         }
 
