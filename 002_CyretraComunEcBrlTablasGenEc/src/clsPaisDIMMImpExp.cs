@@ -52,7 +52,7 @@ namespace Cyretra.ComunEc.Brl.TablasGenEc {
         XmlReader ILibImpExp.ImportFile(string valPathFile, string valSeparator) {
             StreamReader sr;
             XElement records;
-            sr = new StreamReader(valPathFile, Encoding.Default);
+            using (sr = new StreamReader(valPathFile, Encoding.Default)) {
 
             // Column 0 becomes Codigo and column 1 Nombre; further columns are ignored.
             records = new XElement("GpData",
@@ -62,6 +62,7 @@ namespace Cyretra.ComunEc.Brl.TablasGenEc {
                                 new XElement("Codigo", ObtenerItemStringSiExisteColumna(items, 0)),
                                 new XElement("Nombre", ObtenerItemStringSiExisteColumna(items, 1))));
             return records.CreateReader();
+            }
         }
 
         /// <summary>

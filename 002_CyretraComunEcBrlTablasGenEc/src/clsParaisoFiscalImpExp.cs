@@ -35,22 +35,30 @@ namespace Cyretra.ComunEc.Brl.TablasGenEc {
             return _Db.Import(refRecord, refManager, valShowMessage);
         }
         /// <summary>
-        /// The columns are indexed directly, so a line with fewer than five columns throws
-        /// IndexOutOfRangeException. Columns 3 and 4 (counted from 0) are FechaInicio and FechaFin.
+        /// A short or blank line yields "" for the missing columns. Columns 3 and 4 (counted from 0)
+        /// are FechaInicio and FechaFin.
         /// </summary>
         XmlReader ILibImpExp.ImportFile(string valPathFile, string valSeparator) {
-            StreamReader srLines = new StreamReader(valPathFile, Encoding.Default);
+            using (StreamReader srLines = new StreamReader(valPathFile, Encoding.Default)) {
             XElement element = new XElement("GpData", StreamReaderSequence.Lines(srLines).Select(line => new {
                 line = line,
                 items = LibString.Split(line, valSeparator)
             }).Select(data => new XElement("GpResult",
-                new XElement("Codigo", data.items[0]),
-                new XElement("Nombre", data.items[1]),
-                new XElement("CodigoPaisDIMM", data.items[2]),
-                new XElement("FechaInicio", data.items[3])
-                , new XElement("FechaFin", data.items[4])
+                new XElement("Codigo", ObtenerItemStringSiExisteColumna(data.items, 0)),
+                new XElement("Nombre", ObtenerItemStringSiExisteColumna(data.items, 1)),
+                new XElement("CodigoPaisDIMM", ObtenerItemStringSiExisteColumna(data.items, 2)),
+                new XElement("FechaInicio", ObtenerItemStringSiExisteColumna(data.items, 3))
+                , new XElement("FechaFin", ObtenerItemStringSiExisteColumna(data.items, 4))
                 )));
             return element.CreateReader();
+            }
+        }
+        string ObtenerItemStringSiExisteColumna(String[] items, int valIndex) {
+            if (items != null && valIndex < items.Length) {
+                return items[valIndex];
+            } else {
+                return "";
+            }
         }
         /// <summary>
         /// No validation is done here: every record is appended and the method returns true.

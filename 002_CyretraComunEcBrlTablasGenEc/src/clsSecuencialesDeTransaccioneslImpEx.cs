@@ -33,7 +33,8 @@ namespace Cyretra.ComunEc.Brl.TablasGenEc
         System.Xml.XmlReader ILibImpExp.ImportFile(string valPathFile, string valSeparator)
         {
             // The file is read with the system's default ANSI code page.
-            StreamReader ins = new StreamReader(valPathFile, Encoding.Default);
+            using (StreamReader ins = new StreamReader(valPathFile, Encoding.Default))
+            {
             // Each line yields three columns by OrdinalPosition; missing columns become empty
             // strings.
             XElement xnode = new XElement(StaticSecuencialesDeTransacciones.XmlMainName,
@@ -48,6 +49,7 @@ namespace Cyretra.ComunEc.Brl.TablasGenEc
                ));
 
             return xnode.CreateReader();
+            }
         }
 
         /// <summary>

@@ -29,7 +29,7 @@ namespace Cyretra.ComunEc.Brl.TablasGenEc {
         /// CodigoSustento. Missing columns become empty strings.
         /// </summary>
         XmlReader ILibImpExp.ImportFile(string valPathFile, string valSeparator) {
-            StreamReader srLines = new StreamReader(valPathFile, Encoding.Default);
+            using (StreamReader srLines = new StreamReader(valPathFile, Encoding.Default)) {
             XElement element = new XElement("GpData", StreamReaderSequence.Lines(srLines).Select(line => new {
                 line = line,
                 items = LibString.Split(line, valSeparator)
@@ -39,6 +39,7 @@ namespace Cyretra.ComunEc.Brl.TablasGenEc {
                 new XElement("CodigoSustento", ObtenerItemStringSiExisteColumna(data.items, 2))
       )));
             return element.CreateReader();
+            }
         }
         string ObtenerItemStringSiExisteColumna(String[] items, int valIndex) {
             if (items != null && valIndex < items.Length) {

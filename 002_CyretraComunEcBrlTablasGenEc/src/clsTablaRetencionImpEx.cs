@@ -41,7 +41,8 @@ namespace Cyretra.ComunEc.Brl.TablasGenEc
             var vinsComunXml = new clsLibComun();
             // The file is read with the system's default ANSI code page, so it must be saved in
             // that encoding.
-            StreamReader ins = new StreamReader(valPathFile, Encoding.Default);
+            using (StreamReader ins = new StreamReader(valPathFile, Encoding.Default))
+            {
             XElement xnode = new XElement(StaticTablaDeRetencionISLR.XmlMainName,
            (from line in StreamReaderSequence.Lines(ins)
             let items = LibString.Split(line, valSeparator, false)
@@ -63,6 +64,7 @@ namespace Cyretra.ComunEc.Brl.TablasGenEc
             // The whole file has already been read into memory by this point, because the XElement
             // is built before the reader is returned.
             return xnode.CreateReader();
+            }
         }
 
         LibXmlResult ILibImpExp.AddRecord(XmlReader refRecord, LibProgressManager valManager, bool valShowMessage)

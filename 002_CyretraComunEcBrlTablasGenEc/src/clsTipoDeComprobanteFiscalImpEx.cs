@@ -34,7 +34,7 @@ namespace Cyretra.ComunEc.Brl.TablasGenEc {
         /// read with the system's default ANSI code page, so it must be saved in that encoding.
         /// </summary>
         XmlReader ILibImpExp.ImportFile(string valPathFile, string valSeparator) {
-            StreamReader srLines = new StreamReader(valPathFile, Encoding.Default);
+            using (StreamReader srLines = new StreamReader(valPathFile, Encoding.Default)) {
             XElement element = new XElement("GpData", StreamReaderSequence.Lines(srLines).Select(line => new {
                 line = line,
                 items = LibString.Split(line, valSeparator)
@@ -45,6 +45,7 @@ namespace Cyretra.ComunEc.Brl.TablasGenEc {
                 new XElement("FechaDeVigencia", ObtenerItemStringSiExisteColumna(data.items, 3))
       )));
             return element.CreateReader();
+            }
         }
         /// <summary>
         /// A short line does not throw. Any column past the end of the split array comes back as an
