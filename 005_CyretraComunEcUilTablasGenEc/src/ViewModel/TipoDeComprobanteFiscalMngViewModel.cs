@@ -79,22 +79,22 @@ namespace Cyretra.ComunEc.Uil.TablasGenEc.ViewModel {
             fileTipoDeComprobanteFiscal = Path.Combine((LibWorkPaths.PathOfCommonTablesForCountry()), "TipoDeComprobanteFiscal.txt");
             if (!(valAction == eAccionSR.Instalar)) {
 #pragma warning disable CS0436
-                vResult = LibImportExport.ReInstallData(fileTipoDeComprobanteFiscal, "Tipo de Comprobante Fiscal", new clsTipoDeComprobanteFiscalImpEx(), LibEExportDelimiterType.ToDelimiter(eExportDelimiterType.TabDelimited));
+                vResult = LibImportExport.ReInstallData(fileTipoDeComprobanteFiscal, "Tipo de Comprobante Fiscal", new clsTipoDeComprobanteFiscalImpEx(), LibEExportDelimiterType.ToDelimiter(eExportDelimiterType.TabDelimited)) && vResult;
 #pragma warning restore CS0436
             } else {
 #pragma warning disable CS0436
-                vResult = LibImportExport.InstallData(fileTipoDeComprobanteFiscal, "Tipo de Comprobante Fiscal", new clsTipoDeComprobanteFiscalImpEx(), LibEExportDelimiterType.ToDelimiter(eExportDelimiterType.TabDelimited));
+                vResult = LibImportExport.InstallData(fileTipoDeComprobanteFiscal, "Tipo de Comprobante Fiscal", new clsTipoDeComprobanteFiscalImpEx(), LibEExportDelimiterType.ToDelimiter(eExportDelimiterType.TabDelimited)) && vResult;
 #pragma warning restore CS0436
             }
             string fileSecuenciales;
             fileSecuenciales = Path.Combine((LibWorkPaths.PathOfCommonTablesForCountry()), "SecuencialesTransacciones.txt");
             if (!(valAction == eAccionSR.Instalar)) {
 #pragma warning disable CS0436
-                vResult = LibImportExport.ReInstallData(fileSecuenciales, "Secuenciales Transacciones", new clsSecuencialesTransaccionesImpEx(), LibEExportDelimiterType.ToDelimiter(eExportDelimiterType.TabDelimited));
+                vResult = LibImportExport.ReInstallData(fileSecuenciales, "Secuenciales Transacciones", new clsSecuencialesTransaccionesImpEx(), LibEExportDelimiterType.ToDelimiter(eExportDelimiterType.TabDelimited)) && vResult;
 #pragma warning restore CS0436
             } else {
 #pragma warning disable CS0436
-                vResult = LibImportExport.InstallData(fileSecuenciales, "Secuenciales Transacciones", new clsSecuencialesTransaccionesImpEx(), LibEExportDelimiterType.ToDelimiter(eExportDelimiterType.TabDelimited));
+                vResult = LibImportExport.InstallData(fileSecuenciales, "Secuenciales Transacciones", new clsSecuencialesTransaccionesImpEx(), LibEExportDelimiterType.ToDelimiter(eExportDelimiterType.TabDelimited)) && vResult;
 #pragma warning restore CS0436
             }
             // Both tax-support tables come last and use the same path and delimiter as the tables
@@ -103,22 +103,22 @@ namespace Cyretra.ComunEc.Uil.TablasGenEc.ViewModel {
             fileSustentoTributario = Path.Combine((LibWorkPaths.PathOfCommonTablesForCountry()), "SustentoTributario.txt");
             if (!(valAction == eAccionSR.Instalar)) {
 #pragma warning disable CS0436
-                vResult = LibImportExport.ReInstallData(fileSustentoTributario, "Sustento Tributario", new clsSustentoTributarioImpEx(), LibEExportDelimiterType.ToDelimiter(eExportDelimiterType.TabDelimited));
+                vResult = LibImportExport.ReInstallData(fileSustentoTributario, "Sustento Tributario", new clsSustentoTributarioImpEx(), LibEExportDelimiterType.ToDelimiter(eExportDelimiterType.TabDelimited)) && vResult;
 #pragma warning restore CS0436
             } else {
 #pragma warning disable CS0436
-                vResult = LibImportExport.InstallData(fileSustentoTributario, "Sustento Tributario", new clsSustentoTributarioImpEx(), LibEExportDelimiterType.ToDelimiter(eExportDelimiterType.TabDelimited));
+                vResult = LibImportExport.InstallData(fileSustentoTributario, "Sustento Tributario", new clsSustentoTributarioImpEx(), LibEExportDelimiterType.ToDelimiter(eExportDelimiterType.TabDelimited)) && vResult;
 #pragma warning restore CS0436
             }
             string fileSustentoComprobante;
             fileSustentoComprobante = Path.Combine((LibWorkPaths.PathOfCommonTablesForCountry()), "SustentoComprobante.txt");
             if (!(valAction == eAccionSR.Instalar)) {
 #pragma warning disable CS0436
-                vResult = LibImportExport.ReInstallData(fileSustentoComprobante, "Sustento Comprobante", new clsSustentoDelComprobanteImpEx(), LibEExportDelimiterType.ToDelimiter(eExportDelimiterType.TabDelimited));
+                vResult = LibImportExport.ReInstallData(fileSustentoComprobante, "Sustento Comprobante", new clsSustentoDelComprobanteImpEx(), LibEExportDelimiterType.ToDelimiter(eExportDelimiterType.TabDelimited)) && vResult;
 #pragma warning restore CS0436
             } else {
 #pragma warning disable CS0436
-                vResult = LibImportExport.InstallData(fileSustentoComprobante, "Sustento Comprobante", new clsSustentoDelComprobanteImpEx(), LibEExportDelimiterType.ToDelimiter(eExportDelimiterType.TabDelimited));
+                vResult = LibImportExport.InstallData(fileSustentoComprobante, "Sustento Comprobante", new clsSustentoDelComprobanteImpEx(), LibEExportDelimiterType.ToDelimiter(eExportDelimiterType.TabDelimited)) && vResult;
 #pragma warning restore CS0436
             }
             return vResult;
