@@ -230,7 +230,7 @@ namespace Cyretra.Saw.Uil.Banco {
             if (valCleanInfoBeforeStart) {
                 ClearValidationInfo();
             }
-            if (LibString.IsNullOrEmpty(valNombreBanco)) {
+            if (LibString.IsNullOrEmpty(valNombreBanco, true)) {
                 BuildValidationInfo(MsgRequiredField("Nombre del Banco"));
                 insResult = false;
             }

@@ -156,7 +156,7 @@ namespace Cyretra.Saw.Uil.Banco {
                                 // With store-and-exit the window closes only after a successful
                                 // update. Otherwise it stays open and focus goes back to the first
                                 // field.
-                                Action = eAccionSR.Reporte;
+                                Action = eAccionSR.Cerrar;
 								Close();
 							}
 						}

@@ -28,9 +28,13 @@ namespace Cyretra.Saw.Uil.Banco
                 bool result = false;
                 Cyretra.Saw.Ccl.Banco.ICuentaBancariaPdn myCuentaBancaria = new Cyretra.Saw.Brl.Banco.clsCuentaBancariaNav();
                 result = myCuentaBancaria.RecalculaSaldoCuentasBancarias(ConsecutivoCompania) ;
+                if (!result) {
+                    LibCyretra.Aos.UI.Wpf.LibNotifier.Warning(this, "No se pudo realizar el Recálculo de Saldos de Cuentas Bancarias.");
+                    return;
+                }
                 LibCyretra.Aos.UI.Wpf.LibNotifier.Success(this, "Recálculo de Saldos de Cuentas Bancarias exitoso.");
-               // Reached only if the recalculation did not throw. On an exception the dialog stays
-               // open and the error is shown.
+               // Reached only if the recalculation succeeded. On a failure or an exception the
+               // dialog stays open and the user is told.
                this.Close();
             } catch (LibCyretra.Aos.Catching.CyretraException exc) {
                 LibCyretra.Aos.UI.Wpf.LibExceptionDisplay.Show(exc, this, this.Title);
