@@ -123,10 +123,13 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
             CurrentRecord = refRecord[0];
             if (Validate(eAccionSR.Eliminar, out mValidationMsg)) {
                 LibDatabase myData = new LibDatabase();
-                // The delete parameters carry the return value and the record's timestamp, and
-                // nothing else.
-                rResult.Success = myData.ExecSpNonQueryNonTransaction(myData.ToSpName(DbSchema, "ContadorDEL"), ParametrosClave(CurrentRecord, true, true));
-                myData.Dispose();
+                // The delete parameters carry the return value, the record's key and its
+                // timestamp.
+                try {
+                    rResult.Success = myData.ExecSpNonQueryNonTransaction(myData.ToSpName(DbSchema, "ContadorDEL"), ParametrosClave(CurrentRecord, true, true));
+                } finally {
+                    myData.Dispose();
+                }
             } else {
                 throw new LibCyretra.Aos.Catching.CyretraValidationException(mValidationMsg);
             }
@@ -162,8 +165,11 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
             if (ExecuteProcessBeforeInsert()) {
                 if (Validate(eAccionSR.Insertar, out mValidationMsg)) {
                     LibDatabase myData = new LibDatabase();
-                    rResult.Success = myData.ExecSpNonQueryNonTransaction(myData.ToSpName(DbSchema, "ContadorINS"), ParametrosActualizacion(CurrentRecord, eAccionSR.Insertar));
-                    myData.Dispose();
+                    try {
+                        rResult.Success = myData.ExecSpNonQueryNonTransaction(myData.ToSpName(DbSchema, "ContadorINS"), ParametrosActualizacion(CurrentRecord, eAccionSR.Insertar));
+                    } finally {
+                        myData.Dispose();
+                    }
                 } else {
                     throw new LibCyretra.Aos.Catching.CyretraValidationException(mValidationMsg);
                 }
@@ -209,8 +215,11 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
             if (ExecuteProcessBeforeUpdate()) {
                 if (Validate(eAccionSR.Modificar, out mValidationMsg)) {
                     LibDatabase myData = new LibDatabase();
-                    rResult.Success = myData.ExecSpNonQueryNonTransaction(myData.ToSpName(DbSchema, "ContadorUPD"), ParametrosActualizacion(CurrentRecord, eAccionSR.Modificar));
-                    myData.Dispose();
+                    try {
+                        rResult.Success = myData.ExecSpNonQueryNonTransaction(myData.ToSpName(DbSchema, "ContadorUPD"), ParametrosActualizacion(CurrentRecord, eAccionSR.Modificar));
+                    } finally {
+                        myData.Dispose();
+                    }
                 } else {
                     throw new LibCyretra.Aos.Catching.CyretraValidationException(mValidationMsg);
                 }
@@ -356,6 +365,7 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
             if( refResulset != null && refResulset.DocumentElement != null && refResulset.DocumentElement.HasChildNodes) {
                 rResult = true;
             }
+            myData.Dispose();
             return rResult;
         }
     } //End of class clsContadorDat

@@ -18,7 +18,7 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
             strScript.AppendLine("FechaUltimaModificacion" + InsSql.DateTypeForDb() + ", ");
             strScript.AppendLine("fldTimeStamp" + InsSql.TimeStampTypeForDb() + ",");
             strScript.AppendLine("CONSTRAINT p_Contador PRIMARY KEY CLUSTERED");
-            strScript.AppendLine("( ASC)");/*Columna de la PK*/
+            strScript.AppendLine("(ConsecutivoCompania ASC, ConsecutivoContador ASC)");/*Columna de la PK*/
             strScript.AppendLine(",CONSTRAINT u_ConNumeroRUC UNIQUE NONCLUSTERED (ConsecutivoCompania, NumeroRUC)");
             strScript.AppendLine(",CONSTRAINT u_ConNombre UNIQUE NONCLUSTERED (ConsecutivoCompania, Nombre)");
             strScript.AppendLine(")");
@@ -95,11 +95,12 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
 			strScript.AppendLine("   DECLARE @CurrentTimeStamp timestamp");
             strScript.AppendLine("   DECLARE @ValidationMsg "+InsSql.VarCharTypeForDb(1500)+" --No puede ser más");
             strScript.AppendLine("   DECLARE @ReturnValue "+InsSql.NumericTypeForDb(10,0));
+            strScript.AppendLine("   DECLARE @ErrorNumber int");
             strScript.AppendLine("   SET @ReturnValue = -1");
             strScript.AppendLine("   SET @ValidationMsg = ''");
-			strScript.AppendLine("   IF EXISTS(SELECT )");
+			strScript.AppendLine("   IF EXISTS(SELECT ConsecutivoCompania FROM "+DbSchema+".Contador WHERE ConsecutivoCompania = @ConsecutivoCompania AND ConsecutivoContador = @ConsecutivoContador)");
 			strScript.AppendLine("   BEGIN");			
-			strScript.AppendLine("      SELECT @CurrentTimeStamp = fldTimeStamp FROM "+DbSchema+".Contador WHERE ");
+			strScript.AppendLine("      SELECT @CurrentTimeStamp = fldTimeStamp FROM "+DbSchema+".Contador WHERE ConsecutivoCompania = @ConsecutivoCompania AND ConsecutivoContador = @ConsecutivoContador");
 			strScript.AppendLine("      IF (CAST(@CurrentTimeStamp AS bigint) = @TimeStampAsInt)");
 			strScript.AppendLine("      BEGIN");
             strScript.AppendLine("--Para Validaciones de FK Lógicas crear e invocar:DECLARE @CanBeChanged bit; EXEC @CanBeChanged = "+DbSchema+".Gp_ContadorCanBeUpdated  @CurrentTimeStamp, @ValidationMsg out");
@@ -113,8 +114,8 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
             strScript.AppendLine("               NombreOperador = @NombreOperador,");
             strScript.AppendLine("               FechaUltimaModificacion = @FechaUltimaModificacion");
 			strScript.AppendLine("            WHERE fldTimeStamp = @CurrentTimeStamp");
-            strScript.AppendLine("         SET @ReturnValue = @@ROWCOUNT");
-            strScript.AppendLine("         IF @@ERROR = 0");
+            strScript.AppendLine("         SELECT @ReturnValue = @@ROWCOUNT, @ErrorNumber = @@ERROR");
+            strScript.AppendLine("         IF @ErrorNumber = 0");
             strScript.AppendLine("         BEGIN");
             strScript.AppendLine("            COMMIT TRAN");
             strScript.AppendLine("            IF @ReturnValue = 0");
@@ -123,7 +124,7 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
             strScript.AppendLine("         ELSE");
             strScript.AppendLine("         BEGIN");
             strScript.AppendLine("            SET @ReturnValue = -1");
-            strScript.AppendLine("            SET @ValidationMsg = 'Se ha producido un error al Modificar: ' + CAST(@@ERROR AS NVARCHAR(8))");
+            strScript.AppendLine("            SET @ValidationMsg = 'Se ha producido un error al Modificar: ' + CAST(@ErrorNumber AS NVARCHAR(8))");
             strScript.AppendLine("            RAISERROR(@ValidationMsg, 14 ,1)");
             strScript.AppendLine("            ROLLBACK");
             strScript.AppendLine("         END");
@@ -139,6 +140,8 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
 		}
         string SqlSpDelParameters(){
             StringBuilder strScript = new StringBuilder();
+            strScript.AppendLine("@ConsecutivoCompania" + InsSql.NumericTypeForDb(10, 0) + ",");
+            strScript.AppendLine("@ConsecutivoContador" + InsSql.NumericTypeForDb(10, 0) + ",");
             strScript.AppendLine("@TimeStampAsInt" + InsSql.BigintTypeForDb());
             return strScript.ToString();
         }
@@ -149,19 +152,20 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
 			strScript.AppendLine("   DECLARE @CurrentTimeStamp timestamp");
             strScript.AppendLine("   DECLARE @ValidationMsg "+InsSql.VarCharTypeForDb(1500)+" --No puede ser más");
             strScript.AppendLine("   DECLARE @ReturnValue "+InsSql.NumericTypeForDb(10,0));
+            strScript.AppendLine("   DECLARE @ErrorNumber int");
             strScript.AppendLine("   SET @ReturnValue = -1");
             strScript.AppendLine("   SET @ValidationMsg = ''");
-			strScript.AppendLine("   IF EXISTS(SELECT )");
+			strScript.AppendLine("   IF EXISTS(SELECT ConsecutivoCompania FROM "+DbSchema+".Contador WHERE ConsecutivoCompania = @ConsecutivoCompania AND ConsecutivoContador = @ConsecutivoContador)");
 			strScript.AppendLine("   BEGIN");			
-			strScript.AppendLine("      SELECT @CurrentTimeStamp = fldTimeStamp FROM "+DbSchema+".Contador WHERE ");
+			strScript.AppendLine("      SELECT @CurrentTimeStamp = fldTimeStamp FROM "+DbSchema+".Contador WHERE ConsecutivoCompania = @ConsecutivoCompania AND ConsecutivoContador = @ConsecutivoContador");
 			strScript.AppendLine("      IF (CAST(@CurrentTimeStamp AS bigint) = @TimeStampAsInt)");
 			strScript.AppendLine("      BEGIN");
             strScript.AppendLine("--Para Validaciones de FK Lógicas crear e invocar:DECLARE @CanBeDeleted bit; EXEC @CanBeDeleted = "+DbSchema+".Gp_ContadorCanBeDeleted  @CurrentTimeStamp, @ValidationMsg out");
 			strScript.AppendLine("         BEGIN TRAN");			
 			strScript.AppendLine("         DELETE FROM "+DbSchema+".Contador");
 			strScript.AppendLine("            WHERE fldTimeStamp = @CurrentTimeStamp");
-            strScript.AppendLine("         SET @ReturnValue = @@ROWCOUNT");
-            strScript.AppendLine("         IF @@ERROR = 0");
+            strScript.AppendLine("         SELECT @ReturnValue = @@ROWCOUNT, @ErrorNumber = @@ERROR");
+            strScript.AppendLine("         IF @ErrorNumber = 0");
             strScript.AppendLine("         BEGIN");
             strScript.AppendLine("            COMMIT TRAN");
             strScript.AppendLine("            IF @ReturnValue = 0");
@@ -170,7 +174,7 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
             strScript.AppendLine("         ELSE");
             strScript.AppendLine("         BEGIN");
             strScript.AppendLine("            SET @ReturnValue = -1");
-            strScript.AppendLine("            SET @ValidationMsg = 'Se ha producido un error al Eliminar: ' + CAST(@@ERROR AS NVARCHAR(8))");
+            strScript.AppendLine("            SET @ValidationMsg = 'Se ha producido un error al Eliminar: ' + CAST(@ErrorNumber AS NVARCHAR(8))");
             strScript.AppendLine("            RAISERROR(@ValidationMsg, 14 ,1)");
             strScript.AppendLine("            ROLLBACK");
             strScript.AppendLine("         END");
@@ -286,6 +290,9 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
             bool fResult = false;
             LibStoredProc insStoredProc = new LibStoredProc();
 
+            fResult = insStoredProc.CreateStoredProcedure(DbSchema + ".Gp_ContadorINS", SqlSpInsParameters(), SqlSpIns(), true);
+            fResult = !insStoredProc.CreateStoredProcedure(DbSchema + ".Gp_ContadorUPD", SqlSpUpdParameters(), SqlSpUpd(), true) ? false : fResult;
+            fResult = !insStoredProc.CreateStoredProcedure(DbSchema + ".Gp_ContadorDEL", SqlSpDelParameters(), SqlSpDel(), true) ? false : fResult;
             fResult = !insStoredProc.CreateStoredProcedure(DbSchema + ".Gp_ContadorGET",SqlSpGetParameters(),SqlSpGet(),true)?false:fResult;
             fResult = !insStoredProc.CreateStoredProcedure(DbSchema + ".Gp_ContadorSCH", SqlSpSearchParameters(), SqlSpSearch(), true) ? false : fResult;
             

@@ -102,8 +102,11 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
             CurrentRecord = refRecord[0];
             if (Validate(eAccionSR.Eliminar, out vLocErrorMessage)) {
                 LibDatabase vLocDb = new LibDatabase();
-                vResult.Success = vLocDb.ExecSpNonQueryNonTransaction(vLocDb.ToSpName(this.DbSchema, "PaisDIMMDEL"), ParametrosClave(CurrentRecord,true,true));
-                vLocDb.Dispose();
+                try {
+                    vResult.Success = vLocDb.ExecSpNonQueryNonTransaction(vLocDb.ToSpName(this.DbSchema, "PaisDIMMDEL"), ParametrosClave(CurrentRecord,true,true));
+                } finally {
+                    vLocDb.Dispose();
+                }
             } else {
                 throw new CyretraValidationException(vLocErrorMessage);
             }
@@ -141,8 +144,11 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
             if (ExecuteProcessBeforeInsert()) {
                 if (Validate(eAccionSR.Insertar, out vLocErrorMessage)) {
                     LibDatabase vLocDb = new LibDatabase();
-                    vResult.Success = vLocDb.ExecSpNonQueryNonTransaction(vLocDb.ToSpName(this.DbSchema, "PaisDIMMINS"), ParametrosActualizacion(CurrentRecord, eAccionSR.Insertar));
-                    vLocDb.Dispose();
+                    try {
+                        vResult.Success = vLocDb.ExecSpNonQueryNonTransaction(vLocDb.ToSpName(this.DbSchema, "PaisDIMMINS"), ParametrosActualizacion(CurrentRecord, eAccionSR.Insertar));
+                    } finally {
+                        vLocDb.Dispose();
+                    }
                 } else {
                     throw new CyretraValidationException(vLocErrorMessage);
                 }
@@ -186,8 +192,11 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
                 if (Validate(eAccionSR.Modificar, out vLocErrorMessage))
                 {
                     LibDatabase vLocDb = new LibDatabase();
-                    vResult.Success = vLocDb.ExecSpNonQueryNonTransaction(vLocDb.ToSpName(this.DbSchema, "PaisDIMMUPD"), ParametrosActualizacion(CurrentRecord, eAccionSR.Modificar));
-                    vLocDb.Dispose();
+                    try {
+                        vResult.Success = vLocDb.ExecSpNonQueryNonTransaction(vLocDb.ToSpName(this.DbSchema, "PaisDIMMUPD"), ParametrosActualizacion(CurrentRecord, eAccionSR.Modificar));
+                    } finally {
+                        vLocDb.Dispose();
+                    }
                 }
                 else
                 {
@@ -291,6 +300,7 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
             if (refResulset != null && refResulset.DocumentElement != null && refResulset.DocumentElement.HasChildNodes) {
                 vResult = true;
             }
+            vLocDb.Dispose();
             return vResult;
         }
 
@@ -315,38 +325,41 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
 
                 LibDatabase vLocDb = new LibDatabase();
                 int vLocRecordCount = vLocPaisDIMMList.Count();
-                foreach (PaisDIMM pPaisDIMM in vLocPaisDIMMList) {
-                    try {
-                        // The text is built before the count is increased, so the first record
-                        // reads "Insertando 0 de 25" when 25 records are being imported.
-                        vLocRecordInProcess = string.Format("Insertando {0:n0} de {1:n0}", vLocCount, vLocRecordCount);
-                        // Import calls PaisDIMMINST directly and does not run Validate. Duplicates
-                        // are caught only through the database's primary key violation.
-                        vLocDb.ExecSpNonQueryNonTransaction(vLocDb.ToSpName(this.DbSchema, "PaisDIMMINST"), ParametrosActualizacion(pPaisDIMM, eAccionSR.Insertar));
-                    } catch (System.Data.SqlClient.SqlException vException) {
-                        // A duplicate code does not stop the import. It is recorded as an error
-                        // detail under that code and the loop goes on. Any other SQL error goes up
-                        // to the caller.
-                        if (LibExceptionMng.IsPrimaryKeyViolation(vException)) {
-                            vResult.AddDetailWithAttribute(pPaisDIMM.Codigo, "Ya existe", eXmlResultType.Error);
-                        } else {
-                            throw;
+                try {
+                    foreach (PaisDIMM pPaisDIMM in vLocPaisDIMMList) {
+                        try {
+                            // The text is built before the count is increased, so the first record
+                            // reads "Insertando 0 de 25" when 25 records are being imported.
+                            vLocRecordInProcess = string.Format("Insertando {0:n0} de {1:n0}", vLocCount, vLocRecordCount);
+                            // Import calls PaisDIMMINST directly and does not run Validate. Duplicates
+                            // are caught only through the database's primary key violation.
+                            vLocDb.ExecSpNonQueryNonTransaction(vLocDb.ToSpName(this.DbSchema, "PaisDIMMINST"), ParametrosActualizacion(pPaisDIMM, eAccionSR.Insertar));
+                        } catch (System.Data.SqlClient.SqlException vException) {
+                            // A duplicate code does not stop the import. It is recorded as an error
+                            // detail under that code and the loop goes on. Any other SQL error goes up
+                            // to the caller.
+                            if (LibExceptionMng.IsPrimaryKeyViolation(vException)) {
+                                vResult.AddDetailWithAttribute(pPaisDIMM.Codigo, "Ya existe", eXmlResultType.Error);
+                            } else {
+                                throw;
+                            }
                         }
-                    }
 
-                    // Cancellation is checked only after the current insert has finished, so a
-                    // record is never left half processed. Breaking here also skips the progress
-                    // report for that record.
-                    if (valManager.CancellationPending) {
-                        break;
+                        // Cancellation is checked only after the current insert has finished, so a
+                        // record is never left half processed. Breaking here also skips the progress
+                        // report for that record.
+                        if (valManager.CancellationPending) {
+                            break;
+                        }
+                        vLocCount++;
+                        // The count is increased before reporting, so the last record reports N of N.
+                        // Only that last report may show the final message; every earlier one passes
+                        // false.
+                        valManager.ReportProgress(vLocCount, "Ejecutando por favor espere...", vLocRecordInProcess, vLocCount >= vLocRecordCount ? valShowMessage : false);
                     }
-                    vLocCount++;
-                    // The count is increased before reporting, so the last record reports N of N.
-                    // Only that last report may show the final message; every earlier one passes
-                    // false.
-                    valManager.ReportProgress(vLocCount, "Ejecutando por favor espere...", vLocRecordInProcess, vLocCount >= vLocRecordCount ? valShowMessage : false);
+                } finally {
+                    vLocDb.Dispose();
                 }
-                vLocDb.Dispose();
                 return vResult;
             } catch (Exception) {
                 throw;

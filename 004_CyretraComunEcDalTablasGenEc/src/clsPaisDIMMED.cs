@@ -91,6 +91,7 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
         s.AppendLine("   DECLARE @CurrentTimeStamp timestamp");
         s.AppendLine("   DECLARE @ValidationMsg "+InsSql.VarCharTypeForDb(1500)+" --No puede ser más"); 
         s.AppendLine("   DECLARE @ReturnValue "+InsSql.NumericTypeForDb(10,0));
+        s.AppendLine("   DECLARE @ErrorNumber int");
         s.AppendLine("   SET @ReturnValue = -1");
         s.AppendLine("   SET @ValidationMsg = ''");
         s.AppendLine("   IF EXISTS(SELECT Codigo FROM " + DbSchema + ".PaisDIMM WHERE Codigo = @Codigo)");
@@ -106,8 +107,8 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
         s.AppendLine("               FechaUltimaModificacion = @FechaUltimaModificacion");
         s.AppendLine("            WHERE fldTimeStamp = @CurrentTimeStamp");
         s.AppendLine("               AND Codigo = @Codigo");
-        s.AppendLine("         SET @ReturnValue = @@ROWCOUNT");
-        s.AppendLine("         IF @@ERROR = 0");
+        s.AppendLine("         SELECT @ReturnValue = @@ROWCOUNT, @ErrorNumber = @@ERROR");
+        s.AppendLine("         IF @ErrorNumber = 0");
         s.AppendLine("         BEGIN");
         s.AppendLine("            COMMIT TRAN");
         s.AppendLine("            IF @ReturnValue = 0");
@@ -116,7 +117,7 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
         s.AppendLine("         ELSE");
         s.AppendLine("         BEGIN");
         s.AppendLine("            SET @ReturnValue = -1");
-        s.AppendLine("            SET @ValidationMsg = 'Se ha producido un error al Modificar: ' + CAST(@@ERROR AS NVARCHAR(8))");
+        s.AppendLine("            SET @ValidationMsg = 'Se ha producido un error al Modificar: ' + CAST(@ErrorNumber AS NVARCHAR(8))");
         s.AppendLine("            RAISERROR(@ValidationMsg, 14 ,1)");
         s.AppendLine("            ROLLBACK");
         s.AppendLine("         END");
@@ -143,6 +144,7 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
         s.AppendLine("   DECLARE @CurrentTimeStamp timestamp");
         s.AppendLine("   DECLARE @ValidationMsg "+InsSql.VarCharTypeForDb(1500)+" --No puede ser más"); 
         s.AppendLine("   DECLARE @ReturnValue "+InsSql.NumericTypeForDb(10,0));
+        s.AppendLine("   DECLARE @ErrorNumber int");
         s.AppendLine("   SET @ReturnValue = -1");
         s.AppendLine("   SET @ValidationMsg = ''");
         s.AppendLine("   IF EXISTS(SELECT Codigo FROM " + DbSchema + ".PaisDIMM WHERE Codigo = @Codigo)");
@@ -155,8 +157,8 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
         s.AppendLine("         DELETE FROM " + DbSchema + ".PaisDIMM");
         s.AppendLine("            WHERE fldTimeStamp = @CurrentTimeStamp");
         s.AppendLine("               AND Codigo = @Codigo");
-        s.AppendLine("         SET @ReturnValue = @@ROWCOUNT");
-        s.AppendLine("         IF @@ERROR = 0");
+        s.AppendLine("         SELECT @ReturnValue = @@ROWCOUNT, @ErrorNumber = @@ERROR");
+        s.AppendLine("         IF @ErrorNumber = 0");
         s.AppendLine("         BEGIN");
         s.AppendLine("            COMMIT TRAN");
         s.AppendLine("            IF @ReturnValue = 0");
@@ -165,7 +167,7 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
         s.AppendLine("         ELSE");
         s.AppendLine("         BEGIN");
         s.AppendLine("            SET @ReturnValue = -1");
-        s.AppendLine("            SET @ValidationMsg = 'Se ha producido un error al Eliminar: ' + CAST(@@ERROR AS NVARCHAR(8))");
+        s.AppendLine("            SET @ValidationMsg = 'Se ha producido un error al Eliminar: ' + CAST(@ErrorNumber AS NVARCHAR(8))");
         s.AppendLine("            RAISERROR(@ValidationMsg, 14 ,1)");
         s.AppendLine("            ROLLBACK");
         s.AppendLine("         END");

@@ -124,8 +124,11 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
             CurrentRecord = refRecord[0];
             if (Validate(eAccionSR.Delete, out vValidateMessage)) {
                 LibDatabase myData = new LibDatabase();
-                vResult.Success = myData.ExecSpNonQueryNonTransaction(myData.ToSpName(DbSchema, "ParaisoFiscalDEL"), ParametrosClave(CurrentRecord, true, true));
-                myData.Dispose();
+                try {
+                    vResult.Success = myData.ExecSpNonQueryNonTransaction(myData.ToSpName(DbSchema, "ParaisoFiscalDEL"), ParametrosClave(CurrentRecord, true, true));
+                } finally {
+                    myData.Dispose();
+                }
             } else {
                 throw new CyretraValidationException(vValidateMessage);
             }
@@ -167,8 +170,11 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
                 if (ExecuteProcessBeforeInsert()) {
                     if (Validate(eAccionSR.Insert, out vValidateMessage)) {
                         LibDatabase myData = new LibDatabase();
-                        vResult.Success = myData.ExecSpNonQueryNonTransaction(myData.ToSpName(DbSchema, "ParaisoFiscalINS"), ParametrosActualizacion(CurrentRecord, eAccionSR.Insert));
-                        myData.Dispose();
+                        try {
+                            vResult.Success = myData.ExecSpNonQueryNonTransaction(myData.ToSpName(DbSchema, "ParaisoFiscalINS"), ParametrosActualizacion(CurrentRecord, eAccionSR.Insert));
+                        } finally {
+                            myData.Dispose();
+                        }
                     } else {
                         throw new CyretraValidationException(vValidateMessage);
                     }
@@ -206,8 +212,11 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
             if (ExecuteProcessBeforeUpdate()) {
                 if (Validate(eAccionSR.Update, out vValidateMessage)) {
                     LibDatabase myData = new LibDatabase();
-                    vResult.Success = myData.ExecSpNonQueryNonTransaction(myData.ToSpName(DbSchema, "ParaisoFiscalUPD"), ParametrosActualizacion(CurrentRecord, eAccionSR.Update));
-                    myData.Dispose();
+                    try {
+                        vResult.Success = myData.ExecSpNonQueryNonTransaction(myData.ToSpName(DbSchema, "ParaisoFiscalUPD"), ParametrosActualizacion(CurrentRecord, eAccionSR.Update));
+                    } finally {
+                        myData.Dispose();
+                    }
                 } else {
                     throw new CyretraValidationException(vValidateMessage);
                 }
@@ -374,6 +383,7 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
             if (refResulset != null && refResulset.DocumentElement != null && refResulset.DocumentElement.HasChildNodes) {
                 result = true;
             }
+            myData.Dispose();
             return result;
         }
 
@@ -393,31 +403,34 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
                 List<ParaisoFiscal> vEntityList = ParseToListEntity(refRecord);
                 LibDatabase myData = new LibDatabase();
                 int vMax = vEntityList.Count();
-                foreach (ParaisoFiscal vItem in vEntityList) {
-                    try {
-                        // vI counts rows already processed. With 3 items, the messages read
-                        // "Insertando 0 de 3", "1 de 3" and "2 de 3".
-                        vMsg = String.Format("Insertando {0:n0} de {1:n0}", vI, vMax);
-                        myData.ExecSpNonQueryNonTransaction(myData.ToSpName(DbSchema, "ParaisoFiscalINS"), ParametrosActualizacion(vItem, eAccionSR.Insert));
-                    } catch (SqlException sqlException) {
-                        if (LibExceptionMng.IsPrimaryKeyViolation(sqlException)) {
-                            vReturn.AddDetailWithAttribute(vItem.Codigo, "Ya existe", eXmlResultType.Error);
-                        } else {
-                            throw;
+                try {
+                    foreach (ParaisoFiscal vItem in vEntityList) {
+                        try {
+                            // vI counts rows already processed. With 3 items, the messages read
+                            // "Insertando 0 de 3", "1 de 3" and "2 de 3".
+                            vMsg = String.Format("Insertando {0:n0} de {1:n0}", vI, vMax);
+                            myData.ExecSpNonQueryNonTransaction(myData.ToSpName(DbSchema, "ParaisoFiscalINS"), ParametrosActualizacion(vItem, eAccionSR.Insert));
+                        } catch (SqlException sqlException) {
+                            if (LibExceptionMng.IsPrimaryKeyViolation(sqlException)) {
+                                vReturn.AddDetailWithAttribute(vItem.Codigo, "Ya existe", eXmlResultType.Error);
+                            } else {
+                                throw;
+                            }
                         }
+                        // Cancellation is checked after the insert, so the current row is kept before
+                        // the loop stops.
+                        if (valManager.CancellationPending) {
+                            break;
+                        }
+                        vI++;                    
+                        // The final message is shown only on the report for the last row, when vI
+                        // reaches vMax (3 of 3 in the example). A cancelled import never reaches that
+                        // report.
+                        valManager.ReportProgress(vI, "Ejecutando por favor espere...", vMsg,vI >= vMax ? valShowMessage : false);
                     }
-                    // Cancellation is checked after the insert, so the current row is kept before
-                    // the loop stops.
-                    if (valManager.CancellationPending) {
-                        break;
-                    }
-                    vI++;                    
-                    // The final message is shown only on the report for the last row, when vI
-                    // reaches vMax (3 of 3 in the example). A cancelled import never reaches that
-                    // report.
-                    valManager.ReportProgress(vI, "Ejecutando por favor espere...", vMsg,vI >= vMax ? valShowMessage : false);
+                } finally {
+                    myData.Dispose();
                 }
-                myData.Dispose();
                 return vReturn;
             } catch (Exception) {
                 throw;

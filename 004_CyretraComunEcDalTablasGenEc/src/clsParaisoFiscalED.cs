@@ -69,7 +69,9 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
             sSql.AppendLine("	Codigo = @Codigo,");
             sSql.AppendLine("	CodigoPaisDIMM = @CodigoPaisDIMM,");
             sSql.AppendLine("	FechaInicio = @FechaInicio,");
-            sSql.AppendLine("	FechaFin = @FechaFin");
+            sSql.AppendLine("	FechaFin = @FechaFin,");
+            sSql.AppendLine("	NombreOperador = @NombreOperador,");
+            sSql.AppendLine("	FechaUltimaModificacion = @FechaUltimaModificacion");
             sSql.AppendLine(" 	WHERE Codigo = @Codigo AND");
             sSql.AppendLine("    CodigoPaisDIMM = @CodigoPaisDIMM");
             sSql.AppendLine("	IF @@ROWCOUNT = 0");
@@ -118,6 +120,7 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
             sSql.AppendLine("   DECLARE @CurrentTimeStamp timestamp");
             sSql.AppendLine("   DECLARE @ValidationMsg " + base.InsSql.VarCharTypeForDb(1500) + " --No puede ser más");
             sSql.AppendLine("   DECLARE @ReturnValue " + base.InsSql.NumericTypeForDb(10, 0));
+            sSql.AppendLine("   DECLARE @ErrorNumber int");
             sSql.AppendLine("   SET @ReturnValue = -1");
             sSql.AppendLine("   SET @ValidationMsg = ''");
 
@@ -137,8 +140,8 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
             sSql.AppendLine("            WHERE fldTimeStamp = @CurrentTimeStamp");
             sSql.AppendLine("               AND Codigo = @Codigo");
             sSql.AppendLine("               AND CodigoPaisDIMM = @CodigoPaisDIMM");
-            sSql.AppendLine("         SET @ReturnValue = @@ROWCOUNT");
-            sSql.AppendLine("         IF @@ERROR = 0");
+            sSql.AppendLine("         SELECT @ReturnValue = @@ROWCOUNT, @ErrorNumber = @@ERROR");
+            sSql.AppendLine("         IF @ErrorNumber = 0");
             sSql.AppendLine("         BEGIN");
             sSql.AppendLine("            COMMIT TRAN");
             sSql.AppendLine("            IF @ReturnValue = 0");
@@ -147,7 +150,7 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
             sSql.AppendLine("         ELSE");
             sSql.AppendLine("         BEGIN");
             sSql.AppendLine("            SET @ReturnValue = -1");
-            sSql.AppendLine("            SET @ValidationMsg = 'Se ha producido un error al Modificar: ' + CAST(@@ERROR AS NVARCHAR(8))");
+            sSql.AppendLine("            SET @ValidationMsg = 'Se ha producido un error al Modificar: ' + CAST(@ErrorNumber AS NVARCHAR(8))");
             sSql.AppendLine("            RAISERROR(@ValidationMsg, 14 ,1)");
             sSql.AppendLine("            ROLLBACK");
             sSql.AppendLine("         END");
@@ -176,6 +179,7 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
             sSql.AppendLine("   DECLARE @CurrentTimeStamp timestamp");
             sSql.AppendLine("   DECLARE @ValidationMsg " + base.InsSql.VarCharTypeForDb(1500) + " --No puede ser más");
             sSql.AppendLine("   DECLARE @ReturnValue " + base.InsSql.NumericTypeForDb(10, 0));
+            sSql.AppendLine("   DECLARE @ErrorNumber int");
             sSql.AppendLine("   SET @ReturnValue = -1");
             sSql.AppendLine("   SET @ValidationMsg = ''");
 
@@ -190,8 +194,8 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
             sSql.AppendLine("            WHERE fldTimeStamp = @CurrentTimeStamp");
             sSql.AppendLine("               AND Codigo = @Codigo");
             sSql.AppendLine("               AND CodigoPaisDIMM = @CodigoPaisDIMM");
-            sSql.AppendLine("         SET @ReturnValue = @@ROWCOUNT");
-            sSql.AppendLine("         IF @@ERROR = 0");
+            sSql.AppendLine("         SELECT @ReturnValue = @@ROWCOUNT, @ErrorNumber = @@ERROR");
+            sSql.AppendLine("         IF @ErrorNumber = 0");
             sSql.AppendLine("         BEGIN");
             sSql.AppendLine("            COMMIT TRAN");
             sSql.AppendLine("            IF @ReturnValue = 0");
@@ -200,7 +204,7 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
             sSql.AppendLine("         ELSE");
             sSql.AppendLine("         BEGIN");
             sSql.AppendLine("            SET @ReturnValue = -1");
-            sSql.AppendLine("            SET @ValidationMsg = 'Se ha producido un error al Eliminar: ' + CAST(@@ERROR AS NVARCHAR(8))");
+            sSql.AppendLine("            SET @ValidationMsg = 'Se ha producido un error al Eliminar: ' + CAST(@ErrorNumber AS NVARCHAR(8))");
             sSql.AppendLine("            RAISERROR(@ValidationMsg, 14 ,1)");
             sSql.AppendLine("            ROLLBACK");
             sSql.AppendLine("         END");

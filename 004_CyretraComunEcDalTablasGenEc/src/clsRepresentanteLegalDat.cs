@@ -115,8 +115,11 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
             CurrentRecord = refRecord.ElementAt(0);
             if (Validate(eAccionSR.Borrar, out strValidateMessage)) {
                 LibDatabase myData = new LibDatabase();
-                result.Success = myData.ExecSpNonQueryNonTransaction(myData.ToSpName(DbSchema, "RepresentanteLegalDEL"), ParametrosClave(CurrentRecord, true /*valIncludeTimestamp*/, true /*valAddReturnParameter*/));
-                myData.Dispose();
+                try {
+                    result.Success = myData.ExecSpNonQueryNonTransaction(myData.ToSpName(DbSchema, "RepresentanteLegalDEL"), ParametrosClave(CurrentRecord, true /*valIncludeTimestamp*/, true /*valAddReturnParameter*/));
+                } finally {
+                    myData.Dispose();
+                }
             } else {
                 // A failed validation on delete is raised as an exception carrying all collected
                 // messages.
@@ -156,8 +159,11 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
             if (ExecuteProcessBeforeInsert()) {
                 if (Validate(eAccionSR.Insertar, out strValidateMessage)) {
                     LibDatabase myData = new LibDatabase();
-                    result.Success = myData.ExecSpNonQueryNonTransaction(myData.ToSpName(DbSchema, "RepresentanteLegalINS"), ParametrosActualizacion(CurrentRecord, eAccionSR.Insertar));
-                    myData.Dispose();
+                    try {
+                        result.Success = myData.ExecSpNonQueryNonTransaction(myData.ToSpName(DbSchema, "RepresentanteLegalINS"), ParametrosActualizacion(CurrentRecord, eAccionSR.Insertar));
+                    } finally {
+                        myData.Dispose();
+                    }
                 } else {
                     throw new CyretraValidationException(strValidateMessage);
                 }
@@ -202,8 +208,11 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
             if (ExecuteProcessBeforeUpdate()) {
                 if (Validate(eAccionSR.Modificar, out strValidateMessage)) {
                     LibDatabase myData = new LibDatabase();
-                    result.Success = myData.ExecSpNonQueryNonTransaction(myData.ToSpName(DbSchema, "RepresentanteLegalUPD"), ParametrosActualizacion(CurrentRecord, eAccionSR.Modificar));
-                    myData.Dispose();
+                    try {
+                        result.Success = myData.ExecSpNonQueryNonTransaction(myData.ToSpName(DbSchema, "RepresentanteLegalUPD"), ParametrosActualizacion(CurrentRecord, eAccionSR.Modificar));
+                    } finally {
+                        myData.Dispose();
+                    }
                 } else {
                     throw new CyretraValidationException(strValidateMessage);
                 }
@@ -335,6 +344,7 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
             if ((refResulset != null) && (refResulset.DocumentElement != null) && refResulset.DocumentElement.HasChildNodes) {
                 result = true;
             }
+            myData.Dispose();
             return result;
         }//ConnectFk
     }//clsRepresentanteLegalDat

@@ -24,7 +24,7 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
             _sb_.AppendLine("FechaUltimaModificacion" + InsSql.DateTypeForDb() + ", ");
             _sb_.AppendLine("fldTimeStamp" + InsSql.TimeStampTypeForDb() + "," );
             _sb_.AppendLine("CONSTRAINT p_RepresentanteLegal PRIMARY KEY CLUSTERED");
-            _sb_.AppendLine("( ASC)");
+            _sb_.AppendLine("(ConsecutivoCompania ASC, Consecutivo ASC)");
             _sb_.AppendLine(",CONSTRAINT u_RepLegConsecutivo UNIQUE NONCLUSTERED (ConsecutivoCompania, Consecutivo)");
             _sb_.AppendLine(",CONSTRAINT u_RepLegNombre UNIQUE NONCLUSTERED (ConsecutivoCompania, Nombre)");
             _sb_.AppendLine(")");
@@ -122,11 +122,12 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
             _sb_.AppendLine("   DECLARE @CurrentTimeStamp timestamp");
             _sb_.AppendLine("   DECLARE @ValidationMsg " + InsSql.VarCharTypeForDb(1500) + " --No puede ser más");
             _sb_.AppendLine("   DECLARE @ReturnValue " + InsSql.NumericTypeForDb(10, 0));
+            _sb_.AppendLine("   DECLARE @ErrorNumber int");
             _sb_.AppendLine("   SET @ReturnValue = -1");
             _sb_.AppendLine("   SET @ValidationMsg = ''");
-            _sb_.AppendLine("   IF EXISTS(SELECT )");
+            _sb_.AppendLine("   IF EXISTS(SELECT ConsecutivoCompania FROM " + DbSchema + ".RepresentanteLegal WHERE ConsecutivoCompania = @ConsecutivoCompania AND Consecutivo = @Consecutivo)");
             _sb_.AppendLine("   BEGIN");
-            _sb_.AppendLine("      SELECT @CurrentTimeStamp = fldTimeStamp FROM " + DbSchema + ".RepresentanteLegal WHERE " );
+            _sb_.AppendLine("      SELECT @CurrentTimeStamp = fldTimeStamp FROM " + DbSchema + ".RepresentanteLegal WHERE ConsecutivoCompania = @ConsecutivoCompania AND Consecutivo = @Consecutivo" );
             _sb_.AppendLine("      IF (CAST(@CurrentTimeStamp AS bigint) = @TimeStampAsInt)" );
             _sb_.AppendLine("      BEGIN");
             _sb_.AppendLine("--Para Validaciones de FK Lógicas crear e invocar:DECLARE @CanBeChanged bit; EXEC @CanBeChanged = " + DbSchema + ".Gp_RepresentanteLegalCanBeUpdated  @CurrentTimeStamp, @ValidationMsg out");
@@ -142,8 +143,8 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
             _sb_.AppendLine("               NombreOperador = @NombreOperador,");
             _sb_.AppendLine("               FechaUltimaModificacion = @FechaUltimaModificacion");
             _sb_.AppendLine("            WHERE fldTimeStamp = @CurrentTimeStamp");
-            _sb_.AppendLine("         SET @ReturnValue = @@ROWCOUNT" );
-            _sb_.AppendLine("         IF @@ERROR = 0" );
+            _sb_.AppendLine("         SELECT @ReturnValue = @@ROWCOUNT, @ErrorNumber = @@ERROR" );
+            _sb_.AppendLine("         IF @ErrorNumber = 0" );
             _sb_.AppendLine("         BEGIN" );
             _sb_.AppendLine("            COMMIT TRAN" );
             _sb_.AppendLine("            IF @ReturnValue = 0" );
@@ -152,7 +153,7 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
             _sb_.AppendLine("         ELSE" );
             _sb_.AppendLine("         BEGIN" );
             _sb_.AppendLine("            SET @ReturnValue = -1" );
-            _sb_.AppendLine("            SET @ValidationMsg = 'Se ha producido un error al Modificar: ' + CAST(@@ERROR AS NVARCHAR(8))" );
+            _sb_.AppendLine("            SET @ValidationMsg = 'Se ha producido un error al Modificar: ' + CAST(@ErrorNumber AS NVARCHAR(8))" );
             _sb_.AppendLine("            RAISERROR(@ValidationMsg, 14 ,1)" );
             _sb_.AppendLine("            ROLLBACK" );
             _sb_.AppendLine("         END" );
@@ -171,6 +172,8 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
         #region DELETE
         private string SqlSpDelParameters(){
             StringBuilder _sb_ = new StringBuilder();
+            _sb_.AppendLine("@ConsecutivoCompania" + InsSql.NumericTypeForDb(10, 0) + "," );
+            _sb_.AppendLine("@Consecutivo" + InsSql.NumericTypeForDb(10, 0) + "," );
             _sb_.AppendLine("@TimeStampAsInt" + InsSql.BigintTypeForDb());
             return _sb_.ToString();
         }
@@ -181,19 +184,20 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
             _sb_.AppendLine("   DECLARE @CurrentTimeStamp timestamp");
             _sb_.AppendLine("   DECLARE @ValidationMsg " + InsSql.VarCharTypeForDb(1500) + " --No puede ser más");
             _sb_.AppendLine("   DECLARE @ReturnValue " + InsSql.NumericTypeForDb(10, 0));
+            _sb_.AppendLine("   DECLARE @ErrorNumber int");
             _sb_.AppendLine("   SET @ReturnValue = -1");
             _sb_.AppendLine("   SET @ValidationMsg = ''");
-            _sb_.AppendLine("   IF EXISTS(SELECT )");
+            _sb_.AppendLine("   IF EXISTS(SELECT ConsecutivoCompania FROM " + DbSchema + ".RepresentanteLegal WHERE ConsecutivoCompania = @ConsecutivoCompania AND Consecutivo = @Consecutivo)");
             _sb_.AppendLine("   BEGIN");
-            _sb_.AppendLine("      SELECT @CurrentTimeStamp = fldTimeStamp FROM " + DbSchema + ".RepresentanteLegal WHERE " );
+            _sb_.AppendLine("      SELECT @CurrentTimeStamp = fldTimeStamp FROM " + DbSchema + ".RepresentanteLegal WHERE ConsecutivoCompania = @ConsecutivoCompania AND Consecutivo = @Consecutivo" );
             _sb_.AppendLine("      IF (CAST(@CurrentTimeStamp AS bigint) = @TimeStampAsInt)" );
             _sb_.AppendLine("      BEGIN");
             _sb_.AppendLine("--Para Validaciones de FK Lógicas crear e invocar:DECLARE @CanBeDeleted bit; EXEC @CanBeDeleted = " + DbSchema + ".Gp_RepresentanteLegalCanBeDeleted  @CurrentTimeStamp, @ValidationMsg out");
             _sb_.AppendLine("         BEGIN TRAN");
             _sb_.AppendLine("         DELETE FROM " + DbSchema + ".RepresentanteLegal");
             _sb_.AppendLine("            WHERE fldTimeStamp = @CurrentTimeStamp");
-            _sb_.AppendLine("         SET @ReturnValue = @@ROWCOUNT" );
-            _sb_.AppendLine("         IF @@ERROR = 0" );
+            _sb_.AppendLine("         SELECT @ReturnValue = @@ROWCOUNT, @ErrorNumber = @@ERROR" );
+            _sb_.AppendLine("         IF @ErrorNumber = 0" );
             _sb_.AppendLine("         BEGIN" );
             _sb_.AppendLine("            COMMIT TRAN" );
             _sb_.AppendLine("            IF @ReturnValue = 0" );
@@ -202,7 +206,7 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
             _sb_.AppendLine("         ELSE" );
             _sb_.AppendLine("         BEGIN" );
             _sb_.AppendLine("            SET @ReturnValue = -1" );
-            _sb_.AppendLine("            SET @ValidationMsg = 'Se ha producido un error al Eliminar: ' + CAST(@@ERROR AS NVARCHAR(8))" );
+            _sb_.AppendLine("            SET @ValidationMsg = 'Se ha producido un error al Eliminar: ' + CAST(@ErrorNumber AS NVARCHAR(8))" );
             _sb_.AppendLine("            RAISERROR(@ValidationMsg, 14 ,1)" );
             _sb_.AppendLine("            ROLLBACK" );
             _sb_.AppendLine("         END" );
@@ -328,6 +332,9 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
         private bool CrearProcedimientos() {
             bool _result_ = false;
             LibStoredProc _spr_ = new LibStoredProc();
+            _result_ = _spr_.CreateStoredProcedure(DbSchema + ".Gp_RepresentanteLegalINS", SqlSpInsParameters(), SqlSpIns(), true);
+            _result_ = _spr_.CreateStoredProcedure(DbSchema + ".Gp_RepresentanteLegalUPD", SqlSpUpdParameters(), SqlSpUpd(), true) && _result_;
+            _result_ = _spr_.CreateStoredProcedure(DbSchema + ".Gp_RepresentanteLegalDEL", SqlSpDelParameters(), SqlSpDel(), true) && _result_;
             _result_ = _spr_.CreateStoredProcedure(DbSchema + ".Gp_RepresentanteLegalGET", SqlSpGetParameters(), SqlSpGet(), true) && _result_;
             _result_ = _spr_.CreateStoredProcedure(DbSchema + ".Gp_RepresentanteLegalSCH", SqlSpSearchParameters(), SqlSpSearch(), true) && _result_;
             _spr_.Dispose();

@@ -104,8 +104,11 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
                 LibDatabase vLibDat = new LibDatabase();
                 // Delete sends the key and the timestamp, so a row that was changed after it was
                 // read is not deleted by this call.
-                vResult.Success = vLibDat.ExecSpNonQueryNonTransaction(vLibDat.ToSpName(DbSchema, "TablaDeRetencionISLRDEL"), ParametrosClave(CurrentRecord, true, true));
-                vLibDat.Dispose();
+                try {
+                    vResult.Success = vLibDat.ExecSpNonQueryNonTransaction(vLibDat.ToSpName(DbSchema, "TablaDeRetencionISLRDEL"), ParametrosClave(CurrentRecord, true, true));
+                } finally {
+                    vLibDat.Dispose();
+                }
             } else {
                 throw new CyretraValidationException(vErrorMessage);
             }
@@ -139,11 +142,14 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
             if (ExecuteProcessBeforeInsert()) {
                 if (Validate(eAccionSR.Insertar, out vErrorMessage)) {
                     LibDatabase vLibDat = new LibDatabase();
-                    // The number is read just before the insert procedure runs and is not
-                    // reserved, so two concurrent inserts can receive the same Consecutivo.
-                    CurrentRecord.Consecutivo = vLibDat.NextLngConsecutive("ComunEc.TablaDeRetencionISLR", "Consecutivo", "");
-                    vResult.Success = vLibDat.ExecSpNonQueryNonTransaction(vLibDat.ToSpName(DbSchema, "TablaDeRetencionISLRINS"), ParametrosActualizacion(CurrentRecord, eAccionSR.Insertar));
-                    vLibDat.Dispose();
+                    try {
+                        // The number is read just before the insert procedure runs and is not
+                        // reserved, so two concurrent inserts can receive the same Consecutivo.
+                        CurrentRecord.Consecutivo = vLibDat.NextLngConsecutive("ComunEc.TablaDeRetencionISLR", "Consecutivo", "");
+                        vResult.Success = vLibDat.ExecSpNonQueryNonTransaction(vLibDat.ToSpName(DbSchema, "TablaDeRetencionISLRINS"), ParametrosActualizacion(CurrentRecord, eAccionSR.Insertar));
+                    } finally {
+                        vLibDat.Dispose();
+                    }
                 } else {
                     throw new CyretraValidationException(vErrorMessage);
                 }
@@ -184,8 +190,11 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
             if (ExecuteProcessBeforeUpdate()) {
                 if (Validate(eAccionSR.Actualizar, out vErrorMessage)) {
                     LibDatabase vLibDat = new LibDatabase();
-                    vResult.Success = vLibDat.ExecSpNonQueryNonTransaction(vLibDat.ToSpName(DbSchema, "TablaDeRetencionISLRUPD"), ParametrosActualizacion(CurrentRecord, eAccionSR.Actualizar));
-                    vLibDat.Dispose();
+                    try {
+                        vResult.Success = vLibDat.ExecSpNonQueryNonTransaction(vLibDat.ToSpName(DbSchema, "TablaDeRetencionISLRUPD"), ParametrosActualizacion(CurrentRecord, eAccionSR.Actualizar));
+                    } finally {
+                        vLibDat.Dispose();
+                    }
                 } else {
                     throw new CyretraValidationException(vErrorMessage);
                 }
@@ -285,6 +294,7 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
             if (refResulset != null && refResulset.DocumentElement != null && refResulset.DocumentElement.HasChildNodes) {
                 vResult = true;
             }
+            vLibDat.Dispose();
             return vResult;
         }
 
@@ -302,10 +312,11 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
                 vEntity.Concepto = vXelem.Element("Concepto").Value;
                 vEntity.PorcentajeRetencion = vXelem.Element("PorcentajeRetencion").ToDec(2);
                 vEntity.FechaDeInicio = vXelem.Element("FechaDeInicio").ToDate();
-                // An empty end date is replaced by a fixed end date; a missing FechaDeFinalizacion
-                // element throws instead, as do missing elements for the other fields read here.
+                // An empty end date (a rate with no end) is stored as the empty date; a missing
+                // FechaDeFinalizacion element throws instead, as do missing elements for the other
+                // fields read here.
                 if (vXelem.Element("FechaDeFinalizacion").Value == "") {
-                    vEntity.FechaDeFinalizacion = "31/12/2020".ToDate();
+                    vEntity.FechaDeFinalizacion = LibDate.EmptyDate();
                 } else {
                     vEntity.FechaDeFinalizacion = vXelem.Element("FechaDeFinalizacion").ToDate();
                 }
@@ -330,41 +341,44 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
                 List<TablaDeRetencionISLR> vListTablaDeRetencionISLR = ParseToListEntity(refRecord, eAccionSR.Insertar);
                 LibDatabase vLibDat = new LibDatabase();
                 int vTotalRecords = vListTablaDeRetencionISLR.Count();
-                foreach (TablaDeRetencionISLR vRecord in vListTablaDeRetencionISLR) {
-                    try {
-                        // The message is built before the counter is incremented, so for row 1 of
-                        // 3 it reads "Insertando 0 de 3".
-                        vMessage = string.Format("Insertando {0:n0} de {1:n0}", vCounter, vTotalRecords);
-                        // Each imported row gets a fresh consecutive number from the table before
-                        // it is sent, so the import never reuses a number carried in the file; the
-                        // file's rows have no Consecutivo element to read.
-                        vRecord.Consecutivo = vLibDat.NextLngConsecutive("ComunEc.TablaDeRetencionISLR", "Consecutivo", "");
-                        // The row is sent with the update parameter set, so the timestamp
-                        // parameter is included; a primary-key violation from this procedure is
-                        // caught below and counted as a duplicate.
-                        vLibDat.ExecSpNonQueryNonTransaction(vLibDat.ToSpName(DbSchema, "TablaDeRetencionISLRUPDFromFile"), ParametrosActualizacion(vRecord, eAccionSR.Actualizar));
-                    } catch (SqlException e) {
-                        // Only primary-key violations are tolerated: the row is reported with its
-                        // Codigo as already existing and the import carries on; any other SQL
-                        // error ends the whole import.
-                        if (LibExceptionMng.IsPrimaryKeyViolation(e)) {
-                            vResultMessageLoadFile.AddDetailWithAttribute(vRecord.Codigo, "Ya existe");
-                        } else {
-                            throw;
+                try {
+                    foreach (TablaDeRetencionISLR vRecord in vListTablaDeRetencionISLR) {
+                        try {
+                            // The message is built before the counter is incremented, so for row 1 of
+                            // 3 it reads "Insertando 0 de 3".
+                            vMessage = string.Format("Insertando {0:n0} de {1:n0}", vCounter, vTotalRecords);
+                            // Each imported row gets a fresh consecutive number from the table before
+                            // it is sent, so the import never reuses a number carried in the file; the
+                            // file's rows have no Consecutivo element to read.
+                            vRecord.Consecutivo = vLibDat.NextLngConsecutive("ComunEc.TablaDeRetencionISLR", "Consecutivo", "");
+                            // The row is sent with the update parameter set, so the timestamp
+                            // parameter is included; a primary-key violation from this procedure is
+                            // caught below and counted as a duplicate.
+                            vLibDat.ExecSpNonQueryNonTransaction(vLibDat.ToSpName(DbSchema, "TablaDeRetencionISLRUPDFromFile"), ParametrosActualizacion(vRecord, eAccionSR.Actualizar));
+                        } catch (SqlException e) {
+                            // Only primary-key violations are tolerated: the row is reported with its
+                            // Codigo as already existing and the import carries on; any other SQL
+                            // error ends the whole import.
+                            if (LibExceptionMng.IsPrimaryKeyViolation(e)) {
+                                vResultMessageLoadFile.AddDetailWithAttribute(vRecord.Codigo, "Ya existe");
+                            } else {
+                                throw;
+                            }
                         }
+                        // Cancellation is checked after the current row is sent, so a row already
+                        // inserted stays in the table and is not counted in the progress report.
+                        if (valManager.CancellationPending) {
+                            break;
+                        }
+                        vCounter++;
+                        // The final message is shown only on the last row, when the counter reaches
+                        // the total; for a file of 3 rows, calls 1 and 2 pass false and call 3 passes
+                        // the caller's flag.
+                        valManager.ReportProgress(vCounter, "Ejecutando por favor espere...", vMessage, (vCounter < vTotalRecords ? false : valShowMessage));
                     }
-                    // Cancellation is checked after the current row is sent, so a row already
-                    // inserted stays in the table and is not counted in the progress report.
-                    if (valManager.CancellationPending) {
-                        break;
-                    }
-                    vCounter++;
-                    // The final message is shown only on the last row, when the counter reaches
-                    // the total; for a file of 3 rows, calls 1 and 2 pass false and call 3 passes
-                    // the caller's flag.
-                    valManager.ReportProgress(vCounter, "Ejecutando por favor espere...", vMessage, (vCounter < vTotalRecords ? false : valShowMessage));
+                } finally {
+                    vLibDat.Dispose();
                 }
-                vLibDat.Dispose();
                 return vResultMessageLoadFile;
             } catch {
                 throw;

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.Composition.Hosting;
+using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -91,6 +92,8 @@ namespace Cyretra.Tests {
             Assert.Contains(new LibMRO().MsgFieldValueAlreadyExist("Número RUC", "0990000001001"), vError.Message);
             Assert.DoesNotContain("Nombre Contador", vError.Message);
             Assert.True(vNav.DoAction(new List<Contador> { vNew(22, 1, "0990000001001", "Rosa Vera") }, eAccionSR.Insertar).Success);
+            new clsContadorED().InstalarTabla();
+            Assert.Equal(2627, Assert.Throws<SqlException>(() => vNav.DoAction(new List<Contador> { vNew(22, 1, "0990000003001", "Luis Mora") }, eAccionSR.Insertar)).Number);
 
             RepresentanteLegal vRepresentante = new RepresentanteLegal();
             vRepresentante.Clear();
@@ -174,6 +177,9 @@ namespace Cyretra.Tests {
             Assert.True(vRead.IngresaPorcentajeAsBool);
             Assert.False(vRead.UsaNoComprobanteAsBool);
             Assert.Equal("000", vRead.CodBIOriginal);
+            ((ILibDataImport)new clsTablaDeRetencionISLRDat()).Import(XElement.Parse("<GpData><GpResult><Codigo>337</Codigo><Concepto>Sin fin</Concepto><PorcentajeRetencion>2</PorcentajeRetencion><FechaDeInicio>01/01/2020</FechaDeInicio><FechaDeFinalizacion/>"
+                + "<IngresaPorcentaje>S</IngresaPorcentaje><UsaNoComprobante>N</UsaNoComprobante><CodBIOriginal/><CodRETOriginal/><CodBIVigente/><CodRETVigente/><codAnexoActual/></GpResult></GpData>").CreateReader(), new LibProgressManager(), false);
+            Assert.Equal(LibDate.EmptyDate(), new clsTablaDeRetencionISLRNav().GetData(eProcessMessageType.SpName, "TablaDeRetencionISLRGET", new StringBuilder()).Single(r => r.Codigo == "337").FechaDeFinalizacion);
 
             string vFuture = LibConvert.ToStr(LibDate.Today().AddDays(1));
             CyretraException vError = Assert.Throws<CyretraException>(() => Import(new clsTablaRetencionImpEx(), "338\tFutura\t2\t" + vFuture + "\t" + vFuture + "\tS\tN"));
@@ -188,7 +194,7 @@ namespace Cyretra.Tests {
             Assert.True(new clsParaisoFiscalED().InstalarTabla());
             Assert.True(new clsSecuencialesTransaccionesED().InstalarTabla());
             Assert.True(new clsSustentoTributarioED().InstalarTabla());
-            Assert.True(vDbo.Exists("ComunEc.Gp_ParaisoFiscalINS") && vDbo.Exists("dbo.Gv_RepresentanteLegal_B1") && vDbo.Exists("ComunEc.Gp_SustentoTributarioInsDet"));
+            Assert.True(vDbo.Exists("ComunEc.Gp_ParaisoFiscalINS") && vDbo.Exists("dbo.Gp_ContadorINS") && vDbo.Exists("dbo.Gp_RepresentanteLegalDEL") && vDbo.Exists("dbo.Gv_RepresentanteLegal_B1") && vDbo.Exists("ComunEc.Gp_SustentoTributarioInsDet"));
 
             CompositionContainer vContainer = new CompositionContainer(new AssemblyCatalog(typeof(clsPaisDIMMED).Assembly));
             List<ILibMefDalComponent> vParts = vContainer.GetExportedValues<ILibMefDalComponent>().OrderBy(p => p.Table).ToList();
