@@ -137,10 +137,10 @@ namespace Cyretra.ComunEc.Brl.TablasGenEc
                 {
                     vFechaDeFinalizacion = LibImportData.ToDate(varFechaDeFinalizacion);
                 }
-                // An empty end date gets a fixed end date: the column "" becomes 31/12/2020.
+                // An empty end date (a rate with no end) keeps the empty date.
                 if (varFechaDeFinalizacion == "")
                 {
-                    vFechaDeFinalizacion = LibImportData.ToDate("31/12/2020");
+                    vFechaDeFinalizacion = LibDate.EmptyDate();
                 }
 
                 vIngresaPorcentaje = global.GetBool(0, StaticTablaDeRetencionISLR.IngresaPorcentajeProperty.Name, false);

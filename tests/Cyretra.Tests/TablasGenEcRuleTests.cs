@@ -173,7 +173,7 @@ namespace Cyretra.Tests {
             TablaDeRetencionISLR vRead = new clsTablaDeRetencionISLRNav().GetData(eProcessMessageType.SpName, "TablaDeRetencionISLRGET", new StringBuilder())
                 .Single(r => r.Codigo == "339");
             Assert.Equal(1.75m, vRead.PorcentajeRetencion);
-            Assert.Equal(new DateTime(2020, 12, 31), vRead.FechaDeFinalizacion);
+            Assert.Equal(LibDate.EmptyDate(), vRead.FechaDeFinalizacion);
             Assert.True(vRead.IngresaPorcentajeAsBool);
             Assert.False(vRead.UsaNoComprobanteAsBool);
             Assert.Equal("000", vRead.CodBIOriginal);
