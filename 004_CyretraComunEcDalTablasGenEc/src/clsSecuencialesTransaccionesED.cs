@@ -99,6 +99,7 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc{
             strSql.AppendLine("   DECLARE @CurrentTimeStamp timestamp");
             strSql.AppendLine("   DECLARE @ValidationMsg " + InsSql.VarCharTypeForDb(1500) + " --No puede ser más");
             strSql.AppendLine("   DECLARE @ReturnValue " + InsSql.NumericTypeForDb(10, 0));
+            strSql.AppendLine("   DECLARE @ErrorNumber int");
             // -1 stays as the return value whenever the row is missing, the rowversion does not
             // match, or an error occurs; only a completed update returns the affected row count.
             strSql.AppendLine("   SET @ReturnValue = -1");
@@ -121,10 +122,10 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc{
             strSql.AppendLine("            WHERE fldTimeStamp = @CurrentTimeStamp");
             strSql.AppendLine("               AND ConsecutivoTipoComprobante = @ConsecutivoTipoComprobante");
             strSql.AppendLine("               AND ConsecutivoDeTransacciones = @ConsecutivoDeTransacciones");
-            strSql.AppendLine("         SET @ReturnValue = @@ROWCOUNT");
-            // @@ERROR is reset by every statement, so the SET just above has already cleared it;
-            // this test sees the error state of that SET, not of the UPDATE.
-            strSql.AppendLine("         IF @@ERROR = 0");
+            // @@ERROR is reset by every statement, so it is read together with @@ROWCOUNT right
+            // after the UPDATE.
+            strSql.AppendLine("         SELECT @ReturnValue = @@ROWCOUNT, @ErrorNumber = @@ERROR");
+            strSql.AppendLine("         IF @ErrorNumber = 0");
             strSql.AppendLine("         BEGIN");
             strSql.AppendLine("            COMMIT TRAN");
             strSql.AppendLine("            IF @ReturnValue = 0");
@@ -133,9 +134,7 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc{
             strSql.AppendLine("         ELSE");
             strSql.AppendLine("         BEGIN");
             strSql.AppendLine("            SET @ReturnValue = -1");
-            // By this point @@ERROR refers to the preceding statement, so the number in the
-            // message is not the UPDATE's error code.
-            strSql.AppendLine("            SET @ValidationMsg = 'Se ha producido un error al Modificar: ' + CAST(@@ERROR AS NVARCHAR(8))");
+            strSql.AppendLine("            SET @ValidationMsg = 'Se ha producido un error al Modificar: ' + CAST(@ErrorNumber AS NVARCHAR(8))");
             strSql.AppendLine("            RAISERROR(@ValidationMsg, 14 ,1)");
             strSql.AppendLine("            ROLLBACK");
             strSql.AppendLine("         END");
@@ -165,6 +164,7 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc{
             strSql.AppendLine("   DECLARE @CurrentTimeStamp timestamp");
             strSql.AppendLine("   DECLARE @ValidationMsg " + InsSql.VarCharTypeForDb(1500) + " --No puede ser más");
             strSql.AppendLine("   DECLARE @ReturnValue " + InsSql.NumericTypeForDb(10, 0));
+            strSql.AppendLine("   DECLARE @ErrorNumber int");
             strSql.AppendLine("   SET @ReturnValue = -1");
             strSql.AppendLine("   SET @ValidationMsg = ''");
             strSql.AppendLine("   IF EXISTS(SELECT ConsecutivoTipoComprobante FROM " + DbSchema + ".SecuencialesTransacciones WHERE ConsecutivoTipoComprobante = @ConsecutivoTipoComprobante AND ConsecutivoDeTransacciones = @ConsecutivoDeTransacciones)");
@@ -180,8 +180,8 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc{
             strSql.AppendLine("            WHERE fldTimeStamp = @CurrentTimeStamp");
             strSql.AppendLine("               AND ConsecutivoTipoComprobante = @ConsecutivoTipoComprobante");
             strSql.AppendLine("               AND ConsecutivoDeTransacciones = @ConsecutivoDeTransacciones");
-            strSql.AppendLine("         SET @ReturnValue = @@ROWCOUNT");
-            strSql.AppendLine("         IF @@ERROR = 0");
+            strSql.AppendLine("         SELECT @ReturnValue = @@ROWCOUNT, @ErrorNumber = @@ERROR");
+            strSql.AppendLine("         IF @ErrorNumber = 0");
             strSql.AppendLine("         BEGIN");
             strSql.AppendLine("            COMMIT TRAN");
             strSql.AppendLine("            IF @ReturnValue = 0");
@@ -190,7 +190,7 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc{
             strSql.AppendLine("         ELSE");
             strSql.AppendLine("         BEGIN");
             strSql.AppendLine("            SET @ReturnValue = -1");
-            strSql.AppendLine("            SET @ValidationMsg = 'Se ha producido un error al Eliminar: ' + CAST(@@ERROR AS NVARCHAR(8))");
+            strSql.AppendLine("            SET @ValidationMsg = 'Se ha producido un error al Eliminar: ' + CAST(@ErrorNumber AS NVARCHAR(8))");
             strSql.AppendLine("            RAISERROR(@ValidationMsg, 14 ,1)");
             strSql.AppendLine("            ROLLBACK");
             strSql.AppendLine("         END");
@@ -310,10 +310,10 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc{
             strSql.AppendLine("	    WITH (");
             strSql.AppendLine("	        ConsecutivoDeTransacciones " + InsSql.NumericTypeForDb(10, 0) + ",");
             strSql.AppendLine("	        CodigoTransacciones " + InsSql.VarCharTypeForDb(2) + ") AS XmlDocDetailOfTipoDeComprobanteFiscal");
-            strSql.AppendLine("	    EXEC sp_xml_removedocument @hdoc");
-            // @@ROWCOUNT is read after sp_xml_removedocument has run, so it reflects that call
-            // rather than the INSERT; the value returned is not the number of rows inserted.
+            // @@ROWCOUNT is read before sp_xml_removedocument runs, so it is the number of rows
+            // inserted.
             strSql.AppendLine("	    SET @ReturnValue = @@ROWCOUNT");
+            strSql.AppendLine("	    EXEC sp_xml_removedocument @hdoc");
             strSql.AppendLine("	    RETURN @ReturnValue");
             strSql.AppendLine("END");			
             return strSql.ToString();

@@ -103,6 +103,7 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
             s.AppendLine("   DECLARE @CurrentTimeStamp timestamp");
             s.AppendLine("   DECLARE @ValidationMsg " + InsSql.VarCharTypeForDb(1500) + " --No puede ser más");
             s.AppendLine("   DECLARE @ReturnValue " + InsSql.NumericTypeForDb(10, 0));
+            s.AppendLine("   DECLARE @ErrorNumber int");
             // -1 is the result whenever the row is missing, stale or the update fails. Otherwise
             // the procedure returns the affected row count.
             s.AppendLine("   SET @ReturnValue = -1");
@@ -127,8 +128,8 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
             s.AppendLine("            WHERE fldTimeStamp = @CurrentTimeStamp");
             s.AppendLine("               AND ConsecutivoTipoComprobante = @ConsecutivoTipoComprobante");
             s.AppendLine("               AND ConsecutivoSustento = @ConsecutivoSustento");
-            s.AppendLine("         SET @ReturnValue = @@ROWCOUNT");
-            s.AppendLine("         IF @@ERROR = 0");
+            s.AppendLine("         SELECT @ReturnValue = @@ROWCOUNT, @ErrorNumber = @@ERROR");
+            s.AppendLine("         IF @ErrorNumber = 0");
             s.AppendLine("         BEGIN");
             s.AppendLine("            COMMIT TRAN");
             // The transaction is already committed here. A zero row count is therefore reported
@@ -139,8 +140,8 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
             s.AppendLine("         ELSE");
             s.AppendLine("         BEGIN");
             s.AppendLine("            SET @ReturnValue = -1");
-            // Reads @@ERROR as it stands at this statement, after the preceding checks have run.
-            s.AppendLine("            SET @ValidationMsg = 'Se ha producido un error al Modificar: ' + CAST(@@ERROR AS NVARCHAR(8))");
+            // The error number is the UPDATE's, kept in @ErrorNumber with its row count.
+            s.AppendLine("            SET @ValidationMsg = 'Se ha producido un error al Modificar: ' + CAST(@ErrorNumber AS NVARCHAR(8))");
             s.AppendLine("            RAISERROR(@ValidationMsg, 14 ,1)");
             s.AppendLine("            ROLLBACK");
             s.AppendLine("         END");
@@ -170,6 +171,7 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
             s.AppendLine("   DECLARE @CurrentTimeStamp timestamp");
             s.AppendLine("   DECLARE @ValidationMsg " + InsSql.VarCharTypeForDb(1500) + " --No puede ser más");
             s.AppendLine("   DECLARE @ReturnValue " + InsSql.NumericTypeForDb(10, 0));
+            s.AppendLine("   DECLARE @ErrorNumber int");
             // -1 is the result whenever the row is missing, stale or the delete fails. Otherwise
             // the procedure returns the affected row count.
             s.AppendLine("   SET @ReturnValue = -1");
@@ -187,8 +189,8 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
             s.AppendLine("            WHERE fldTimeStamp = @CurrentTimeStamp");
             s.AppendLine("               AND ConsecutivoTipoComprobante = @ConsecutivoTipoComprobante");
             s.AppendLine("               AND ConsecutivoSustento = @ConsecutivoSustento");
-            s.AppendLine("         SET @ReturnValue = @@ROWCOUNT");
-            s.AppendLine("         IF @@ERROR = 0");
+            s.AppendLine("         SELECT @ReturnValue = @@ROWCOUNT, @ErrorNumber = @@ERROR");
+            s.AppendLine("         IF @ErrorNumber = 0");
             s.AppendLine("         BEGIN");
             s.AppendLine("            COMMIT TRAN");
             s.AppendLine("            IF @ReturnValue = 0");
@@ -197,7 +199,7 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
             s.AppendLine("         ELSE");
             s.AppendLine("         BEGIN");
             s.AppendLine("            SET @ReturnValue = -1");
-            s.AppendLine("            SET @ValidationMsg = 'Se ha producido un error al Eliminar: ' + CAST(@@ERROR AS NVARCHAR(8))");
+            s.AppendLine("            SET @ValidationMsg = 'Se ha producido un error al Eliminar: ' + CAST(@ErrorNumber AS NVARCHAR(8))");
             s.AppendLine("            RAISERROR(@ValidationMsg, 14 ,1)");
             s.AppendLine("            ROLLBACK");
             s.AppendLine("         END");
@@ -311,10 +313,10 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
             s.AppendLine("	    WITH (");
             s.AppendLine("	        ConsecutivoSustento " + InsSql.NumericTypeForDb(10, 0) + ",");
             s.AppendLine("	        CodigoSustento " + InsSql.VarCharTypeForDb(2) + ") AS XmlDocDetailOfTipoDeComprobanteFiscal");
+            s.AppendLine("	    SET @ReturnValue = @@ROWCOUNT");
             // Frees the parsed document handle that sp_xml_preparedocument created. Without this
             // call, the parsed document stays held in server memory.
             s.AppendLine("	    EXEC sp_xml_removedocument @hdoc");
-            s.AppendLine("	    SET @ReturnValue = @@ROWCOUNT");
             s.AppendLine("	    RETURN @ReturnValue");
             s.AppendLine("END");
             return s.ToString();

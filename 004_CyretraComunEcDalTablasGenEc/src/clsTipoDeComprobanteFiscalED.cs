@@ -123,6 +123,7 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
             s.AppendLine("   DECLARE @CurrentTimeStamp timestamp");
             s.AppendLine("   DECLARE @ValidationMsg " + InsSql.VarCharTypeForDb(1500)+ " --No puede ser más");
             s.AppendLine("   DECLARE @ReturnValue " + InsSql.NumericTypeForDb(10,0));
+            s.AppendLine("   DECLARE @ErrorNumber int");
             s.AppendLine("   SET @ReturnValue = -1");
             s.AppendLine("   SET @ValidationMsg = ''");
             s.AppendLine("   IF EXISTS(SELECT ConsecutivoTipoComprobante FROM " + DbSchema + ".TipoDeComprobanteFiscal WHERE ConsecutivoTipoComprobante = @ConsecutivoTipoComprobante)");
@@ -141,8 +142,8 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
             s.AppendLine("               FechaUltimaModificacion = @FechaUltimaModificacion");
             s.AppendLine("            WHERE fldTimeStamp = @CurrentTimeStamp");
             s.AppendLine("               AND ConsecutivoTipoComprobante = @ConsecutivoTipoComprobante");
-            s.AppendLine("         SET @ReturnValue = @@ROWCOUNT");
-            s.AppendLine("         IF @@ERROR = 0");
+            s.AppendLine("         SELECT @ReturnValue = @@ROWCOUNT, @ErrorNumber = @@ERROR");
+            s.AppendLine("         IF @ErrorNumber = 0");
             s.AppendLine("         BEGIN");
             s.AppendLine("            COMMIT TRAN");
             s.AppendLine("            IF @ReturnValue = 0");
@@ -151,7 +152,7 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
             s.AppendLine("         ELSE");
             s.AppendLine("         BEGIN");
             s.AppendLine("            SET @ReturnValue = -1");
-            s.AppendLine("            SET @ValidationMsg = 'Se ha producido un error al Modificar: ' + CAST(@@ERROR AS NVARCHAR(8))");
+            s.AppendLine("            SET @ValidationMsg = 'Se ha producido un error al Modificar: ' + CAST(@ErrorNumber AS NVARCHAR(8))");
             s.AppendLine("            RAISERROR(@ValidationMsg, 14 ,1)");
             s.AppendLine("            ROLLBACK");
             s.AppendLine("         END");
@@ -178,6 +179,7 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
             s.AppendLine("   DECLARE @CurrentTimeStamp timestamp");
             s.AppendLine("   DECLARE @ValidationMsg " + InsSql.VarCharTypeForDb(1500)+ " --No puede ser más");
             s.AppendLine("   DECLARE @ReturnValue " + InsSql.NumericTypeForDb(10,0));
+            s.AppendLine("   DECLARE @ErrorNumber int");
             s.AppendLine("   SET @ReturnValue = -1");
             s.AppendLine("   SET @ValidationMsg = ''");
             s.AppendLine("   IF EXISTS(SELECT ConsecutivoTipoComprobante FROM " + DbSchema + ".TipoDeComprobanteFiscal WHERE ConsecutivoTipoComprobante = @ConsecutivoTipoComprobante)");
@@ -190,8 +192,8 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
             s.AppendLine("         DELETE FROM " + DbSchema + ".TipoDeComprobanteFiscal");
             s.AppendLine("            WHERE fldTimeStamp = @CurrentTimeStamp");
             s.AppendLine("               AND ConsecutivoTipoComprobante = @ConsecutivoTipoComprobante");
-            s.AppendLine("         SET @ReturnValue = @@ROWCOUNT");
-            s.AppendLine("         IF @@ERROR = 0");
+            s.AppendLine("         SELECT @ReturnValue = @@ROWCOUNT, @ErrorNumber = @@ERROR");
+            s.AppendLine("         IF @ErrorNumber = 0");
             s.AppendLine("         BEGIN");
             s.AppendLine("            COMMIT TRAN");
             s.AppendLine("            IF @ReturnValue = 0");
@@ -200,7 +202,7 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
             s.AppendLine("         ELSE");
             s.AppendLine("         BEGIN");
             s.AppendLine("            SET @ReturnValue = -1");
-            s.AppendLine("            SET @ValidationMsg = 'Se ha producido un error al Eliminar: ' + CAST(@@ERROR AS NVARCHAR(8))");
+            s.AppendLine("            SET @ValidationMsg = 'Se ha producido un error al Eliminar: ' + CAST(@ErrorNumber AS NVARCHAR(8))");
             s.AppendLine("            RAISERROR(@ValidationMsg, 14 ,1)");
             s.AppendLine("            ROLLBACK");
             s.AppendLine("         END");
