@@ -4,6 +4,7 @@ using System.Text;
 using System.Data;
 using System.Data.SqlClient;
 using System.Threading;
+using System.Transactions;
 using System.Xml;
 using System.Xml.Linq;
 using System.Security.Permissions;
@@ -102,10 +103,13 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
             CurrentRecord = refRecord[0];
             if (Validate(eAccionSR.Eliminar, out vResultMessage)) {
                 LibDatabase vObjectTransactionScope = new LibDatabase();
-                // The delete passes both the key and the timestamp.
-                vResult.Success = vObjectTransactionScope.ExecSpNonQueryNonTransaction(vObjectTransactionScope.ToSpName(DbSchema, "SecuencialesDeTransaccionesDEL"),
-                   ParametrosClave(CurrentRecord, true, true));
-                vObjectTransactionScope.Dispose();
+                try {
+                    // The delete passes both the key and the timestamp.
+                    vResult.Success = vObjectTransactionScope.ExecSpNonQueryNonTransaction(vObjectTransactionScope.ToSpName(DbSchema, "SecuencialesDeTransaccionesDEL"),
+                       ParametrosClave(CurrentRecord, true, true));
+                } finally {
+                    vObjectTransactionScope.Dispose();
+                }
             } else {
                 throw new CyretraValidationException(vResultMessage);
             }
@@ -137,9 +141,12 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
             if (ExecuteProcessBeforeInsert()) {
                 if (Validate(eAccionSR.Insertar, out vResultMessage)) {
                     LibDatabase vObjectTransactionScope = new LibDatabase();
-                    vResult.Success = vObjectTransactionScope.ExecSpNonQueryNonTransaction(vObjectTransactionScope.ToSpName(DbSchema, "SecuencialesDeTransaccionesINS"),
-                        ParametrosActualizacion(CurrentRecord, eAccionSR.Insertar));
-                    vObjectTransactionScope.Dispose();
+                    try {
+                        vResult.Success = vObjectTransactionScope.ExecSpNonQueryNonTransaction(vObjectTransactionScope.ToSpName(DbSchema, "SecuencialesDeTransaccionesINS"),
+                            ParametrosActualizacion(CurrentRecord, eAccionSR.Insertar));
+                    } finally {
+                        vObjectTransactionScope.Dispose();
+                    }
                 } else {
                     throw new CyretraValidationException(vResultMessage);
                 }
@@ -179,9 +186,12 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
             if (ExecuteProcessBeforeUpdate()) {
                 if (Validate(eAccionSR.Modificar, out vResultMessage)) {
                     LibDatabase vObjectTransactionScope = new LibDatabase();
-                    vResult.Success = vObjectTransactionScope.ExecSpNonQueryNonTransaction(vObjectTransactionScope.ToSpName(DbSchema, "SecuencialesDeTransaccionesUPD"),
-                        ParametrosActualizacion(CurrentRecord, eAccionSR.Modificar));
-                    vObjectTransactionScope.Dispose();
+                    try {
+                        vResult.Success = vObjectTransactionScope.ExecSpNonQueryNonTransaction(vObjectTransactionScope.ToSpName(DbSchema, "SecuencialesDeTransaccionesUPD"),
+                            ParametrosActualizacion(CurrentRecord, eAccionSR.Modificar));
+                    } finally {
+                        vObjectTransactionScope.Dispose();
+                    }
                 } else {
                     throw new CyretraValidationException(vResultMessage);
                 }
@@ -292,6 +302,7 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
             if (refResulset != null && refResulset.DocumentElement != null && refResulset.DocumentElement.HasChildNodes) {
                 vResult = true;
             }
+            vObTrnSc.Dispose();
             return vResult;
         }
 
@@ -305,44 +316,50 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
                 int vi = 0;
                 LibXmlResult vResult = new LibXmlResult();
                 vResult.AddTitle("Importación Datos para el DIMM");
-                // The whole table is emptied before anything is parsed or inserted, so a failure
-                // in parsing or in any later insert leaves the table with only the rows inserted
-                // so far.
-                sEliminaDatosSiExisten();
                 // Records are inserted through the same parameter builder as Insert but without
                 // Validate, so required-field and duplicate-key checks do not run during import.
                 List<SecuencialesDeTransacciones> vRecordList = ParseToListEntity(refRecord, eAccionSR.Insertar);
+                // The table is emptied only once the whole document is parsed, and the emptying and
+                // the inserts share one transaction: an SQL error other than a key clash, or a
+                // cancel, puts the old rows back.
+                TransactionScope vScope = new TransactionScope();
                 LibDatabase Odb = new LibDatabase();
                 int vnTotal = vRecordList.Count();
-                foreach (SecuencialesDeTransacciones vRecord in vRecordList) {
-                    try {
-                        // The message is built before the counter advances, so with 5 records it
-                        // reads "Insertando 0 de 5" for the first insert and "Insertando 4 de 5"
-                        // for the last.
-                        vMessage = string.Format("Insertando {0:n0} de {1:n0}", vi, vnTotal);
-                        Odb.ExecSpNonQueryNonTransaction(Odb.ToSpName(DbSchema, "SecuencialesDeTransaccionesINS"), ParametrosActualizacion(vRecord, eAccionSR.Insertar));
-                    } catch (SqlException e) {
-                        // A primary key clash only adds an informational detail under the record's
-                        // Codigo, and the loop moves on to the next record. Any other SQL error
-                        // stops the import.
-                        if (LibExceptionMng.IsPrimaryKeyViolation(e)) {
-                            vResult.AddDetailWithAttribute(vRecord.Codigo, "Ya existe", eXmlResultType.Information);
-                        } else {
-                            throw;
+                try {
+                    sEliminaDatosSiExisten();
+                    foreach (SecuencialesDeTransacciones vRecord in vRecordList) {
+                        try {
+                            Odb.ExecSpNonQueryNonTransaction(Odb.ToSpName(DbSchema, "SecuencialesDeTransaccionesINS"), ParametrosActualizacion(vRecord, eAccionSR.Insertar));
+                        } catch (SqlException e) {
+                            // A primary key clash only adds an informational detail under the record's
+                            // Codigo, and the loop moves on to the next record. Any other SQL error
+                            // stops the import.
+                            if (LibExceptionMng.IsPrimaryKeyViolation(e)) {
+                                vResult.AddDetailWithAttribute(vRecord.Codigo, "Ya existe", eXmlResultType.Information);
+                            } else {
+                                throw;
+                            }
+                        } 
+                        // Cancellation is checked after each insert; the loop stops and the
+                        // transaction is not completed.
+                        if (valManager.CancellationPending) {
+                            break;
                         }
-                    } 
-                    // Cancellation is checked after each insert, so the record in progress is
-                    // always written before the loop stops. On cancel, progress is not reported
-                    // for that record.
-                    if (valManager.CancellationPending) {
-                        break;
+                        vi++;
+                        // The message counts the record just inserted: "Insertando 1 de 5" for the
+                        // first of 5 records and "Insertando 5 de 5" for the last.
+                        vMessage = string.Format("Insertando {0:n0} de {1:n0}", vi, vnTotal);
+                        // The final flag is passed as valShowMessage only when vi reaches the total.
+                        // Earlier reports always pass false.
+                        valManager.ReportProgress(vi, "Ejecutando por favor espere...", vMessage, vi >= vnTotal ? valShowMessage : false);
                     }
-                    vi++;
-                    // The final flag is passed as valShowMessage only when vi reaches the total.
-                    // Earlier reports, and a loop cut short by cancellation, always pass false.
-                    valManager.ReportProgress(vi, "Ejecutando por favor espere...", vMessage, vi >= vnTotal ? valShowMessage : false);
+                    if (!valManager.CancellationPending) {
+                        vScope.Complete();
+                    }
+                } finally {
+                    Odb.Dispose();
+                    vScope.Dispose();
                 }
-                Odb.Dispose();
                 return vResult;
             } catch (Exception) {
                 throw;
@@ -354,7 +371,7 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
             SecuencialesDeTransacciones vRecord;
             XDocument doc = XDocument.Load(valXmlEntityReader);
             // Every GpResult element at any depth becomes one record. If the document has none,
-            // the list is empty and the table is left empty.
+            // the list is empty and the import leaves the table empty.
             IEnumerable<XElement> vRow = from vRecordX in doc.Descendants("GpResult") select vRecordX;
             int vCount =  1;
             foreach (XElement vAuxRecord in vRow) {
@@ -364,7 +381,7 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
                 vRecord.Consecutivo = vCount++;
                 // Element(...) returns null for a missing child, so reading Value on a row without
                 // Codigo, CodigoTipoTransaccion or CodigoDeIdentificacion throws and stops the
-                // parse.
+                // parse before the table is touched.
                 vRecord.Codigo = vAuxRecord.Element("Codigo").Value;
                 vRecord.CodigoTipoTransaccion = vAuxRecord.Element("CodigoTipoTransaccion").Value;
                 vRecord.CodigoDeIdentificacion = vAuxRecord.Element("CodigoDeIdentificacion").Value;
@@ -379,6 +396,7 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
                 // Removes every row in the table unconditionally, with no filter.
                 string sEliminar = "DELETE FROM COMUNEC.SecuencialesDeTransacciones";
                 Odb.Execute(sEliminar);
+                Odb.Dispose();
             } catch (Exception) {
                 throw;
             }

@@ -4,6 +4,7 @@ using System.Data.SqlClient;
 using System.Linq;
 using System.Security.Permissions;
 using System.Text;
+using System.Transactions;
 using System.Xml;
 using System.Xml.Linq;
 using Cyretra.ComunEc.Ccl.TablasGenEc;
@@ -122,8 +123,11 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
             if (ExecuteProcessBeforeInsert()) {
                 if (this.Validate(eAccionSR.Insertar, out mMessageResult)) {
                     LibDatabase LibDB = new LibDatabase();
-                    Response.Success = LibDB.ExecSpNonQueryNonTransaction(LibDB.ToSpName(base.DbSchema, "SecuencialesTransaccionesINS"), ParametrosActualizacion(CurrentRecord, eAccionSR.Insertar));
-                    LibDB.Dispose();
+                    try {
+                        Response.Success = LibDB.ExecSpNonQueryNonTransaction(LibDB.ToSpName(base.DbSchema, "SecuencialesTransaccionesINS"), ParametrosActualizacion(CurrentRecord, eAccionSR.Insertar));
+                    } finally {
+                        LibDB.Dispose();
+                    }
                 }
                 else {
                     throw new CyretraValidationException(mMessageResult);
@@ -182,43 +186,51 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
                 int i = 0;
                 LibXmlResult result = new LibXmlResult();
                 result.AddTitle("Importación Datos para el DIMM");
-                // Every existing row is removed before the XML is even parsed, so rows for voucher
-                // types absent from the file are lost, and a malformed file still leaves the table
-                // empty.
-                sEliminaDatosSiExisten();
                 List<SecuencialesTransacciones> mListEntity = ParseToListEntity(refRecord, eAccionSR.Insertar);
+                // Every existing row is removed once the whole XML is parsed, so rows for voucher
+                // types absent from the file are lost. The removal and the inserts share one
+                // transaction: an SQL error other than a key clash, or a cancel, puts the old rows
+                // back.
+                TransactionScope scope = new TransactionScope();
                 LibDatabase db = new LibDatabase();
                 int mTotalRegistros = mListEntity.Count();
-                foreach (SecuencialesTransacciones actual in mListEntity) {
-                    try {
-                        // The status text is built before the counter is incremented, so it is
-                        // zero-based: with 3 records the first message reads "Insertando 0 de 3".
-                        mMessageStatus = string.Format("Insertando {0:n0} de {1:n0}", i, mTotalRegistros);
-                        db.ExecSpNonQueryNonTransaction(db.ToSpName(base.DbSchema, "SecuencialesTransaccionesINS"), ParametrosActualizacion(actual, eAccionSR.Insertar));
-                    } catch (SqlException ex) {
-                        // A primary key violation is recorded under the transaction code as "Ya
-                        // existe" and the loop moves on to the next record. Any other SQL error
-                        // ends the whole import. Because the table was just cleared, such
-                        // violations come from keys repeated inside the XML itself.
-                        if (LibExceptionMng.IsPrimaryKeyViolation(ex)) {
-                            result.AddDetailWithAttribute(actual.CodigoTransacciones, "Ya existe", eXmlResultType.ErrorForeign);
-                        } else {
-                            throw;
+                try {
+                    sEliminaDatosSiExisten();
+                    foreach (SecuencialesTransacciones actual in mListEntity) {
+                        try {
+                            db.ExecSpNonQueryNonTransaction(db.ToSpName(base.DbSchema, "SecuencialesTransaccionesINS"), ParametrosActualizacion(actual, eAccionSR.Insertar));
+                        } catch (SqlException ex) {
+                            // A primary key violation is recorded under the transaction code as "Ya
+                            // existe" and the loop moves on to the next record. Any other SQL error
+                            // ends the whole import. Because the table was just cleared, such
+                            // violations come from keys repeated inside the XML itself.
+                            if (LibExceptionMng.IsPrimaryKeyViolation(ex)) {
+                                result.AddDetailWithAttribute(actual.CodigoTransacciones, "Ya existe", eXmlResultType.ErrorForeign);
+                            } else {
+                                throw;
+                            }
                         }
+                        // Cancellation is checked after the current record has been inserted; the
+                        // loop stops and the transaction is not completed.
+                        if (valManager.CancellationPending) {
+                            break;
+                        }
+                        i++;
+                        // The status text counts the record just inserted: with 3 records the first
+                        // message reads "Insertando 1 de 3".
+                        mMessageStatus = string.Format("Insertando {0:n0} de {1:n0}", i, mTotalRegistros);
+                        // Only the report for the last record passes valShowMessage through; earlier
+                        // reports always pass false. With 3 records, reports 1 and 2 send false and
+                        // report 3 sends valShowMessage.
+                        valManager.ReportProgress(i, "Ejecutando por favor espere...", mMessageStatus, ((i >= mTotalRegistros) ? valShowMessage : false));
                     }
-                    // Cancellation is checked only after the current record has been inserted, so
-                    // that record stays in the table. Breaking here also skips the counter
-                    // increment and the progress report for it.
-                    if (valManager.CancellationPending) {
-                        break;
+                    if (!valManager.CancellationPending) {
+                        scope.Complete();
                     }
-                    i++;
-                    // Only the report for the last record passes valShowMessage through; earlier
-                    // reports always pass false. With 3 records, reports 1 and 2 send false and
-                    // report 3 sends valShowMessage.
-                    valManager.ReportProgress(i, "Ejecutando por favor espere...", mMessageStatus, ((i >= mTotalRegistros) ? valShowMessage : false));
+                } finally {
+                    db.Dispose();
+                    scope.Dispose();
                 }
-                db.Dispose();
                 return result;
             } catch (Exception) {
                 throw;
@@ -248,6 +260,7 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
                 // imported.
                 string tqlQuery = "DELETE FROM COMUNEC.SecuencialesTransacciones";
                 LibDB.Execute(tqlQuery);
+                LibDB.Dispose();
             } catch (Exception) {
                 throw;
             }

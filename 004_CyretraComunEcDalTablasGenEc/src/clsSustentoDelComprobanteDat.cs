@@ -14,6 +14,7 @@ using System.Security.Principal;
 using System.Security;
 using LibCyretra.Aos.Catching;
 using System.Security.Permissions;
+using System.Transactions;
 using VMValidRecord = LibCyretra.Aos.DefGen.VMValidRecord;
 
 namespace Cyretra.ComunEc.Dal.TablasGenEc {
@@ -123,8 +124,11 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
             // CanBeChoosen is the only guard.
             if (Validate(eAccionSR.Delete, out vResultMessage)) {
                 LibDatabase vDb = new LibDatabase();
-                vResultado.Success = vDb.ExecSpNonQueryNonTransaction(vDb.ToSpName(DbSchema,"SustentoDelComprobanteDEL"), ParametrosClave(this.CurrentRecord, true, true));
-                vDb.Dispose();
+                try {
+                    vResultado.Success = vDb.ExecSpNonQueryNonTransaction(vDb.ToSpName(DbSchema,"SustentoDelComprobanteDEL"), ParametrosClave(this.CurrentRecord, true, true));
+                } finally {
+                    vDb.Dispose();
+                }
             }
             else {
                 throw new CyretraValidationException(vResultMessage);
@@ -161,8 +165,11 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
             if (this.ExecuteProcessBeforeInsert()) {
                 if (Validate(eAccionSR.Insert, out vResultMessage)) {
                     LibDatabase vDb = new LibDatabase();
-                    vResultado.Success = vDb.ExecSpNonQueryNonTransaction(vDb.ToSpName(DbSchema,"SustentoDelComprobanteINS"), ParametrosActualizacion(this.CurrentRecord, eAccionSR.Insert));
-                    vDb.Dispose();
+                    try {
+                        vResultado.Success = vDb.ExecSpNonQueryNonTransaction(vDb.ToSpName(DbSchema,"SustentoDelComprobanteINS"), ParametrosActualizacion(this.CurrentRecord, eAccionSR.Insert));
+                    } finally {
+                        vDb.Dispose();
+                    }
                 }
                 else {
                     throw new CyretraValidationException(vResultMessage);
@@ -204,8 +211,11 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
             if (this.ExecuteProcessBeforeUpdate()) {
                 if (Validate(eAccionSR.Update, out vResultMessage)) {
                     LibDatabase vDb = new LibDatabase();
-                    vResultado.Success = vDb.ExecSpNonQueryNonTransaction(vDb.ToSpName(DbSchema,"SustentoDelComprobanteUPD"), ParametrosActualizacion(this.CurrentRecord, eAccionSR.Update));
-                    vDb.Dispose();
+                    try {
+                        vResultado.Success = vDb.ExecSpNonQueryNonTransaction(vDb.ToSpName(DbSchema,"SustentoDelComprobanteUPD"), ParametrosActualizacion(this.CurrentRecord, eAccionSR.Update));
+                    } finally {
+                        vDb.Dispose();
+                    }
                 }
                 else {
                     throw new CyretraValidationException(vResultMessage);
@@ -307,12 +317,13 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
             if (refResulset != null && refResulset.DocumentElement != null && refResulset.DocumentElement.HasChildNodes) {
                 vResult = true;
             }
+            vDb.Dispose();
             return vResult;
         }
 
         /// <summary>
-        /// Replaces the whole table: every existing row is deleted first, then each parsed entry is
-        /// inserted one at a time without a surrounding transaction.
+        /// Replaces the whole table: once the file is parsed, every existing row is deleted, then
+        /// each parsed entry is inserted one at a time, all in one transaction.
         /// </summary>
         LibXmlResult ILibDataImport.Import(XmlReader refRecord, LibProgressManager valManager, bool valShowMessage)
         {
@@ -320,34 +331,43 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
             int vProcessed = 0;
             LibXmlResult vInforme = new LibXmlResult();
             vInforme.AddTitle("Importación Datos para el DIMM");
-            // This runs before the file is parsed. If parsing then fails, the table is left empty.
-            this.sEliminaDatosSiExisten();
             List<SustentoDelComprobante> vEntities = ParseToListEntity(refRecord, eAccionSR.Insert);
+            // The table is emptied only after the file is parsed, in the same transaction as the
+            // inserts: an SQL error other than a key clash, or a cancel, puts the old rows back.
+            TransactionScope vScope = new TransactionScope();
             LibDatabase vBd = new LibDatabase();
             int vTotalRows = vEntities.Count();
-            foreach (SustentoDelComprobante vEntity in vEntities)
-            {
-                try {
-                    vInformativeMessage = String.Format("Insertando {0:n0} de {1:n0}",vProcessed, vTotalRows);
-                    vBd.ExecSpNonQueryNonTransaction(vBd.ToSpName(DbSchema, "SustentoDelComprobanteINS"), ParametrosActualizacion(vEntity, eAccionSR.Insert));
-                } catch (SqlException sqlExc) {
-                    if (LibExceptionMng.IsPrimaryKeyViolation(sqlExc)) {
-                        vInforme.AddDetailWithAttribute(vEntity.Codigo, "Ya existe", eXmlResultType.Warning);
-                    } else {
-                        throw;
+            try {
+                this.sEliminaDatosSiExisten();
+                foreach (SustentoDelComprobante vEntity in vEntities)
+                {
+                    try {
+                        vBd.ExecSpNonQueryNonTransaction(vBd.ToSpName(DbSchema, "SustentoDelComprobanteINS"), ParametrosActualizacion(vEntity, eAccionSR.Insert));
+                    } catch (SqlException sqlExc) {
+                        if (LibExceptionMng.IsPrimaryKeyViolation(sqlExc)) {
+                            vInforme.AddDetailWithAttribute(vEntity.Codigo, "Ya existe", eXmlResultType.Warning);
+                        } else {
+                            throw;
+                        }
                     }
+                    // Cancellation is checked after the insert; the loop stops and the
+                    // transaction is not completed.
+                    if (valManager.CancellationPending) {
+                        break;
+                    }
+                    vProcessed++;
+                    vInformativeMessage = String.Format("Insertando {0:n0} de {1:n0}",vProcessed, vTotalRows);
+                    // The final message is shown only on the last row, and only if the caller asked
+                    // for it.
+                    valManager.ReportProgress(vProcessed, "Ejecutando por favor espere...",vInformativeMessage, vProcessed >= vTotalRows ? valShowMessage : false);
                 }
-                // Cancellation is checked after the insert, so the entry in progress is still
-                // written before the loop stops.
-                if (valManager.CancellationPending) {
-                    break;
+                if (!valManager.CancellationPending) {
+                    vScope.Complete();
                 }
-                vProcessed++;
-                // The final message is shown only on the last row, and only if the caller asked
-                // for it.
-                valManager.ReportProgress(vProcessed, "Ejecutando por favor espere...",vInformativeMessage, vProcessed >= vTotalRows ? valShowMessage : false);
+            } finally {
+                vBd.Dispose();
+                vScope.Dispose();
             }
-            vBd.Dispose();
             return vInforme;
         }
 
@@ -388,6 +408,7 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
                 LibDatabase vBd = new LibDatabase();
                 String vStrComando = "DELETE FROM COMUNEC.SustentoDelComprobante";
                 vBd.Execute(vStrComando);
+                vBd.Dispose();
             }
             catch (Exception)
             {               

@@ -8,6 +8,7 @@ using System.Xml;
 using System.Xml.Linq;
 using System.Security.Permissions;
 using System.Security.Principal;
+using System.Transactions;
 
 using Cyretra.ComunEc.Ccl.TablasGenEc;
 
@@ -125,8 +126,11 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
             if (ExecuteProcessBeforeInsert()) {
                 if (Validate(eAccionSR.Insertar, out sErrorMessage)) {
                     LibDatabase DB = new LibDatabase();
-                    result.Success = DB.ExecSpNonQueryNonTransaction(DB.ToSpName(DbSchema,"SustentoTributarioINS"),ParametrosActualizacion(CurrentRecord, eAccionSR.Insertar));
-                    DB.Dispose();
+                    try {
+                        result.Success = DB.ExecSpNonQueryNonTransaction(DB.ToSpName(DbSchema,"SustentoTributarioINS"),ParametrosActualizacion(CurrentRecord, eAccionSR.Insertar));
+                    } finally {
+                        DB.Dispose();
+                    }
                 } else {
                     throw new CyretraValidationException(sErrorMessage);
                 }
@@ -194,40 +198,48 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
 				Int32 vActualProgress = 0;
 				LibXmlResult vLibXmlResult = new LibXmlResult();
 				vLibXmlResult.AddTitle("Importación Datos para el DIMM");
-				// Existing rows are removed before the new ones are read. A later failure in
-				// parsing or insertion does not bring them back.
-				sEliminaDatosSiExisten();
 				List<SustentoTributario> listOfRecords = ParseToListEntity(refRecord, eAccionSR.Insertar);
+				// Existing rows are removed once the new ones are read, in the same transaction as the
+				// inserts: an SQL error other than a key clash, or a cancel, puts them back.
+				TransactionScope vScope = new TransactionScope();
 				LibDatabase vDB = new LibDatabase();
 				Int32 vMaxProgress = listOfRecords.Count();
-				foreach (var vRecord in listOfRecords) {
-					try {
-						// The message is built before the counter is incremented, so it is
-						// zero-based. The first record shows "Insertando 0 de N".
-						vMessageToContinue = string.Format("Insertando {0:n0} de {1:n0}", vActualProgress, vMaxProgress);
-						vDB.ExecSpNonQueryNonTransaction(vDB.ToSpName(DbSchema,"SustentoTributarioINS"), ParametrosActualizacion(vRecord, eAccionSR.Insertar));
-					} catch (SqlException e) {
-						// A primary key violation here means the input repeats a key pair. The
-						// record is reported as already existing and the loop continues. Any other
-						// SQL error stops the import.
-						if (LibExceptionMng.IsPrimaryKeyViolation(e)) {
-							vLibXmlResult.AddDetailWithAttribute(vRecord.CodigoSustento, "Ya existe", eXmlResultType.Information);
-						} else {
-							throw;
+				try {
+					sEliminaDatosSiExisten();
+					foreach (var vRecord in listOfRecords) {
+						try {
+							vDB.ExecSpNonQueryNonTransaction(vDB.ToSpName(DbSchema,"SustentoTributarioINS"), ParametrosActualizacion(vRecord, eAccionSR.Insertar));
+						} catch (SqlException e) {
+							// A primary key violation here means the input repeats a key pair. The
+							// record is reported as already existing and the loop continues. Any other
+							// SQL error stops the import.
+							if (LibExceptionMng.IsPrimaryKeyViolation(e)) {
+								vLibXmlResult.AddDetailWithAttribute(vRecord.CodigoSustento, "Ya existe", eXmlResultType.Information);
+							} else {
+								throw;
+							}
 						}
+						// Cancellation is checked after the current record has been inserted; the loop
+						// stops and the transaction is not completed.
+						if (valManager.CancellationPending) {
+							break;
+						}
+						vActualProgress++;
+						// The message counts the record just inserted. The first record shows
+						// "Insertando 1 de N".
+						vMessageToContinue = string.Format("Insertando {0:n0} de {1:n0}", vActualProgress, vMaxProgress);
+						// The final flag passes valShowMessage only on the last record, when
+						// vActualProgress reaches vMaxProgress. For 3 records, calls 1 and 2 pass
+						// false and call 3 passes valShowMessage.
+						valManager.ReportProgress(vActualProgress, "Ejecutando por favor espere...", vMessageToContinue, vActualProgress < vMaxProgress ? false : valShowMessage);
 					}
-					// Cancellation is checked after the current record has been inserted, so that
-					// record stays in the table. Rows inserted earlier are not rolled back.
-					if (valManager.CancellationPending) {
-						break;
+					if (!valManager.CancellationPending) {
+						vScope.Complete();
 					}
-					vActualProgress++;
-					// The final flag passes valShowMessage only on the last record, when
-					// vActualProgress reaches vMaxProgress. For 3 records, calls 1 and 2 pass
-					// false and call 3 passes valShowMessage.
-					valManager.ReportProgress(vActualProgress, "Ejecutando por favor espere...", vMessageToContinue, vActualProgress < vMaxProgress ? false : valShowMessage);
+				} finally {
+					vDB.Dispose();
+					vScope.Dispose();
 				}
-				vDB.Dispose();
 				return vLibXmlResult;
 			} catch (Exception) {
 				throw;
@@ -257,14 +269,15 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
 		}
 		
 		/// <summary>
-		/// Deletes every row in the table with no key filter. Import calls it before parsing, so a
-		/// malformed XML input leaves the table empty.
+		/// Deletes every row in the table with no key filter. Import calls it after parsing, inside
+		/// its transaction.
 		/// </summary>
 		private void sEliminaDatosSiExisten() {
 			try {
 				LibDatabase vDb = new LibDatabase();
 				string vQuery = "DELETE FROM COMUNEC.SustentoTributario";
 				vDb.Execute(vQuery);
+				vDb.Dispose();
 			} catch (Exception) {
 				throw;
 			}

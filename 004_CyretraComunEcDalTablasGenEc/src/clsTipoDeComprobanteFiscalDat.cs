@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
 using System.Linq;
+using System.Transactions;
 using System.Xml;
 using System.Xml.Linq;
 using LibCyretra.Aos.Base;
@@ -101,10 +102,13 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
             CurrentRecord = refRecord[0];
             if (Validate(eAccionSR.Delete, out tMsg)) {
                 LibDatabase tDb = new LibDatabase();
-                // The timestamp is sent on delete so the stored procedure can compare it with the
-                // stored row.
-                result.Success = tDb.ExecSpNonQueryNonTransaction(tDb.ToSpName(DbSchema, "TipoDeComprobanteFiscalDEL"), ParametrosClave(CurrentRecord, true, true));
-                tDb.Dispose();
+                try {
+                    // The timestamp is sent on delete so the stored procedure can compare it with the
+                    // stored row.
+                    result.Success = tDb.ExecSpNonQueryNonTransaction(tDb.ToSpName(DbSchema, "TipoDeComprobanteFiscalDEL"), ParametrosClave(CurrentRecord, true, true));
+                } finally {
+                    tDb.Dispose();
+                }
             } else {
                 throw new CyretraValidationException(tMsg);
             }
@@ -139,14 +143,20 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
             if (ExecuteProcessBeforeInsert()) {
                 if (Validate(eAccionSR.Insert, out tMsg)) {
                     LibDatabase tDb = new LibDatabase();
-                    // The consecutive is assigned only after validation passes, which is why
-                    // validation skips it for inserts; a caller-supplied value is overwritten.
-                    CurrentRecord.ConsecutivoTipoComprobante = tDb.NextLngConsecutive("ComunEc.TipoDeComprobanteFiscal", "ConsecutivoTipoComprobante", "");
-                    result.Success = tDb.ExecSpNonQueryNonTransaction(tDb.ToSpName(DbSchema, "TipoDeComprobanteFiscalINS"), ParametrosActualizacion(CurrentRecord, eAccionSR.Insert));
-                    tDb.Dispose();
+                    try {
+                        // The consecutive is assigned only after validation passes, which is why
+                        // validation skips it for inserts; a caller-supplied value is overwritten.
+                        CurrentRecord.ConsecutivoTipoComprobante = tDb.NextLngConsecutive("ComunEc.TipoDeComprobanteFiscal", "ConsecutivoTipoComprobante", "");
+                        result.Success = tDb.ExecSpNonQueryNonTransaction(tDb.ToSpName(DbSchema, "TipoDeComprobanteFiscalINS"), ParametrosActualizacion(CurrentRecord, eAccionSR.Insert));
+                    } finally {
+                        tDb.Dispose();
+                    }
                     LibTrn vTrn = new LibTrn();
-                    result.Success = new clsSustentoTributarioDat().InsertChild(CurrentRecord, vTrn) && new clsSecuencialesTransaccionesDat().InsertChild(CurrentRecord, vTrn) && result.Success;
-                    vTrn.Dispose();
+                    try {
+                        result.Success = new clsSustentoTributarioDat().InsertChild(CurrentRecord, vTrn) && new clsSecuencialesTransaccionesDat().InsertChild(CurrentRecord, vTrn) && result.Success;
+                    } finally {
+                        vTrn.Dispose();
+                    }
                 } else {
                     throw new CyretraValidationException(tMsg);
                 }
@@ -177,8 +187,11 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
             if (ExecuteProcessBeforeUpdate()) {
                 if (Validate(eAccionSR.Update, out tMsg)) {
                     LibDatabase tDb = new LibDatabase();
-                    result.Success = tDb.ExecSpNonQueryNonTransaction(tDb.ToSpName(DbSchema, "TipoDeComprobanteFiscalUPD"), ParametrosActualizacion(CurrentRecord, eAccionSR.Update));
-                    tDb.Dispose();
+                    try {
+                        result.Success = tDb.ExecSpNonQueryNonTransaction(tDb.ToSpName(DbSchema, "TipoDeComprobanteFiscalUPD"), ParametrosActualizacion(CurrentRecord, eAccionSR.Update));
+                    } finally {
+                        tDb.Dispose();
+                    }
                 } else {
                     throw new CyretraValidationException(tMsg);
                 }
@@ -271,6 +284,7 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
             if (refResulset != null && refResulset.DocumentElement != null && refResulset.DocumentElement.HasChildNodes) {
                 result = true;
             }
+            tDb.Dispose();
             return result;
         }
 
@@ -280,41 +294,48 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
                 int tCounter = 0;
                 LibXmlResult tLibXmlResul = new LibXmlResult();
                 tLibXmlResul.AddTitle("Importación Datos para el DIMM");
-                // The whole table is emptied before the file is parsed, so a malformed file or a
-                // failed insert leaves the catalogue empty or only partly reloaded; the delete is
-                // not rolled back.
-                sEliminaDatosSiExisten();
                 List<TipoDeComprobanteFiscal> tRecords = ParseToListEntity(refRecord, eAccionSR.Insert);
+                // The whole table is emptied only after the file is parsed, in the same transaction
+                // as the inserts, so a failed insert or a cancel puts the catalogue back as it was.
+                TransactionScope tScope = new TransactionScope();
                 LibDatabase tDb = new LibDatabase();
                 int tRecordCount = tRecords.Count();
-                foreach (TipoDeComprobanteFiscal tRecord in tRecords) {
-                    try {
-                        // The message shows the zero-based counter, so it reads "Insertando 0 de
-                        // N" while the first record is being inserted.
-                        tMsg = string.Format("Insertando {0:n0} de {1:n0}", tCounter, tRecordCount);
-                        tDb.ExecSpNonQueryNonTransaction(tDb.ToSpName(DbSchema, "TipoDeComprobanteFiscalINS"), ParametrosActualizacion(tRecord, eAccionSR.Insert));
-                    }
-                    catch (SqlException e) {
-                        // A duplicate key is recorded against the record's Codigo and the import
-                        // goes on with the next record; any other SQL error stops the import and
-                        // propagates.
-                        if (e.IsPrimaryKeyViolation()) {
-                            tLibXmlResul.AddDetailWithAttribute(tRecord.Codigo, "Ya existe", eXmlResultType.Error);
-                        } else {
-                            throw;
+                try {
+                    sEliminaDatosSiExisten();
+                    foreach (TipoDeComprobanteFiscal tRecord in tRecords) {
+                        try {
+                            tDb.ExecSpNonQueryNonTransaction(tDb.ToSpName(DbSchema, "TipoDeComprobanteFiscalINS"), ParametrosActualizacion(tRecord, eAccionSR.Insert));
                         }
+                        catch (SqlException e) {
+                            // A duplicate key is recorded against the record's Codigo and the import
+                            // goes on with the next record; any other SQL error stops the import and
+                            // propagates.
+                            if (e.IsPrimaryKeyViolation()) {
+                                tLibXmlResul.AddDetailWithAttribute(tRecord.Codigo, "Ya existe", eXmlResultType.Error);
+                            } else {
+                                throw;
+                            }
+                        }
+                        // Cancellation is checked only after a record has been attempted; the loop
+                        // stops and the transaction is not completed.
+                        if (valManager.CancellationPending) {
+                            break;
+                        }
+                        ++tCounter;
+                        // The message counts the record just attempted: "Insertando 1 de N" for the
+                        // first.
+                        tMsg = string.Format("Insertando {0:n0} de {1:n0}", tCounter, tRecordCount);
+                        // The final message flag is only honoured on the last record, when the counter
+                        // equals the total; earlier reports always pass false.
+                        valManager.ReportProgress(tCounter, "Ejecutando por favor espere...", tMsg, tCounter < tRecordCount ? false : valShowMessage);
                     }
-                    // Cancellation is checked only after a record has been attempted, so the
-                    // record in progress is still inserted or reported before the loop stops.
-                    if (valManager.CancellationPending) {
-                        break;
+                    if (!valManager.CancellationPending) {
+                        tScope.Complete();
                     }
-                    ++tCounter;
-                    // The final message flag is only honoured on the last record, when the counter
-                    // equals the total; earlier reports always pass false.
-                    valManager.ReportProgress(tCounter, "Ejecutando por favor espere...", tMsg, tCounter < tRecordCount ? false : valShowMessage);
+                } finally {
+                    tDb.Dispose();
+                    tScope.Dispose();
                 }
-                tDb.Dispose();
                 return tLibXmlResul;
             } catch (Exception) {
                 throw;
@@ -334,7 +355,7 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
                 ResultRecord.ConsecutivoTipoComprobante = vConsecutivoTipoComprobante++;
                 // Each GpResult element must carry Codigo, Descripcion, DescripcionComprobante and
                 // FechaDeVigencia children; a missing one throws a NullReferenceException and
-                // aborts the import after the table was already emptied.
+                // aborts the import before the table is emptied.
                 ResultRecord.Codigo = vRecord.Element("Codigo").Value;
                 ResultRecord.Descripcion = vRecord.Element("Descripcion").Value;
                 ResultRecord.DescripcionComprobante = vRecord.Element("DescripcionComprobante").Value;
@@ -348,6 +369,7 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
             LibDatabase vDb = new LibDatabase();
             string sql = "DELETE FROM COMUNEC.TipoDeComprobanteFiscal";
             vDb.Execute(sql);
+            vDb.Dispose();
         }
     } //End of class clsTipoDeComprobanteFiscalDat
 

@@ -9,6 +9,7 @@ using System.Linq;
 using System.Reflection;
 using System.Text;
 using System.Text.RegularExpressions;
+using System.Transactions;
 using System.Xml.Linq;
 using LibCyretra.Aos.Base;
 
@@ -33,6 +34,41 @@ namespace LibCyretra.Aos.Dal {
         static readonly Dictionary<string, MemTable> _Tables = new Dictionary<string, MemTable>(StringComparer.OrdinalIgnoreCase);
         static readonly Dictionary<string, string> _Objects = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
         static long _RowVersion;
+        static Transaction _Enlisted;
+
+        /// <summary>Joins the caller's ambient transaction once: its rollback puts back the rows as they stood before its first call.</summary>
+        static void Enlist() {
+            Transaction vTransaction = Transaction.Current;
+            if (vTransaction != null && vTransaction != _Enlisted) {
+                _Enlisted = vTransaction;
+                vTransaction.EnlistVolatile(new MemRollback(_Tables.ToDictionary(t => t.Value, t => Copy(t.Value.Rows))), EnlistmentOptions.None);
+            }
+        }
+
+        sealed class MemRollback : IEnlistmentNotification {
+            readonly Dictionary<MemTable, List<Dictionary<string, object>>> _Rows;
+
+            public MemRollback(Dictionary<MemTable, List<Dictionary<string, object>>> valRows) {
+                _Rows = valRows;
+            }
+
+            public void Rollback(Enlistment valEnlistment) {
+                lock (_Lock) {
+                    foreach (MemTable vTable in _Tables.Values) {
+                        List<Dictionary<string, object>> vRows;
+                        vTable.Rows.Clear();
+                        if (_Rows.TryGetValue(vTable, out vRows)) {
+                            vTable.Rows.AddRange(vRows);
+                        }
+                    }
+                }
+                valEnlistment.Done();
+            }
+
+            public void Prepare(PreparingEnlistment valEnlistment) { valEnlistment.Prepared(); }
+            public void Commit(Enlistment valEnlistment) { valEnlistment.Done(); }
+            public void InDoubt(Enlistment valEnlistment) { valEnlistment.Done(); }
+        }
 
         #region Objects
         public static bool CreateObject(string valName, string valDefinition) {
@@ -165,6 +201,7 @@ namespace LibCyretra.Aos.Dal {
         public static List<Dictionary<string, object>> Run(string valSpName, string valParams) {
             List<MemParam> vParams = ParseParams(valParams);
             lock (_Lock) {
+                Enlist();
                 if (string.Equals(valSpName, "Lib.Gp_List", StringComparison.OrdinalIgnoreCase)) {
                     return List(vParams);
                 }
@@ -430,6 +467,7 @@ namespace LibCyretra.Aos.Dal {
                 throw new NotSupportedException("The database stand-in runs only DELETE FROM <table> [WHERE ...].");
             }
             lock (_Lock) {
+                Enlist();
                 MemTable vTable = Table(vMatch.Groups[1].Value);
                 List<Dictionary<string, object>> vRows = Where(vTable.Rows, vMatch.Groups[2].Success ? vMatch.Groups[2].Value : null).ToList();
                 vRows.ForEach(r => vTable.Rows.Remove(r));
