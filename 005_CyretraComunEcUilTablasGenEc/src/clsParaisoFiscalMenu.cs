@@ -26,9 +26,8 @@ namespace Cyretra.ComunEc.Uil.TablasGenEc
                 clsParaisoFiscalIpl InputIpl = new clsParaisoFiscalIpl();
                 frmParaisoFiscalInput InputScreen;
                 InputScreen = new frmParaisoFiscalInput("Paraisos Fiscales", eAccionSR.Insertar, "");
-                // The screen shows the single blank record from InputIpl, while a separate
-                // clsParaisoFiscalIpl instance is passed as its view.
-                InputScreen.InitLookAndFeelAndSetValues(InputIpl.ListParaisoFiscal, new clsParaisoFiscalIpl());
+                // The screen shows the single blank record from InputIpl, which is also its view.
+                InputScreen.InitLookAndFeelAndSetValues(InputIpl.ListParaisoFiscal, InputIpl);
                 // With valUseInterop at 0 the window is modeless and owned by the main window; any
                 // other value shows it modally.
                 if (valUseInterop == 0)

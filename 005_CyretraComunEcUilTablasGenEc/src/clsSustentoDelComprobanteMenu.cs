@@ -28,7 +28,7 @@ public class clsSustentoDelComprobanteMenu:ILibMenu {
     if (valAction == eAccionSR.Insertar) {
    clsSustentoDelComprobanteIpl listIFF = new clsSustentoDelComprobanteIpl();
          frmSustentoDelComprobanteInput frmRecord = new frmSustentoDelComprobanteInput("SustentoDelComprobante",eAccionSR.Insertar,"");
-   frmRecord.InitLookAndFeelAndSetValues(listIFF.ListSustentoDelComprobante,new clsSustentoDelComprobanteIpl());
+   frmRecord.InitLookAndFeelAndSetValues(listIFF.ListSustentoDelComprobante,listIFF);
    // 0 shows the form modeless with the main window as owner; any other value blocks in
    // ShowDialog.
    if (valUseInterop == 0) {
