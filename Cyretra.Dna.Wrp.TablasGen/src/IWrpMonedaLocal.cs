@@ -3,8 +3,8 @@ using LibCyretra.Aos.Base;
 
 namespace Cyretra.Dna.Wrp.TablasGen {
 	/// <summary>
-	/// Local-currency wrapper contract. The shown wrapper implements only the loading call, and it
-	/// must run before the date-based or today-based queries can return country values.
+	/// Local-currency wrapper contract. The loading call must run before the date-based or
+	/// today-based queries can return country values.
 	/// </summary>
 	public interface IWrpMonedaLocal:IWrpCs {
 

@@ -6,7 +6,7 @@ using Cyretra.Comun.Brl.TablasGen;
 
 namespace Cyretra.Dna.Wrp.TablasGen {
 	/// <summary>
-	/// The local-currency members of the wrapper, each answered by clsMonedaLocalActual from the
+	/// The local-currency queries of the wrapper, each answered by clsMonedaLocalActual from the
 	/// currencies loaded by CargarTodasEnMemoriaYAsignarValoresDeLaActual. Errors are handled as
 	/// there: shown, access violations rethrown, and the type's default value returned.
 	/// </summary>
