@@ -27,7 +27,7 @@ namespace Cyretra.ComunEc.Uil.TablasGenEc
                                 Path,
                                 "Secuenciales De Transacciones",
                                 "Secuenciales De Transacciones",
-                                new Cyretra.ComunEc.Brl.TablasGenEc.clsSecuencialesDeTransaccioneslImpEx(),
+                                new Cyretra.ComunEc.Brl.TablasGenEc.clsSecuencialesDeTransaccionesImpEx(),
                                 (valAction != eAccionSR.ProcesarImportacion),
                                 LibEExportDelimiterType.ToDelimiter(eExportDelimiterType.ConTabuladores));
                 OImpExpForm.StartInstallProcess();

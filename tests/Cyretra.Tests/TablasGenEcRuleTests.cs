@@ -136,7 +136,7 @@ namespace Cyretra.Tests {
 
         [Fact]
         public void SecuencialesDeTransaccionesImportReplacesTheTableNumberingFromOne() {
-            Import(new clsSecuencialesDeTransaccioneslImpEx(), "01\tC\tR", "02\tV\tC");
+            Import(new clsSecuencialesDeTransaccionesImpEx(), "01\tC\tR", "02\tV\tC");
             clsSecuencialesDeTransaccionesNav vNav = new clsSecuencialesDeTransaccionesNav();
             SecuencialesDeTransacciones vFirst = Get(vNav, "SecuencialesDeTransaccionesGET", Params("Consecutivo", 1));
             Assert.Equal("01", vFirst.Codigo);

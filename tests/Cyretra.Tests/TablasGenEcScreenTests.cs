@@ -246,9 +246,9 @@ namespace Cyretra.Tests {
             Assert.True(vView.InsertRecord(vRecord, out vMessage));
 
             string vFile = Path.GetTempFileName();
-            LibImportExport.ExportFile(vFile, "Secuenciales De Transacciones", new clsSecuencialesDeTransaccioneslImpEx(), "\t");
+            LibImportExport.ExportFile(vFile, "Secuenciales De Transacciones", new clsSecuencialesDeTransaccionesImpEx(), "\t");
             Assert.Contains("99\tV\tF", File.ReadAllLines(vFile));
-            LibImportExport.ImportFile(vFile, new clsSecuencialesDeTransaccioneslImpEx(), "\t", new LibProgressManager(), false);
+            LibImportExport.ImportFile(vFile, new clsSecuencialesDeTransaccionesImpEx(), "\t", new LibProgressManager(), false);
             File.Delete(vFile);
             Func<IList<SecuencialesDeTransacciones>> vRows = () => new clsSecuencialesDeTransaccionesNav().GetData(eProcessMessageType.SpName, "SecuencialesDeTransaccionesGET", new StringBuilder());
             vRecord = vRows().Single(r => r.Codigo == "99");

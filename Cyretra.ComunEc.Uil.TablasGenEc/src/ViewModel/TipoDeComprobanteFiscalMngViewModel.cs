@@ -67,11 +67,11 @@ namespace Cyretra.ComunEc.Uil.TablasGenEc.ViewModel {
             fileSecuencialesDeTransacciones = Path.Combine((LibWorkPaths.PathOfCommonTablesForCountry()), "SecuencialesDeTransacciones.txt");
             if (!(valAction == eAccionSR.Instalar)) {
 #pragma warning disable CS0436
-                vResult = LibImportExport.ReInstallData(fileSecuencialesDeTransacciones, "Secuenciales De Transacciones", new clsSecuencialesDeTransaccioneslImpEx(), LibEExportDelimiterType.ToDelimiter(eExportDelimiterType.TabDelimited));
+                vResult = LibImportExport.ReInstallData(fileSecuencialesDeTransacciones, "Secuenciales De Transacciones", new clsSecuencialesDeTransaccionesImpEx(), LibEExportDelimiterType.ToDelimiter(eExportDelimiterType.TabDelimited));
 #pragma warning restore CS0436
             } else {
 #pragma warning disable CS0436
-                vResult = LibImportExport.InstallData(fileSecuencialesDeTransacciones, "Secuenciales de Transacciones", new clsSecuencialesDeTransaccioneslImpEx(), LibEExportDelimiterType.ToDelimiter(eExportDelimiterType.TabDelimited));
+                vResult = LibImportExport.InstallData(fileSecuencialesDeTransacciones, "Secuenciales de Transacciones", new clsSecuencialesDeTransaccionesImpEx(), LibEExportDelimiterType.ToDelimiter(eExportDelimiterType.TabDelimited));
 #pragma warning restore CS0436
             }
             string fileTipoDeComprobanteFiscal;

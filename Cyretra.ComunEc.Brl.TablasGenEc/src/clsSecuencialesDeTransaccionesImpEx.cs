@@ -14,7 +14,7 @@ namespace Cyretra.ComunEc.Brl.TablasGenEc
     /// <summary>
     /// Imports transaction sequence rows from a delimited text file and saves them.
     /// </summary>
-    public class clsSecuencialesDeTransaccioneslImpEx : LibMRO, ILibImpExp
+    public class clsSecuencialesDeTransaccionesImpEx : LibMRO, ILibImpExp
     {
         ILibDataImport _Db;
         private void RegistraCliente()
