@@ -92,13 +92,13 @@ namespace Cyretra.ComunEc.Brl.TablasGenEc {
         /// <summary>
         /// Descripcion is required after trimming, except when voiding or deleting.
         /// </summary>
-        private bool IsValidDescripcion(eAccionSR valAction, string valTipoDeSustento, StringBuilder refErrorMessage) {
+        private bool IsValidDescripcion(eAccionSR valAction, string valDescripcion, StringBuilder refErrorMessage) {
             bool result = true;
             if (valAction == eAccionSR.Anular || valAction == eAccionSR.Eliminar) {
                 return true;
             } else {
-                valTipoDeSustento = LibString.Trim(valTipoDeSustento);
-                if (LibString.IsNullOrEmpty(valTipoDeSustento, true)) {
+                valDescripcion = LibString.Trim(valDescripcion);
+                if (LibString.IsNullOrEmpty(valDescripcion, true)) {
                     refErrorMessage.AppendLine(LibResText.InfoRequiredField("Descripcion"));
                     result = false;
                 }
@@ -109,12 +109,12 @@ namespace Cyretra.ComunEc.Brl.TablasGenEc {
         /// <summary>
         /// FechaDeVigencia is only trimmed; this check never returns false.
         /// </summary>
-        private bool IsValidFechaDeVigencia(eAccionSR valAction, string valSustentaCreditoTributario, StringBuilder refErrorMessage) {
+        private bool IsValidFechaDeVigencia(eAccionSR valAction, string valFechaDeVigencia, StringBuilder refErrorMessage) {
             bool result = true;
             if (valAction == eAccionSR.Anular || valAction == eAccionSR.Eliminar) {
                 return true;
             } else {
-                valSustentaCreditoTributario = LibString.Trim(valSustentaCreditoTributario);
+                valFechaDeVigencia = LibString.Trim(valFechaDeVigencia);
             }
             return result;
         }
