@@ -26,11 +26,10 @@ namespace Cyretra.ComunEc.Brl.TablasGenEc.Reportes {
         private Dictionary<string, string> SecuencialesDeTransaccionesInfo() {
             // The search procedure name is built from the same prefix and suffix the navigation
             // class uses, so both list the same data.
-            Dictionary<string, string> SecuencialesDeTransaccionesInfo = new Dictionary<string, string>{
+            return new Dictionary<string, string>{
                                 {"SpSearchName", StaticSecuencialesDeTransacciones.SpPrefixName + StaticSecuencialesDeTransacciones.SpSufixSCH},
                                 {"ConfigKeyForDbService", string.Empty },
                               };
-            return SecuencialesDeTransaccionesInfo;
         }
     }
 }
