@@ -85,7 +85,7 @@ namespace Cyretra.ComunEc.Brl.TablasGenEc
 
             // A row that fails validation throws with the collected messages instead of returning
             // false.
-            if (insTablaDeRetencionISLRNav.ValidateAll((xnode.CreateReader()), eAccionSR.ImportarFromExterno, refErrorMessage))
+            if (insTablaDeRetencionISLRNav.ValidateAll(xnode.CreateReader(), eAccionSR.ImportarFromExterno, refErrorMessage))
             {
                 // Only the first child, the GpResult record, is copied into the result document.
                 if (xmlData.DocumentElement.ChildNodes[0] != null)
