@@ -96,13 +96,13 @@ namespace Cyretra.ComunEc.Brl.TablasGenEc {
             try {
                 LibXmlDataParse _DataParse = new LibXmlDataParse(valRecord);
                 _ConsecutivoTipoComprobante = _DataParse.GetString(0, "ConsecutivoTipoComprobante", "");
-_ConsecutivoDeTransacciones = _DataParse.GetString(0, "ConsecutivoDeTransacciones", "");
-_CodigoTransacciones = _DataParse.GetString(0, "CodigoTransacciones", "");
+                _ConsecutivoDeTransacciones = _DataParse.GetString(0, "ConsecutivoDeTransacciones", "");
+                _CodigoTransacciones = _DataParse.GetString(0, "CodigoTransacciones", "");
                 XElement _result = new XElement("GpData",
                     new XElement("GpResult",
                        new XElement("ConsecutivoTipoComprobante", _ConsecutivoTipoComprobante),
-new XElement("ConsecutivoDeTransacciones", _ConsecutivoDeTransacciones),
-new XElement("CodigoTransacciones", _CodigoTransacciones)
+                       new XElement("ConsecutivoDeTransacciones", _ConsecutivoDeTransacciones),
+                       new XElement("CodigoTransacciones", _CodigoTransacciones)
 
                     )
                 );
