@@ -84,13 +84,13 @@ namespace Cyretra.ComunEc.Brl.TablasGenEc {
         bool ILibImpExp.VerifyIntegrityOfRecord(XmlReader valRecord, XmlDocument refXmlDocResult, StringBuilder refErrorMessage) {
             bool result = false;
             XElement recordDistributed = DistributeLine(valRecord);
-            XmlDocument valRecordDoc = new XmlDocument();
-            valRecordDoc.Load(recordDistributed.CreateReader());
+            XmlDocument xmlDocRecord = new XmlDocument();
+            xmlDocRecord.Load(recordDistributed.CreateReader());
             clsPaisDIMMNav nav = new clsPaisDIMMNav();
             if (nav.ValidateAll(recordDistributed.CreateReader(), eAccionSR.Importar, refErrorMessage)) {
                 // Guards against a document with no child rows before the import.
-                if (valRecordDoc.DocumentElement.ChildNodes[0] != null) {
-                    refXmlDocResult.DocumentElement.AppendChild(refXmlDocResult.ImportNode(valRecordDoc.DocumentElement.ChildNodes[0], true));
+                if (xmlDocRecord.DocumentElement.ChildNodes[0] != null) {
+                    refXmlDocResult.DocumentElement.AppendChild(refXmlDocResult.ImportNode(xmlDocRecord.DocumentElement.ChildNodes[0], true));
                 }
                 result = true;
             }
