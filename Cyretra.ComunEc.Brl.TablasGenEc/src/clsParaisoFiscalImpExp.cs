@@ -40,16 +40,16 @@ namespace Cyretra.ComunEc.Brl.TablasGenEc {
         /// </summary>
         XmlReader ILibImpExp.ImportFile(string valPathFile, string valSeparator) {
             using (StreamReader srLines = new StreamReader(valPathFile, Encoding.Default)) {
-            XElement element = new XElement("GpData", StreamReaderSequence.Lines(srLines).Select(line => new {
-                line = line,
-                items = LibString.Split(line, valSeparator)
-            }).Select(data => new XElement("GpResult",
-                new XElement("Codigo", ObtenerItemStringSiExisteColumna(data.items, 0)),
-                new XElement("Nombre", ObtenerItemStringSiExisteColumna(data.items, 1)),
-                new XElement("CodigoPaisDIMM", ObtenerItemStringSiExisteColumna(data.items, 2)),
-                new XElement("FechaInicio", ObtenerItemStringSiExisteColumna(data.items, 3))
-                , new XElement("FechaFin", ObtenerItemStringSiExisteColumna(data.items, 4))
-                )));
+            XElement element = new XElement("GpData",
+                from line in StreamReaderSequence.Lines(srLines)
+                let items = LibString.Split(line, valSeparator)
+                select new XElement("GpResult",
+                new XElement("Codigo", ObtenerItemStringSiExisteColumna(items, 0)),
+                new XElement("Nombre", ObtenerItemStringSiExisteColumna(items, 1)),
+                new XElement("CodigoPaisDIMM", ObtenerItemStringSiExisteColumna(items, 2)),
+                new XElement("FechaInicio", ObtenerItemStringSiExisteColumna(items, 3))
+                , new XElement("FechaFin", ObtenerItemStringSiExisteColumna(items, 4))
+                ));
             return element.CreateReader();
             }
         }

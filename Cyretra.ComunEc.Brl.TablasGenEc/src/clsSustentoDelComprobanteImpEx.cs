@@ -30,14 +30,14 @@ namespace Cyretra.ComunEc.Brl.TablasGenEc {
         /// </summary>
         XmlReader ILibImpExp.ImportFile(string valPathFile, string valSeparator) {
             using (StreamReader srLines = new StreamReader(valPathFile, Encoding.Default)) {
-            XElement element = new XElement("GpData", StreamReaderSequence.Lines(srLines).Select(line => new {
-                line = line,
-                items = LibString.Split(line, valSeparator)
-            }).Select(data => new XElement("GpResult",
-                new XElement("Codigo", ObtenerItemStringSiExisteColumna(data.items, 0)),
-                new XElement("TipoDeSustento", ObtenerItemStringSiExisteColumna(data.items, 1)),
-                new XElement("SustentaCreditoTributario", ObtenerItemStringSiExisteColumna(data.items, 2))
-      )));
+            XElement element = new XElement("GpData",
+                from line in StreamReaderSequence.Lines(srLines)
+                let items = LibString.Split(line, valSeparator)
+                select new XElement("GpResult",
+                new XElement("Codigo", ObtenerItemStringSiExisteColumna(items, 0)),
+                new XElement("TipoDeSustento", ObtenerItemStringSiExisteColumna(items, 1)),
+                new XElement("SustentaCreditoTributario", ObtenerItemStringSiExisteColumna(items, 2))
+      ));
             return element.CreateReader();
             }
         }

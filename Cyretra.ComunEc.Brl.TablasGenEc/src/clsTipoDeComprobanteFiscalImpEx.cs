@@ -35,15 +35,15 @@ namespace Cyretra.ComunEc.Brl.TablasGenEc {
         /// </summary>
         XmlReader ILibImpExp.ImportFile(string valPathFile, string valSeparator) {
             using (StreamReader srLines = new StreamReader(valPathFile, Encoding.Default)) {
-            XElement element = new XElement("GpData", StreamReaderSequence.Lines(srLines).Select(line => new {
-                line = line,
-                items = LibString.Split(line, valSeparator)
-            }).Select(data => new XElement("GpResult",
-                new XElement("Codigo", ObtenerItemStringSiExisteColumna(data.items, 0)),
-                new XElement("Descripcion", ObtenerItemStringSiExisteColumna(data.items, 1)),
-                new XElement("DescripcionComprobante", ObtenerItemStringSiExisteColumna(data.items, 2)),
-                new XElement("FechaDeVigencia", ObtenerItemStringSiExisteColumna(data.items, 3))
-      )));
+            XElement element = new XElement("GpData",
+                from line in StreamReaderSequence.Lines(srLines)
+                let items = LibString.Split(line, valSeparator)
+                select new XElement("GpResult",
+                new XElement("Codigo", ObtenerItemStringSiExisteColumna(items, 0)),
+                new XElement("Descripcion", ObtenerItemStringSiExisteColumna(items, 1)),
+                new XElement("DescripcionComprobante", ObtenerItemStringSiExisteColumna(items, 2)),
+                new XElement("FechaDeVigencia", ObtenerItemStringSiExisteColumna(items, 3))
+      ));
             return element.CreateReader();
             }
         }
