@@ -72,12 +72,12 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
             SecuencialesDeTransacciones vRecord = refRecord[0];
             StringBuilder vSql = new StringBuilder();
             string vResultMessage = "";
-            LibDatabase vObjectTransactionScope = new LibDatabase();
+            LibDatabase vDb = new LibDatabase();
             if (valAction == eAccionSR.Eliminar) {
                 // A delete is refused while any SecuencialesTransacciones row still points at this
                 // Consecutivo through ConsecutivoDeTransacciones. The table name is collected for
                 // the message.
-                if (vObjectTransactionScope.ExistsValue("ComunEc.SecuencialesTransacciones", "ConsecutivoDeTransacciones", vObjectTransactionScope.InsSql.ToSqlValue(vRecord.Consecutivo),true)) {
+                if (vDb.ExistsValue("ComunEc.SecuencialesTransacciones", "ConsecutivoDeTransacciones", vDb.InsSql.ToSqlValue(vRecord.Consecutivo),true)) {
                     vSql.AppendLine("Secuenciales Transacciones");
                 }
                 if (vSql.Length == 0) {
@@ -86,7 +86,7 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
             } else {
                 vResult.Success = true;
             }
-            vObjectTransactionScope.Dispose();
+            vDb.Dispose();
             // This throws instead of returning a failed response, so callers only ever see Success
             // true from a normal return.
             if (!vResult.Success) {
@@ -102,13 +102,13 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
             string vResultMessage = "";
             CurrentRecord = refRecord[0];
             if (Validate(eAccionSR.Eliminar, out vResultMessage)) {
-                LibDatabase vObjectTransactionScope = new LibDatabase();
+                LibDatabase vDb = new LibDatabase();
                 try {
                     // The delete passes both the key and the timestamp.
-                    vResult.Success = vObjectTransactionScope.ExecSpNonQueryNonTransaction(vObjectTransactionScope.ToSpName(DbSchema, "SecuencialesDeTransaccionesDEL"),
+                    vResult.Success = vDb.ExecSpNonQueryNonTransaction(vDb.ToSpName(DbSchema, "SecuencialesDeTransaccionesDEL"),
                        ParametrosClave(CurrentRecord, true, true));
                 } finally {
-                    vObjectTransactionScope.Dispose();
+                    vDb.Dispose();
                 }
             } else {
                 throw new CyretraValidationException(vResultMessage);
@@ -118,16 +118,16 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
 
         IList<SecuencialesDeTransacciones> ILibDataComponent<IList<SecuencialesDeTransacciones>, IList<SecuencialesDeTransacciones>>.GetData(eProcessMessageType valType, string valProcessMessage, StringBuilder valParameters) {
             List<SecuencialesDeTransacciones> vResult = new List<SecuencialesDeTransacciones>();
-            LibDatabase vObjectTransactionScope = new LibDatabase();
+            LibDatabase vDb = new LibDatabase();
             switch (valType) {
                 case eProcessMessageType.SpName:
-                    valProcessMessage = vObjectTransactionScope.ToSpName(DbSchema, valProcessMessage);
-                    vResult = vObjectTransactionScope.LoadFromSp<SecuencialesDeTransacciones>(valProcessMessage, valParameters, CmdTimeOut);
+                    valProcessMessage = vDb.ToSpName(DbSchema, valProcessMessage);
+                    vResult = vDb.LoadFromSp<SecuencialesDeTransacciones>(valProcessMessage, valParameters, CmdTimeOut);
                     break;
                 default:
                     throw new NotImplementedException();
             }
-            vObjectTransactionScope.Dispose();
+            vDb.Dispose();
             return vResult;
         } //GetData
 
@@ -140,12 +140,12 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
             // Success was never set, and nothing is thrown.
             if (ExecuteProcessBeforeInsert()) {
                 if (Validate(eAccionSR.Insertar, out vResultMessage)) {
-                    LibDatabase vObjectTransactionScope = new LibDatabase();
+                    LibDatabase vDb = new LibDatabase();
                     try {
-                        vResult.Success = vObjectTransactionScope.ExecSpNonQueryNonTransaction(vObjectTransactionScope.ToSpName(DbSchema, "SecuencialesDeTransaccionesINS"),
+                        vResult.Success = vDb.ExecSpNonQueryNonTransaction(vDb.ToSpName(DbSchema, "SecuencialesDeTransaccionesINS"),
                             ParametrosActualizacion(CurrentRecord, eAccionSR.Insertar));
                     } finally {
-                        vObjectTransactionScope.Dispose();
+                        vDb.Dispose();
                     }
                 } else {
                     throw new CyretraValidationException(vResultMessage);
@@ -156,24 +156,24 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
 
         XElement ILibDataComponent<IList<SecuencialesDeTransacciones>, IList<SecuencialesDeTransacciones>>.QueryInfo(eProcessMessageType valType, string valProcessMessage, StringBuilder valParameters) {
             XElement vResult = null;
-            LibDatabase vObjectTransactionScope = new LibDatabase();
+            LibDatabase vDb = new LibDatabase();
             switch (valType) {
                 case eProcessMessageType.Consecutive:
                     // Only the "ProximoConsecutivo" request yields a value. Any other message
                     // under Consecutive returns null.
                     if (valProcessMessage.Equals("ProximoConsecutivo")) {
-                        vResult = LibXml.ValueToXElement(vObjectTransactionScope.NextLngConsecutive(DbSchema + ".SecuencialesDeTransacciones", "Consecutivo", valParameters), "Consecutivo");
+                        vResult = LibXml.ValueToXElement(vDb.NextLngConsecutive(DbSchema + ".SecuencialesDeTransacciones", "Consecutivo", valParameters), "Consecutivo");
                     }
                     break;
                 case eProcessMessageType.SpName:
                     // Unlike GetData, this path uses valProcessMessage as given, without adding
                     // the schema.
-                    vResult = LibXml.ToXElement(vObjectTransactionScope.LoadFromSp(valProcessMessage, valParameters, CmdTimeOut));
+                    vResult = LibXml.ToXElement(vDb.LoadFromSp(valProcessMessage, valParameters, CmdTimeOut));
                     break;
                 default:
                     throw new NotImplementedException();
             }
-            vObjectTransactionScope.Dispose();
+            vDb.Dispose();
             return vResult;
         } //QueryInfo
 
@@ -185,12 +185,12 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
             // Same as Insert: a false before-update hook returns an unset response silently.
             if (ExecuteProcessBeforeUpdate()) {
                 if (Validate(eAccionSR.Modificar, out vResultMessage)) {
-                    LibDatabase vObjectTransactionScope = new LibDatabase();
+                    LibDatabase vDb = new LibDatabase();
                     try {
-                        vResult.Success = vObjectTransactionScope.ExecSpNonQueryNonTransaction(vObjectTransactionScope.ToSpName(DbSchema, "SecuencialesDeTransaccionesUPD"),
+                        vResult.Success = vDb.ExecSpNonQueryNonTransaction(vDb.ToSpName(DbSchema, "SecuencialesDeTransaccionesUPD"),
                             ParametrosActualizacion(CurrentRecord, eAccionSR.Modificar));
                     } finally {
-                        vObjectTransactionScope.Dispose();
+                        vDb.Dispose();
                     }
                 } else {
                     throw new CyretraValidationException(vResultMessage);
@@ -275,19 +275,19 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
             bool vResult = false;
             SecuencialesDeTransacciones vRecord = new SecuencialesDeTransacciones();
             vRecord.Consecutivo = valConsecutivo;
-            LibDatabase vObjectTransactionScope = new LibDatabase();
+            LibDatabase vDb = new LibDatabase();
             // Builds key-only parameters, with no return parameter and no timestamp, as the
             // existence check expects.
-            vResult = vObjectTransactionScope.ExistsRecord(DbSchema + ".SecuencialesDeTransacciones", "Consecutivo", ParametrosClave(vRecord, false, false));
-            vObjectTransactionScope.Dispose();
+            vResult = vDb.ExistsRecord(DbSchema + ".SecuencialesDeTransacciones", "Consecutivo", ParametrosClave(vRecord, false, false));
+            vDb.Dispose();
             return vResult;
         } //KeyExists
 
         private bool KeyExists(SecuencialesDeTransacciones valRecordBusqueda) {
             bool vResult = false;
-            LibDatabase vOTrnSc = new LibDatabase();
-            vResult = vOTrnSc.ExistsRecord(DbSchema + ".SecuencialesDeTransacciones", "Consecutivo", ParametrosClave(valRecordBusqueda, false, false));
-            vOTrnSc.Dispose();
+            LibDatabase vDb = new LibDatabase();
+            vResult = vDb.ExistsRecord(DbSchema + ".SecuencialesDeTransacciones", "Consecutivo", ParametrosClave(valRecordBusqueda, false, false));
+            vDb.Dispose();
             return vResult;
         } //KeyExists
         #endregion //Funciones Especiales
@@ -295,14 +295,14 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
         #region Implementacion de ILibDataFKSearch
         bool ILibDataFKSearch.ConnectFk(ref XmlDocument refResulset, eProcessMessageType valType, string valProcessMessage, StringBuilder valXmlParamsExpression) {
             bool vResult = false;
-            LibDatabase vObTrnSc = new LibDatabase();            
-            refResulset = vObTrnSc.LoadForConnect(valProcessMessage, valXmlParamsExpression, CmdTimeOut);
+            LibDatabase vDb = new LibDatabase();            
+            refResulset = vDb.LoadForConnect(valProcessMessage, valXmlParamsExpression, CmdTimeOut);
             // Returns true only when the loaded document has a root element with at least one
             // child, meaning at least one match was found.
             if (refResulset != null && refResulset.DocumentElement != null && refResulset.DocumentElement.HasChildNodes) {
                 vResult = true;
             }
-            vObTrnSc.Dispose();
+            vDb.Dispose();
             return vResult;
         }
 
