@@ -99,18 +99,18 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
         /// component's schema before it is loaded.
         /// </summary>
         IList<SecuencialesTransacciones> ILibDataDetailComponent<IList<SecuencialesTransacciones>, IList<SecuencialesTransacciones>>.GetData(eProcessMessageType valType, string valProcessMessage, StringBuilder valParameters) {
-            List<SecuencialesTransacciones> rContext = new List<SecuencialesTransacciones>();
+            List<SecuencialesTransacciones> rList = new List<SecuencialesTransacciones>();
             LibDatabase LibDB = new LibDatabase();
             switch (valType) {
                 case eProcessMessageType.SpName:
                     valProcessMessage = LibDB.ToSpName(base.DbSchema, valProcessMessage);
-                    rContext = LibDB.LoadFromSp<SecuencialesTransacciones>(valProcessMessage, valParameters, base.CmdTimeOut);
+                    rList = LibDB.LoadFromSp<SecuencialesTransacciones>(valProcessMessage, valParameters, base.CmdTimeOut);
                     break;
                 default:
                     throw new NotSupportedException();
             }
             LibDB.Dispose();
-            return rContext;
+            return rList;
         }//GetData
 
         [PrincipalPermission(SecurityAction.Demand, Role = "Secuenciales Transacciones.Insertar")]
@@ -151,13 +151,13 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
         }
         private bool KeyExists(int valConsecutivoTipoComprobante, int valConsecutivoDeTransacciones) {
             bool mExists = false;
-            SecuencialesTransacciones LibFaultCodeActual = new SecuencialesTransacciones();
-            LibFaultCodeActual.ConsecutivoTipoComprobante = valConsecutivoTipoComprobante;
-            LibFaultCodeActual.ConsecutivoDeTransacciones = valConsecutivoDeTransacciones;
+            SecuencialesTransacciones mRecord = new SecuencialesTransacciones();
+            mRecord.ConsecutivoTipoComprobante = valConsecutivoTipoComprobante;
+            mRecord.ConsecutivoDeTransacciones = valConsecutivoDeTransacciones;
             LibDatabase LibDB = new LibDatabase();
             // The key parameters are built without a return parameter and carry both parts of the
             // composite key.
-            mExists = LibDB.ExistsRecord(DbSchema + ".SecuencialesTransacciones", "ConsecutivoTipoComprobante", ParametrosClave(LibFaultCodeActual, false, false));
+            mExists = LibDB.ExistsRecord(DbSchema + ".SecuencialesTransacciones", "ConsecutivoTipoComprobante", ParametrosClave(mRecord, false, false));
             LibDB.Dispose();
             return mExists;
         }//KeyExists
@@ -258,8 +258,8 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
                 LibDatabase LibDB = new LibDatabase();
                 // This removes all rows for every voucher type, not just those in the file being
                 // imported.
-                string tqlQuery = "DELETE FROM COMUNEC.SecuencialesTransacciones";
-                LibDB.Execute(tqlQuery);
+                string vQuery = "DELETE FROM COMUNEC.SecuencialesTransacciones";
+                LibDB.Execute(vQuery);
                 LibDB.Dispose();
             } catch (Exception) {
                 throw;
