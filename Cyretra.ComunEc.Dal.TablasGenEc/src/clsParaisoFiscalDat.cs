@@ -191,7 +191,7 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
                     vResulSet = LibXml.ToXElement(myData.LoadFromSp(valProcessMessage, valParameters, CmdTimeOut));
                     break;
                 case eProcessMessageType.QueryST:
-                    vResulSet = LibXml.ToXElement((XmlDocument)myData.LoadData(valProcessMessage, CmdTimeOut, valParameters));
+                    vResulSet = LibXml.ToXElement(myData.LoadData(valProcessMessage, CmdTimeOut, valParameters));
                     break;
                 default:
                     throw new ProgrammerMissingCodeException();

@@ -119,7 +119,7 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
             string mMessageResult = "";
             // Only the first element of the list is inserted; an empty list throws before any work
             // is done.
-            CurrentRecord = refRecord[0] as SecuencialesTransacciones;
+            CurrentRecord = refRecord[0];
             if (ExecuteProcessBeforeInsert()) {
                 if (this.Validate(eAccionSR.Insertar, out mMessageResult)) {
                     LibDatabase LibDB = new LibDatabase();

@@ -381,13 +381,13 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
             SustentoDelComprobante vEntity;
             XDocument xInc = XDocument.Load(valXmlEntityReader);
             var vQueryRecordList = from vRecord in xInc.Descendants("GpResult") select vRecord;
-            long vConsecutivo = 1;
+            int vConsecutivo = 1;
             foreach (XElement vRecord in vQueryRecordList)
             {
                 vEntity = new SustentoDelComprobante();
                 // Keys are assigned here in sequence starting at 1, and any key in the file is
                 // ignored. For example, three entries get 1, 2 and 3.
-                vEntity.Consecutivo = (int)vConsecutivo++;
+                vEntity.Consecutivo = vConsecutivo++;
                 vEntity.Codigo = vRecord.Element("Codigo").Value;
                 vEntity.TipoDeSustento = vRecord.Element("TipoDeSustento").Value;
                 // The flag is read with SNToBool, so the file is expected to hold an S/N style

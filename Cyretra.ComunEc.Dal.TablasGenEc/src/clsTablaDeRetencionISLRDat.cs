@@ -174,7 +174,7 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
                     vResult = LibXml.ToXElement(vLibDat.LoadFromSp(valProcessMessage, valParameters, CmdTimeOut));
                     break;
                 case eProcessMessageType.Message:
-                    vResult = LibXml.ToXElement((XmlDocument)vLibDat.LoadData(valProcessMessage, CmdTimeOut, valParameters));
+                    vResult = LibXml.ToXElement(vLibDat.LoadData(valProcessMessage, CmdTimeOut, valParameters));
                     break;
                 default:
                     throw new ProgrammerMissingCodeException();
