@@ -184,20 +184,20 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
         }
 
         XElement ILibDataComponent<IList<ParaisoFiscal>, IList<ParaisoFiscal>>.QueryInfo(eProcessMessageType valType, string valProcessMessage, StringBuilder valParameters) {
-            XElement vResulSet = null;
+            XElement vResultSet = null;
             LibDatabase myData = new LibDatabase();
             switch (valType) {
                 case eProcessMessageType.SpNativeQueryST:
-                    vResulSet = LibXml.ToXElement(myData.LoadFromSp(valProcessMessage, valParameters, CmdTimeOut));
+                    vResultSet = LibXml.ToXElement(myData.LoadFromSp(valProcessMessage, valParameters, CmdTimeOut));
                     break;
                 case eProcessMessageType.QueryST:
-                    vResulSet = LibXml.ToXElement(myData.LoadData(valProcessMessage, CmdTimeOut, valParameters));
+                    vResultSet = LibXml.ToXElement(myData.LoadData(valProcessMessage, CmdTimeOut, valParameters));
                     break;
                 default:
                     throw new ProgrammerMissingCodeException();
             }
             myData.Dispose();
-            return vResulSet;
+            return vResultSet;
         }
 
         /// <summary>

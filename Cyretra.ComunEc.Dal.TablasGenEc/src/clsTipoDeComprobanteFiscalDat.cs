@@ -292,8 +292,8 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
             try {
                 string tMsg = "";
                 int tCounter = 0;
-                LibXmlResult tLibXmlResul = new LibXmlResult();
-                tLibXmlResul.AddTitle("Importación Datos para el DIMM");
+                LibXmlResult tLibXmlResult = new LibXmlResult();
+                tLibXmlResult.AddTitle("Importación Datos para el DIMM");
                 List<TipoDeComprobanteFiscal> tRecords = ParseToListEntity(refRecord, eAccionSR.Insert);
                 // The whole table is emptied only after the file is parsed, in the same transaction
                 // as the inserts, so a failed insert or a cancel puts the catalogue back as it was.
@@ -311,7 +311,7 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
                             // goes on with the next record; any other SQL error stops the import and
                             // propagates.
                             if (e.IsPrimaryKeyViolation()) {
-                                tLibXmlResul.AddDetailWithAttribute(tRecord.Codigo, "Ya existe", eXmlResultType.Error);
+                                tLibXmlResult.AddDetailWithAttribute(tRecord.Codigo, "Ya existe", eXmlResultType.Error);
                             } else {
                                 throw;
                             }
@@ -336,7 +336,7 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
                     tDb.Dispose();
                     tScope.Dispose();
                 }
-                return tLibXmlResul;
+                return tLibXmlResult;
             } catch (Exception) {
                 throw;
             }
