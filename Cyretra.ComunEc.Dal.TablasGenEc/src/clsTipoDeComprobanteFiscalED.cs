@@ -302,21 +302,21 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
         }
         private bool CrearVistas() {
             bool pResult = false;
-            LibViews vDBxV = new LibViews();
-            pResult = vDBxV.Create(DbSchema + ".Gv_TipoDeComprobanteFiscal_B1", SqlViewB1(), true);
-            vDBxV.Dispose();
+            LibViews insViews = new LibViews();
+            pResult = insViews.Create(DbSchema + ".Gv_TipoDeComprobanteFiscal_B1", SqlViewB1(), true);
+            insViews.Dispose();
             return pResult;
         }
         private bool CrearProcedimientos() {
             bool pResult = false;
-            LibStoredProc vDBxSp = new LibStoredProc();
-            pResult = vDBxSp.CreateStoredProcedure(DbSchema + ".Gp_TipoDeComprobanteFiscalINS", SqlSpInsParameters(), SqlSpIns(), true);
-            pResult = vDBxSp.CreateStoredProcedure(DbSchema + ".Gp_TipoDeComprobanteFiscalUPD", SqlSpUpdParameters(), SqlSpUpd(), true) ? pResult : false;
-            pResult = vDBxSp.CreateStoredProcedure(DbSchema + ".Gp_TipoDeComprobanteFiscalDEL", SqlSpDelParameters(), SqlSpDel(), true) ? pResult : false;
-            pResult = vDBxSp.CreateStoredProcedure(DbSchema + ".Gp_TipoDeComprobanteFiscalGET", SqlSpGetParameters(), SqlSpGet(), true) ? pResult : false;
-            pResult = vDBxSp.CreateStoredProcedure(DbSchema + ".Gp_TipoDeComprobanteFiscalSCH", SqlSpSearchParameters(), SqlSpSearch(), true) ? pResult : false;
-            pResult = vDBxSp.CreateStoredProcedure(DbSchema + ".Gp_TipoDeComprobanteFiscalGetFk", SqlSpGetFKParameters(), SqlSpGetFK(), true) ? pResult : false;
-            vDBxSp.Dispose();
+            LibStoredProc insStoredProc = new LibStoredProc();
+            pResult = insStoredProc.CreateStoredProcedure(DbSchema + ".Gp_TipoDeComprobanteFiscalINS", SqlSpInsParameters(), SqlSpIns(), true);
+            pResult = insStoredProc.CreateStoredProcedure(DbSchema + ".Gp_TipoDeComprobanteFiscalUPD", SqlSpUpdParameters(), SqlSpUpd(), true) ? pResult : false;
+            pResult = insStoredProc.CreateStoredProcedure(DbSchema + ".Gp_TipoDeComprobanteFiscalDEL", SqlSpDelParameters(), SqlSpDel(), true) ? pResult : false;
+            pResult = insStoredProc.CreateStoredProcedure(DbSchema + ".Gp_TipoDeComprobanteFiscalGET", SqlSpGetParameters(), SqlSpGet(), true) ? pResult : false;
+            pResult = insStoredProc.CreateStoredProcedure(DbSchema + ".Gp_TipoDeComprobanteFiscalSCH", SqlSpSearchParameters(), SqlSpSearch(), true) ? pResult : false;
+            pResult = insStoredProc.CreateStoredProcedure(DbSchema + ".Gp_TipoDeComprobanteFiscalGetFk", SqlSpGetFKParameters(), SqlSpGetFK(), true) ? pResult : false;
+            insStoredProc.Dispose();
             return pResult;
         }
         #endregion
@@ -339,17 +339,17 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
         }
         public bool BorrarVistasYSps() {
             bool pResult = false;
-            LibStoredProc vDBxSp = new LibStoredProc();
-            LibViews vDBxV = new LibViews();
-            pResult = vDBxSp.Drop(DbSchema + ".Gp_TipoDeComprobanteFiscalINS");
-            pResult = vDBxSp.Drop(DbSchema + ".Gp_TipoDeComprobanteFiscalUPD") ? pResult : false; 
-            pResult = vDBxSp.Drop(DbSchema + ".Gp_TipoDeComprobanteFiscalDEL") ? pResult : false; 
-            pResult = vDBxSp.Drop(DbSchema + ".Gp_TipoDeComprobanteFiscalGET") ? pResult : false; 
-            pResult = vDBxSp.Drop(DbSchema + ".Gp_TipoDeComprobanteFiscalGetFk") ? pResult : false; 
-            pResult = vDBxSp.Drop(DbSchema + ".Gp_TipoDeComprobanteFiscalSCH") ? pResult : false; 
-            pResult = vDBxV.Drop(DbSchema + ".Gv_TipoDeComprobanteFiscal_B1") ? pResult: false;
-            vDBxSp.Dispose();
-            vDBxV.Dispose();
+            LibStoredProc insStoredProc = new LibStoredProc();
+            LibViews insViews = new LibViews();
+            pResult = insStoredProc.Drop(DbSchema + ".Gp_TipoDeComprobanteFiscalINS");
+            pResult = insStoredProc.Drop(DbSchema + ".Gp_TipoDeComprobanteFiscalUPD") ? pResult : false; 
+            pResult = insStoredProc.Drop(DbSchema + ".Gp_TipoDeComprobanteFiscalDEL") ? pResult : false; 
+            pResult = insStoredProc.Drop(DbSchema + ".Gp_TipoDeComprobanteFiscalGET") ? pResult : false; 
+            pResult = insStoredProc.Drop(DbSchema + ".Gp_TipoDeComprobanteFiscalGetFk") ? pResult : false; 
+            pResult = insStoredProc.Drop(DbSchema + ".Gp_TipoDeComprobanteFiscalSCH") ? pResult : false; 
+            pResult = insViews.Drop(DbSchema + ".Gv_TipoDeComprobanteFiscal_B1") ? pResult: false;
+            insStoredProc.Dispose();
+            insViews.Dispose();
             return pResult;
         }
         #endregion
