@@ -391,10 +391,10 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
         private XElement BuscaPais(string valCampo, StringBuilder valParameters) {
             LibDatabase vLocDb = new LibDatabase();
             // The parameters must be a well-formed XML fragment, or loading throws.
-            XElement vLocXmlPas = XElement.Load(System.Xml.XmlReader.Create(new System.IO.StringReader(valParameters.ToString())));
+            XElement vLocXmlParams = XElement.Load(System.Xml.XmlReader.Create(new System.IO.StringReader(valParameters.ToString())));
             // Takes the valor attribute of the first param element. If there is no such element,
             // the result is null.
-            string vLocParametroConsulta = ObtenerValorAtributo(vLocXmlPas, "param", "valor");
+            string vLocParametroConsulta = ObtenerValorAtributo(vLocXmlParams, "param", "valor");
             LibGpParams vLocParams = new LibGpParams();
             vLocParams.AddInString("campos", "Codigo,Nombre", 250);
             vLocParams.AddInString("nombreVista", "ComunEc.Gv_PaisDIMM_B1", 128);

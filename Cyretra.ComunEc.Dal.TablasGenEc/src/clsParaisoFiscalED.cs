@@ -391,23 +391,23 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
         }
 
         public bool InstalarTabla() {
-            bool trx = false;
+            bool result = false;
             if(CrearTabla()) {
                 CrearVistas();
                 CrearProcedimientos();
-                trx = true;
+                result = true;
             } //if(CrearTabla())
-            return trx;
+            return result;
         }
 
         public bool InstalarVistasYSps() {
-            bool bTrx = false;
+            bool result = false;
             if(insDbo.Exists(base.DbSchema + ".ParaisoFiscal", LibCyretra.Aos.Dal.eDboType.Table)) {
                 CrearVistas();
                 CrearProcedimientos();
-                bTrx = true;
+                result = true;
             } //if(existsTable)
-            return bTrx;
+            return result;
         }
 
         public bool BorrarVistasYSps() {

@@ -379,8 +379,8 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
         {
             List<SustentoDelComprobante> vResult = new List<SustentoDelComprobante>();
             SustentoDelComprobante vEntity;
-            XDocument xInc = XDocument.Load(valXmlEntityReader);
-            var vQueryRecordList = from vRecord in xInc.Descendants("GpResult") select vRecord;
+            XDocument vXmlDocument = XDocument.Load(valXmlEntityReader);
+            var vQueryRecordList = from vRecord in vXmlDocument.Descendants("GpResult") select vRecord;
             int vConsecutivo = 1;
             foreach (XElement vRecord in vQueryRecordList)
             {
