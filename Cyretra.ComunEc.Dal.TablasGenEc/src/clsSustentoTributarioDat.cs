@@ -178,11 +178,9 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
         /// </summary>
         public bool GetDetailAndAppendToMaster(ref List<TipoDeComprobanteFiscal> refMaster) {
             bool result = false;
-            IList<SustentoTributario> vlist = null;
             foreach (var pMaster in refMaster) {
                 LibDatabase dbLib = new LibDatabase();
-                vlist = dbLib.LoadFromSp<SustentoTributario>("ComunEc.Gp_SustentoTributarioSelDet", ParametrosDetail(pMaster), CmdTimeOut);
-                pMaster.DetailSustentoTributario = new System.Collections.ObjectModel.ObservableCollection<SustentoTributario>(vlist);
+                pMaster.DetailSustentoTributario = new System.Collections.ObjectModel.ObservableCollection<SustentoTributario>(dbLib.LoadFromSp<SustentoTributario>("ComunEc.Gp_SustentoTributarioSelDet", ParametrosDetail(pMaster), CmdTimeOut));
                 dbLib.Dispose();
             }
             result = true;
