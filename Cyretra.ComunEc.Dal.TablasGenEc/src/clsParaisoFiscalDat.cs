@@ -388,7 +388,7 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
         }
 
         #endregion
-        #region
+        #region ILibDataImport Members
         /// <summary>
         /// Bulk import inserts record by record without validation. A duplicate key is logged as
         /// "Ya existe" against its Codigo and the loop moves on. Any other SQL error aborts the
@@ -471,6 +471,6 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
             }
             return list;
         }
-  #endregion
+  #endregion //ILibDataImport Members
     }
 }

@@ -427,4 +427,4 @@ namespace Cyretra.ComunEc.Dal.TablasGenEc {
             return result;
         }
     } //public class clsParaisoFiscalED :LibED
-} //namespace Cyretra.
+} //namespace Cyretra.ComunEc.Dal.TablasGenEc
