@@ -93,7 +93,7 @@ namespace Cyretra.Saw.Uil.Banco.Input {
 
             if (!((clsCuentaBancariaIpl)CurrentModel).AppMemoryInfo.GlobalValuesGetString("RecordName", "ManejaDebitoBancario").SNToBool()) {
                 chkManejaDebitoBancario.Visibility = Visibility.Hidden;
-                lblImpuestoTransaccionesFinacieras.Visibility = Visibility.Hidden;
+                lblImpuestoTransaccionesFinancieras.Visibility = Visibility.Hidden;
             }
 
             // Without foreign currency, the local currency from the company settings overrides
@@ -546,10 +546,10 @@ namespace Cyretra.Saw.Uil.Banco.Input {
         }
 
         /// <summary>
-        /// Both out values are always assigned. seEncontrolaMoneda is false when the lookup was
+        /// Both out values are always assigned. seEncontroLaMoneda is false when the lookup was
         /// cancelled or found nothing.
         /// </summary>
-        private void seleccionaMonedaParaCuenta(out XmlDocument XmlProperties, out bool seEncontrolaMoneda){
+        private void seleccionaMonedaParaCuenta(out XmlDocument XmlProperties, out bool seEncontroLaMoneda){
             String parameter;
             string others = "";            
             LibSearch search = new LibSearch();
@@ -566,7 +566,7 @@ namespace Cyretra.Saw.Uil.Banco.Input {
             others = "Comun.Gv_Moneda_B1.Activa=" + LibConvert.BoolToSN(true);
             valuesToSearch = search.CreateListOfParameter(others);
             XmlProperties = new XmlDocument();
-            seEncontrolaMoneda = clsCuentaBancariaList.ChooseMoneda(null, ref XmlProperties, valuesToSet, valuesToSearch);
+            seEncontroLaMoneda = clsCuentaBancariaList.ChooseMoneda(null, ref XmlProperties, valuesToSet, valuesToSearch);
         }
 
         /// <summary>
