@@ -18,9 +18,9 @@ namespace Cyretra.Saw.Uil.Banco {
 
         void ILibMenuMultiFile.Ejecuta(eAccionSR valAction, int valUseInterop, IDictionary<string, XmlDocument> refGlobalValues) {
             if (valAction == eAccionSR.Insertar) {
-                clsBeneficiarioIpl mForm = new clsBeneficiarioIpl((LibXmlMemInfo)refGlobalValues[LibGlobalValues.NameAppXmlInfo], (LibXmlMFC)refGlobalValues[LibGlobalValues.NameMFCInfo]);
+                clsBeneficiarioIpl mIpl = new clsBeneficiarioIpl((LibXmlMemInfo)refGlobalValues[LibGlobalValues.NameAppXmlInfo], (LibXmlMFC)refGlobalValues[LibGlobalValues.NameMFCInfo]);
                 frmBeneficiarioInput frm = new frmBeneficiarioInput("Beneficiario", eAccionSR.Insertar, "");
-                frm.InitLookAndFeelAndSetValues(mForm.ListBeneficiario, mForm);
+                frm.InitLookAndFeelAndSetValues(mIpl.ListBeneficiario, mIpl);
                 // When valUseInterop is 0, the form is modeless and owned by the application's
                 // main window. Any other value shows it modally and blocks until it closes.
                 if (valUseInterop == 0) {

@@ -79,13 +79,13 @@ namespace Cyretra.Saw.Uil.Banco{
                 IList<CuentaBancaria> mValRecord = _Reglas.GetData(eProcessMessageType.SpName, "CuentaBancariaGET", GetPkParams(valXmlRow));
                 if (mValRecord != null && mValRecord.Count > 0) {
                     if (_Reglas.CanBeChoosen(mValRecord, valAction)) {
-                        clsCuentaBancariaIpl mForm = new clsCuentaBancariaIpl(AppMemoryInfo, Mfc);
-                        mForm.ListCuentaBancaria = mValRecord;
+                        clsCuentaBancariaIpl mIpl = new clsCuentaBancariaIpl(AppMemoryInfo, Mfc);
+                        mIpl.ListCuentaBancaria = mValRecord;
 
                         frmCuentaBancariaInput frmCuentaBancaria = new frmCuentaBancariaInput("Cuenta Bancaria", valAction, valExtendedAction);
                         // The form is given an owner and shown only if it accepts the values.
                         // Otherwise it is closed without ever being shown.
-                        if (frmCuentaBancaria.InitLookAndFeelAndSetValues(mForm.ListCuentaBancaria, mForm)) {
+                        if (frmCuentaBancaria.InitLookAndFeelAndSetValues(mIpl.ListCuentaBancaria, mIpl)) {
                             LibApiAwp.SetOwnerToWindow(frmCuentaBancaria, refCallingForm);
                             frmCuentaBancaria.Show();
                         }

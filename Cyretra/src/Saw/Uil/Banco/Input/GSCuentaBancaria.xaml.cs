@@ -525,7 +525,7 @@ namespace Cyretra.Saw.Uil.Banco.Input {
         /// Maps a bank consecutive to its screen code. Returns "" when inserting or when no bank is
         /// found.
         /// </summary>
-        private string BuscaCodigoCuenta(int valConsecutivo) {
+        private string BuscaCodigoBanco(int valConsecutivo) {
             String result = "";
             String parameter;
             string others = "";
