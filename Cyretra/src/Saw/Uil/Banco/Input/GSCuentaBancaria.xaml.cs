@@ -52,7 +52,7 @@ namespace Cyretra.Saw.Uil.Banco.Input {
         internal bool InitializeControl(Object initInstance, ILibView initModel, eAccionSR initAction, String initExtendedAction) {
             bool result = true;
             CurrentInstance = (CuentaBancaria)initInstance;
-            CurrentModel = (ILibView)initModel;
+            CurrentModel = initModel;
             Title = initModel.MessageName;
             this.Action = initAction;
             this.ExtendedAction = initExtendedAction;
