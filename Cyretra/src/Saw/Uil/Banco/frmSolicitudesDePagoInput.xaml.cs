@@ -141,7 +141,7 @@ namespace Cyretra.Saw.Uil.Banco {
                     xResult = _insModel.UpdateRecord(_insSolicitudesDePago[0], eAccionSR.Modificar, out xMessage);
                     if (xResult) {
                         if (valStoreAndExit) {
-                            this.Action = eAccionSR.Exit; //Esta porquerÕa es necesaria para saber en tiempo de ejecuciÛn que debe salir de la forma.
+                            this.Action = eAccionSR.Exit; //Esta porquería es necesaria para saber en tiempo de ejecución que debe salir de la forma.
                             Close();
                         }
                     } else {
