@@ -12,13 +12,13 @@ using Cyretra.ComunEc.Uil.TablasGenEc.ViewModel;
 using LibCyretra.Aos.Catching;
 using LibCyretra.Aos.UI.WpfControls;
 
-namespace Cyretra.Comunec.Uil.TablasGenEc
+namespace Cyretra.ComunEc.Uil.TablasGenEc
 {	
     /// <summary>
     /// MEF metadata that lists this component under the "Tablas Generales" group in the ribbon
     /// shell.
     /// </summary>
-    [LibCyretra.Aos.UI.Contracts.LibMefUilComponentMetadataAttribute(typeof(Cyretra.Comunec.Uil.TablasGenEc.UIMefTablasGenEcPaisDIMM), "Tablas Generales")]
+    [LibCyretra.Aos.UI.Contracts.LibMefUilComponentMetadataAttribute(typeof(Cyretra.ComunEc.Uil.TablasGenEc.UIMefTablasGenEcPaisDIMM), "Tablas Generales")]
     public class UIMefTablasGenEcPaisDIMM : ILibMefUilComponent
     {
 		#region Fields
