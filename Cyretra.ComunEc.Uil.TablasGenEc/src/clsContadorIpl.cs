@@ -140,7 +140,7 @@ namespace Cyretra.ComunEc.Uil.TablasGenEc{
 			RegistraCliente();
 			LibGpParams gp = new LibGpParams();
             gp.AddInInteger("ConsecutivoCompania", valConsecutivoCompania);
-            ListContador = (IList<Contador>)_Reglas.GetData(eProcessMessageType.SpName, "ContadorGET", gp.Get());
+            ListContador = _Reglas.GetData(eProcessMessageType.SpName, "ContadorGET", gp.Get());
         }
 
         /// <summary>
@@ -150,7 +150,7 @@ namespace Cyretra.ComunEc.Uil.TablasGenEc{
         private int GenerarProximoConsecutivoContador() {
 			RegistraCliente();
 			string strResult = "";
-			XElement data = (XElement)_Reglas.QueryInfo(eProcessMessageType.QueryInfo, "ProximoConsecutivoContador"
+			XElement data = _Reglas.QueryInfo(eProcessMessageType.QueryInfo, "ProximoConsecutivoContador"
                 , this.Mfc.GetIntAsParam("Compania"));
 			strResult = LibXml.GetPropertyString(data, "ConsecutivoContador");
 			return LibConvert.ToInt(strResult);

@@ -26,7 +26,7 @@ namespace Cyretra.ComunEc.Uil.TablasGenEc {
         /// </summary>
         private void RegistraCliente() {
             if (WorkWithRemoting)
-                _Reglas = (ILibBusinessComponentWithSearch<IList<Contador>, IList<Contador>>)(object)RegisterType();
+                _Reglas = (ILibBusinessComponentWithSearch<IList<Contador>, IList<Contador>>)RegisterType();
             else
                 _Reglas = new Cyretra.ComunEc.Brl.TablasGenEc.clsContadorNav();
         }

@@ -42,7 +42,7 @@ namespace Cyretra.ComunEc.Uil.TablasGenEc {
 		public bool CanBeChoosen(IList<ParaisoFiscal> valRecord, eAccionSR valAction) {
 			bool Result = false;
 			RegistraCliente();
-			Result = (_Reglas as ILibBusinessComponent<IList<ParaisoFiscal>, IList<ParaisoFiscal>>).CanBeChoosen(valRecord, valAction);
+			Result = _Reglas.CanBeChoosen(valRecord, valAction);
 			return Result;
 		}
 

@@ -32,12 +32,12 @@ namespace Cyretra.ComunEc.Uil.TablasGenEc
                 // other value shows it modally.
                 if (valUseInterop == 0)
                 {
-                    ((Window)InputScreen).Owner = Application.Current.MainWindow;
-                    ((Window)InputScreen).Show();
+                    InputScreen.Owner = Application.Current.MainWindow;
+                    InputScreen.Show();
                 }
                 else
                 {
-                    ((Window)InputScreen).ShowDialog();
+                    InputScreen.ShowDialog();
                 }
             }
             else if (valAction == eAccionSR.ProcesarImportacion || valAction == eAccionSR.ProcesarExportacion)
@@ -68,12 +68,12 @@ namespace Cyretra.ComunEc.Uil.TablasGenEc
                 FindScreen.CurrentAction = valAction;
                 if (valUseInterop == 0)
                 {
-                    ((Window)FindScreen).Owner = Application.Current.MainWindow;
-                    ((Window)FindScreen).Show();
+                    FindScreen.Owner = Application.Current.MainWindow;
+                    FindScreen.Show();
                 }
                 else
                 {
-                    ((Window)FindScreen).ShowDialog();
+                    FindScreen.ShowDialog();
                 }
             }
         }

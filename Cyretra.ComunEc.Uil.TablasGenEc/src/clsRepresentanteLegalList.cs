@@ -33,7 +33,7 @@ namespace Cyretra.ComunEc.Uil.TablasGenEc {
         /// </summary>
         private void RegistraCliente() {
             if (WorkWithRemoting)
-                _Reglas = (ILibBusinessComponentWithSearch<IList<RepresentanteLegal>, IList<RepresentanteLegal>>)(object)RegisterType();
+                _Reglas = (ILibBusinessComponentWithSearch<IList<RepresentanteLegal>, IList<RepresentanteLegal>>)RegisterType();
             else
                 _Reglas = new Cyretra.ComunEc.Brl.TablasGenEc.clsRepresentanteLegalNav();
         }

@@ -145,13 +145,13 @@ namespace Cyretra.ComunEc.Uil.TablasGenEc {
             RegistraCliente();
             LibGpParams gp = new LibGpParams();
             gp.AddInInteger("Consecutivo", valConsecutivo);
-            ListSustentoDelComprobante = (IList<SustentoDelComprobante>)_Reglas.GetData(eProcessMessageType.SpName, "SustentoDelComprobanteGET", gp.Get());
+            ListSustentoDelComprobante = _Reglas.GetData(eProcessMessageType.SpName, "SustentoDelComprobanteGET", gp.Get());
         }
 
         private int GenerarProximoConsecutivo() {
             int result = 0;
             RegistraCliente();
-            XElement data = (XElement)_Reglas.QueryInfo(eProcessMessageType.Message, "ProximoConsecutivo", (StringBuilder)null);
+            XElement data = _Reglas.QueryInfo(eProcessMessageType.Message, "ProximoConsecutivo", null);
             result = LibConvert.ToInt(LibXml.GetPropertyString(data, "Consecutivo"));
             return result;
         }

@@ -66,7 +66,7 @@ namespace Cyretra.ComunEc.Uil.TablasGenEc {
             if (!WorkWithRemoting) {
                 this._Reglas = new Cyretra.ComunEc.Brl.TablasGenEc.clsTipoDeComprobanteFiscalNav();
             } else {
-                this._Reglas  = (ILibBusinessComponentWithSearch<IList<Cyretra.ComunEc.Ccl.TablasGenEc.TipoDeComprobanteFiscal>, IList<Cyretra.ComunEc.Ccl.TablasGenEc.TipoDeComprobanteFiscal>>)(object)this.RegisterType();
+                this._Reglas  = (ILibBusinessComponentWithSearch<IList<Cyretra.ComunEc.Ccl.TablasGenEc.TipoDeComprobanteFiscal>, IList<Cyretra.ComunEc.Ccl.TablasGenEc.TipoDeComprobanteFiscal>>)this.RegisterType();
             }
         }
         
