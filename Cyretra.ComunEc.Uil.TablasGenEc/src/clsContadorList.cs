@@ -48,7 +48,7 @@ namespace Cyretra.ComunEc.Uil.TablasGenEc {
 
         void ILibDbSearch.DoAction(object refCallingForm, eAccionSR valAction, string valExtendedAction, XmlDocument valXmlRow) {
             IList<Contador> _Detail;
-            clsContadorIpl _frmDestilada;
+            clsContadorIpl _Ipl;
             frmContadorInput _frmInput;
 
             if (valAction == eAccionSR.Custom) {
@@ -59,10 +59,10 @@ namespace Cyretra.ComunEc.Uil.TablasGenEc {
             _Detail = _Reglas.GetData(eProcessMessageType.SpName, "ContadorGET", GetPkParams(valXmlRow));
             if (_Detail != null && _Detail.Count > 0) {
                 if (_Reglas.CanBeChoosen(_Detail, valAction)) {
-                    _frmDestilada = new clsContadorIpl(base.AppMemoryInfo, base.Mfc);
-                    _frmDestilada.ListContador = _Detail;
+                    _Ipl = new clsContadorIpl(base.AppMemoryInfo, base.Mfc);
+                    _Ipl.ListContador = _Detail;
                     _frmInput = new frmContadorInput("Contador", valAction, valExtendedAction);
-                    if (_frmInput.InitLookAndFeelAndSetValues(_frmDestilada.ListContador, _frmDestilada)) {
+                    if (_frmInput.InitLookAndFeelAndSetValues(_Ipl.ListContador, _Ipl)) {
                         LibApiAwp.SetOwnerToWindow(_frmInput, refCallingForm);
                         _frmInput.Show();
                     } else {

@@ -13,9 +13,9 @@ namespace Cyretra.ComunEc.Uil.TablasGenEc {
         /// </summary>
         void ILibMenuMultiFile.Ejecuta(eAccionSR valAction, int valUseInterop, IDictionary<string, XmlDocument> refGlobalValues) {
             if (valAction == eAccionSR.Insertar) {
-                clsContadorIpl InStanceModel = new clsContadorIpl((LibXmlMemInfo)(refGlobalValues[LibGlobalValues.NameAppXmlInfo]), (LibXmlMFC)(refGlobalValues[LibGlobalValues.NameMFCInfo]));
+                clsContadorIpl InstanceModel = new clsContadorIpl((LibXmlMemInfo)(refGlobalValues[LibGlobalValues.NameAppXmlInfo]), (LibXmlMFC)(refGlobalValues[LibGlobalValues.NameMFCInfo]));
                 frmContadorInput frm= new frmContadorInput("Contador",eAccionSR.Insertar, "");
-                frm.InitLookAndFeelAndSetValues(InStanceModel.ListContador, InStanceModel);
+                frm.InitLookAndFeelAndSetValues(InstanceModel.ListContador, InstanceModel);
                 // With valUseInterop 0 the window is modeless and owned by the main window, so it
                 // stays in front of it. Any other value shows it modally.
                 if (valUseInterop == 0) {

@@ -52,13 +52,13 @@ namespace Cyretra.ComunEc.Uil.TablasGenEc {
 		/// </summary>
 		private StringBuilder GetPkParams(XmlDocument valXmlRowDocument) {
 			LibXmlDataParse xmlParse = new LibXmlDataParse(valXmlRowDocument);
-			LibGpParams ParamsParaReporte = new LibGpParams();
+			LibGpParams vParams = new LibGpParams();
 			string Codigo = xmlParse.GetString(0, "Codigo", string.Empty);
-			ParamsParaReporte.AddInString("Codigo", Codigo, 3);
+			vParams.AddInString("Codigo", Codigo, 3);
 			string CodigoPaisDIMM = xmlParse.GetString(0, "CodigoPaisDIMM", string.Empty);
-			ParamsParaReporte.AddInString("CodigoPaisDIMM", CodigoPaisDIMM, 3);
+			vParams.AddInString("CodigoPaisDIMM", CodigoPaisDIMM, 3);
 			xmlParse = null;
-			return ParamsParaReporte.Get();
+			return vParams.Get();
 		}
 
 		void ILibDbSearch.DoAction(object refCallingForm, eAccionSR valAction, string valExtendedAction, XmlDocument valXmlRow) {

@@ -62,7 +62,7 @@ namespace Cyretra.ComunEc.Uil.TablasGenEc {
 
         void ILibDbSearch.DoAction(object refCallingForm, eAccionSR valAction, string valExtendedAction, XmlDocument valXmlRow) {
             IList<RepresentanteLegal> _Detail ;
-            clsRepresentanteLegalIpl _frmDestilada; 
+            clsRepresentanteLegalIpl _Ipl; 
             frmRepresentanteLegalInput _frmInput;
 
             // Every action but Custom opens the record, as in the sibling lists.
@@ -73,12 +73,12 @@ namespace Cyretra.ComunEc.Uil.TablasGenEc {
                 _Detail = _Reglas.GetData(eProcessMessageType.SpName, "RepresentanteLegalGET", GetPkParams(valXmlRow));
                 if (_Detail != null && _Detail.Count > 0) {
                     if (_Reglas.CanBeChoosen(_Detail, valAction)) {
-                        _frmDestilada = new clsRepresentanteLegalIpl(base.AppMemoryInfo, base.Mfc);
-                        _frmDestilada.ListRepresentanteLegal = _Detail;
+                        _Ipl = new clsRepresentanteLegalIpl(base.AppMemoryInfo, base.Mfc);
+                        _Ipl.ListRepresentanteLegal = _Detail;
                         _frmInput = new frmRepresentanteLegalInput("Representante Legal", valAction, valExtendedAction);
                         // The form is shown non-modally only when it accepts the values; otherwise
                         // it is closed without being shown.
-                        if (_frmInput.InitLookAndFeelAndSetValues(_frmDestilada.ListRepresentanteLegal, _frmDestilada)) {
+                        if (_frmInput.InitLookAndFeelAndSetValues(_Ipl.ListRepresentanteLegal, _Ipl)) {
                             LibApiAwp.SetOwnerToWindow(_frmInput, refCallingForm);
                             _frmInput.Show();
                         } else {

@@ -28,9 +28,9 @@ public class clsRepresentanteLegalMenu:ILibMenuMultiFile {
    {
     if (valAction == eAccionSR.Insertar) {
    // Both dictionary keys must be present; a missing one throws KeyNotFoundException.
-   clsRepresentanteLegalIpl listIFF = new clsRepresentanteLegalIpl((LibXmlMemInfo)refGlobalValues[LibGlobalValues.NameAppXmlInfo],(LibXmlMFC) refGlobalValues[LibGlobalValues.NameMFCInfo]);
+   clsRepresentanteLegalIpl insIpl = new clsRepresentanteLegalIpl((LibXmlMemInfo)refGlobalValues[LibGlobalValues.NameAppXmlInfo],(LibXmlMFC) refGlobalValues[LibGlobalValues.NameMFCInfo]);
          frmRepresentanteLegalInput frmRecord = new frmRepresentanteLegalInput("Representante Legal",eAccionSR.Insertar,"");
-   frmRecord.InitLookAndFeelAndSetValues(listIFF.ListRepresentanteLegal,listIFF);
+   frmRecord.InitLookAndFeelAndSetValues(insIpl.ListRepresentanteLegal,insIpl);
    // 0 shows the form modeless, owned by the main window; any other value blocks in ShowDialog.
    if (valUseInterop == 0) {
     frmRecord.Owner = Application.Current.MainWindow; frmRecord.Show(); }

@@ -26,9 +26,9 @@ public class clsSustentoDelComprobanteMenu:ILibMenu {
   void ILibMenu.Ejecuta(eAccionSR valAction, int valUseInterop)
    {
     if (valAction == eAccionSR.Insertar) {
-   clsSustentoDelComprobanteIpl listIFF = new clsSustentoDelComprobanteIpl();
+   clsSustentoDelComprobanteIpl insIpl = new clsSustentoDelComprobanteIpl();
          frmSustentoDelComprobanteInput frmRecord = new frmSustentoDelComprobanteInput("SustentoDelComprobante",eAccionSR.Insertar,"");
-   frmRecord.InitLookAndFeelAndSetValues(listIFF.ListSustentoDelComprobante,listIFF);
+   frmRecord.InitLookAndFeelAndSetValues(insIpl.ListSustentoDelComprobante,insIpl);
    // 0 shows the form modeless with the main window as owner; any other value blocks in
    // ShowDialog.
    if (valUseInterop == 0) {

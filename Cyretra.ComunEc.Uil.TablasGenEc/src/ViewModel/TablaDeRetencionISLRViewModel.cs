@@ -246,8 +246,8 @@ namespace Cyretra.ComunEc.Uil.TablasGenEc.ViewModel{
             int consecutivo = 0;
             // The ProximoConsecutivo query returns XML, and its Consecutivo property is read as a
             // string and converted to int.
-            XElement vFilter = GetBusinessComponent().QueryInfo(eProcessMessageType.QueryId, "ProximoConsecutivo", null);
-            consecutivo = LibConvert.ToInt(LibXml.GetPropertyString(vFilter, "Consecutivo"));
+            XElement vData = GetBusinessComponent().QueryInfo(eProcessMessageType.QueryId, "ProximoConsecutivo", null);
+            consecutivo = LibConvert.ToInt(LibXml.GetPropertyString(vData, "Consecutivo"));
             return consecutivo;
         }
 
