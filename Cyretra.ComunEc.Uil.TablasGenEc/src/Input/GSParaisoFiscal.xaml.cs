@@ -178,8 +178,7 @@ internal partial class GSParaisoFiscal : UserControl {
                return;
             }
             clsParaisoFiscalIpl iplImpl = new clsParaisoFiscalIpl();
-            bool ok = iplImpl.IsValidCodigo(Action, txtCodigo.Text, true);
-            if (!ok) {
+            if (!iplImpl.IsValidCodigo(Action, txtCodigo.Text, true)) {
                 // The message text comes from the Information that IsValidCodigo filled in.
                 // Cancelling keeps the invalid value from being accepted.
                 LibNotifier.ValidationError(LibApiAwp.GetWindow(sender), iplImpl.Information.ToString(), _CurrentModel.MessageName);
@@ -241,8 +240,7 @@ internal partial class GSParaisoFiscal : UserControl {
                return;
             }
             clsParaisoFiscalIpl iplImpl = new clsParaisoFiscalIpl();
-            bool ok = iplImpl.IsValidNombre(Action, txtNombre.Text, true);
-            if (!ok) {
+            if (!iplImpl.IsValidNombre(Action, txtNombre.Text, true)) {
                 LibNotifier.ValidationError(LibApiAwp.GetWindow(sender), iplImpl.Information.ToString(), _CurrentModel.MessageName);
                 e.Cancel = true;
             }
