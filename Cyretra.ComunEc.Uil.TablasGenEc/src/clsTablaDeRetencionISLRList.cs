@@ -54,7 +54,7 @@ namespace Cyretra.ComunEc.Uil.TablasGenEc {
         StringBuilder GetPkParams(XmlDocument valXmlRowDocument) {
             LibXmlDataParse xmlRowDocument = new LibXmlDataParse(valXmlRowDocument);
             LibGpParams conditions = new LibGpParams();
-            int intConsecutivo = xmlRowDocument.GetInt(0, "Consecutivo", 0); ;
+            int intConsecutivo = xmlRowDocument.GetInt(0, "Consecutivo", 0);
             conditions.AddInInteger("Consecutivo", intConsecutivo);
             xmlRowDocument = null;
             return conditions.Get();

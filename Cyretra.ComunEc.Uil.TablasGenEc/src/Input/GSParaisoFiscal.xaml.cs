@@ -214,7 +214,7 @@ internal partial class GSParaisoFiscal : UserControl {
          //	No usar operador Like, por la forma en que aqui se maneja el filtro
             string valCodigoFilter = @"ComunEc.Gv_PaisDIMM_B1.Codigo=" + txtCodigoPaisDIMM.Text + LibText.ColumnSeparator();
                listFilter = search.CreateListOfParameter(valCodigoFilter);
-               otherFields = search.CreateListOfParameter(valFilter); ;
+               otherFields = search.CreateListOfParameter(valFilter);
             XmlDocument response = new XmlDocument();
             // On success the box is overwritten with the Codigo of the first returned row, so the
             // field ends up holding the value chosen from the list. If nothing is chosen, the

@@ -152,7 +152,7 @@ namespace Cyretra.ComunEc.Uil.TablasGenEc.ViewModel {
                 // The record is reloaded by its ConsecutivoTipoComprobante alone. FirstOrDefault
                 // returns null when the stored procedure yields no row.
                 myParams.AddInInteger("ConsecutivoTipoComprobante", valModel.ConsecutivoTipoComprobante);
-                return BusinessComponent.GetData(eProcessMessageType.SpName, "TipoDeComprobanteFiscalGET", myParams.Get()).FirstOrDefault();;
+                return BusinessComponent.GetData(eProcessMessageType.SpName, "TipoDeComprobanteFiscalGET", myParams.Get()).FirstOrDefault();
             }
         }
 
