@@ -48,5 +48,5 @@ namespace Cyretra.ComunEc.Uil.TablasGenEc {
         }
         #endregion //FuncionesDeSistema
 
-    } //End of Class TablaDeRetencionISLRMenu
+    } //End of class clsTablaDeRetencionISLRMenu
 }//End of Namespace Cyretra.ComunEc.Uil.TablasGenEc
