@@ -42,7 +42,7 @@ namespace Cyretra.ComunEc.Uil.TablasGenEc {
 		public bool CanBeChoosen(IList<ParaisoFiscal> valRecord, eAccionSR valAction) {
 			bool Result = false;
 			RegistraCliente();
-			Result = (_Reglas as ILibBusinessComponent<IList<ParaisoFiscal>, IList<ParaisoFiscal>>).CanBeChoosen(valRecord, valAction);
+			Result = _Reglas.CanBeChoosen(valRecord, valAction);
 			return Result;
 		}
 
@@ -52,13 +52,13 @@ namespace Cyretra.ComunEc.Uil.TablasGenEc {
 		/// </summary>
 		private StringBuilder GetPkParams(XmlDocument valXmlRowDocument) {
 			LibXmlDataParse xmlParse = new LibXmlDataParse(valXmlRowDocument);
-			LibGpParams ParamsParaReporte = new LibGpParams();
+			LibGpParams vParams = new LibGpParams();
 			string Codigo = xmlParse.GetString(0, "Codigo", string.Empty);
-			ParamsParaReporte.AddInString("Codigo", Codigo, 3);
+			vParams.AddInString("Codigo", Codigo, 3);
 			string CodigoPaisDIMM = xmlParse.GetString(0, "CodigoPaisDIMM", string.Empty);
-			ParamsParaReporte.AddInString("CodigoPaisDIMM", CodigoPaisDIMM, 3);
+			vParams.AddInString("CodigoPaisDIMM", CodigoPaisDIMM, 3);
 			xmlParse = null;
-			return ParamsParaReporte.Get();
+			return vParams.Get();
 		}
 
 		void ILibDbSearch.DoAction(object refCallingForm, eAccionSR valAction, string valExtendedAction, XmlDocument valXmlRow) {

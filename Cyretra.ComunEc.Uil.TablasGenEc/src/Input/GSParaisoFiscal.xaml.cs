@@ -178,8 +178,7 @@ internal partial class GSParaisoFiscal : UserControl {
                return;
             }
             clsParaisoFiscalIpl iplImpl = new clsParaisoFiscalIpl();
-            bool ok = iplImpl.IsValidCodigo(Action, txtCodigo.Text, true);
-            if (!ok) {
+            if (!iplImpl.IsValidCodigo(Action, txtCodigo.Text, true)) {
                 // The message text comes from the Information that IsValidCodigo filled in.
                 // Cancelling keeps the invalid value from being accepted.
                 LibNotifier.ValidationError(LibApiAwp.GetWindow(sender), iplImpl.Information.ToString(), _CurrentModel.MessageName);
@@ -215,7 +214,7 @@ internal partial class GSParaisoFiscal : UserControl {
          //	No usar operador Like, por la forma en que aqui se maneja el filtro
             string valCodigoFilter = @"ComunEc.Gv_PaisDIMM_B1.Codigo=" + txtCodigoPaisDIMM.Text + LibText.ColumnSeparator();
                listFilter = search.CreateListOfParameter(valCodigoFilter);
-               otherFields = search.CreateListOfParameter(valFilter); ;
+               otherFields = search.CreateListOfParameter(valFilter);
             XmlDocument response = new XmlDocument();
             // On success the box is overwritten with the Codigo of the first returned row, so the
             // field ends up holding the value chosen from the list. If nothing is chosen, the
@@ -241,8 +240,7 @@ internal partial class GSParaisoFiscal : UserControl {
                return;
             }
             clsParaisoFiscalIpl iplImpl = new clsParaisoFiscalIpl();
-            bool ok = iplImpl.IsValidNombre(Action, txtNombre.Text, true);
-            if (!ok) {
+            if (!iplImpl.IsValidNombre(Action, txtNombre.Text, true)) {
                 LibNotifier.ValidationError(LibApiAwp.GetWindow(sender), iplImpl.Information.ToString(), _CurrentModel.MessageName);
                 e.Cancel = true;
             }
