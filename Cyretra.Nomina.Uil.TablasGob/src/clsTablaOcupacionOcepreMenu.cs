@@ -26,8 +26,8 @@ namespace Cyretra.Nomina.Uil.TablasGob {
                     tablaOcupacionOcepreMngViewModel.InstallOrReInstallDataFromFile(valAction);
                 } else {
                     // Any country other than Venezuela gets the SUNAT table, not only Peru.
-                    TablaOcupacionSunatMngViewModel tablaOcupacionOcepreMngViewModel = new TablaOcupacionSunatMngViewModel();
-                    tablaOcupacionOcepreMngViewModel.InstallOrReInstallDataFromFile(valAction);
+                    TablaOcupacionSunatMngViewModel tablaOcupacionSunatMngViewModel = new TablaOcupacionSunatMngViewModel();
+                    tablaOcupacionSunatMngViewModel.InstallOrReInstallDataFromFile(valAction);
                 }
             } else {
                 if (LibDefGen.ProgramInfo.IsCountryVenezuela()) {
