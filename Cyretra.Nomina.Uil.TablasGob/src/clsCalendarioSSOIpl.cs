@@ -140,7 +140,7 @@ namespace Cyretra.Nomina.Uil.TablasGob {
             RegistraCliente();
             LibGpParams param = new LibGpParams();
             param.AddInDateTime("PeriodoDesde", valPeriodoDesde);
-            ListCalendarioSSO = (IList<CalendarioSSO>)_Reglas.GetData(eProcessMessageType.SpName, "CalendarioSSOGET", param.Get());
+            ListCalendarioSSO = _Reglas.GetData(eProcessMessageType.SpName, "CalendarioSSOGET", param.Get());
         }
         #endregion
 

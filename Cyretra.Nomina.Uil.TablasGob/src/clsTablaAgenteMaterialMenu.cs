@@ -35,7 +35,7 @@ namespace Cyretra.Nomina.Uil.TablasGob {
                 if (valAction == eAccionSR.Importar || valAction == eAccionSR.IniciarImportaciones) {
                     string xFileName = System.IO.Path.Combine(LibWorkPaths.TablesDir, "AgenteMaterial.txt");
                     LibFrmImportExport xFrm = new LibFrmImportExport(true, xFileName, "Agente Material", "AgenteMaterial",
-                        (ILibImpExp)(new Cyretra.Nomina.Brl.TablasGob.clsTablaAgenteMaterialImpEx()), false,
+                        new Cyretra.Nomina.Brl.TablasGob.clsTablaAgenteMaterialImpEx(), false,
                         LibEExportDelimiterType.ToDelimiter(eExportDelimiterType.Pipe));
                     xFrm.StartInstallProcess();
                 } else {
