@@ -86,9 +86,7 @@ namespace Cyretra.Nomina.Uil.TablasGob.Input {
         }
 
         private string RequiredFields() {
-            string result = "";
-            result += "Descripción del accidente";
-            return result;
+            return "Descripción del accidente";
         }
 
         internal void ClearControl() {
