@@ -200,4 +200,4 @@ namespace Cyretra.Nomina.Uil.TablasGob.Input {
 		private void RealizaLosCalculos() {
 		}
 	} //End of class GSCalendarioSSO
-} //End of namespace Cyretra.Nomina.Uil.TablasGob
+} //End of namespace Cyretra.Nomina.Uil.TablasGob.Input
