@@ -87,12 +87,12 @@ namespace Cyretra.Nomina.Uil.TablasGob {
 		/// The key is the first row's Codigo alone, and an empty string is used when it is absent.
 		/// </summary>
 		private StringBuilder GetPkParams(XmlDocument valXmlRowDocument) {
-			LibXmlDataParse local = new LibXmlDataParse(valXmlRowDocument);
+			LibXmlDataParse prsXmlData = new LibXmlDataParse(valXmlRowDocument);
 			LibGpParams param = new LibGpParams();
 
-			string Value = local.GetString(0, "Codigo", "");
-			param.AddInString("Codigo", Value, 10);
-			local = null;
+			string fldCodigo = prsXmlData.GetString(0, "Codigo", "");
+			param.AddInString("Codigo", fldCodigo, 10);
+			prsXmlData = null;
 			return param.Get();
 		} 
 
