@@ -56,16 +56,16 @@ namespace Cyretra.Nomina.Uil.TablasGob {
 		/// current data. An empty result means another user changed or removed it after the search.
 		/// </summary>
 		void ILibDbSearch.DoAction(object refCallingForm, eAccionSR valAction, string valExtendedAction, XmlDocument valXmlRow) {
-			IList<TablaNaturalezaDeLaLesion> tempRecord;
+			IList<TablaNaturalezaDeLaLesion> ListTablaNaturalezaDeLaLesion;
 			clsTablaNaturalezaDeLaLesionIpl tempModel;
 			frmTablaNaturalezaDeLaLesionInput tempForm;
 			if (valAction != eAccionSR.Imprimir) {
 				RegistraCliente();
-				tempRecord = _Reglas.GetData(eProcessMessageType.SpName, "TablaNaturalezaDeLaLesionGET", GetPkParams(valXmlRow));
-				if (tempRecord != null && tempRecord.Count > 0) {
-					if (_Reglas.CanBeChoosen(tempRecord, valAction)) {
+				ListTablaNaturalezaDeLaLesion = _Reglas.GetData(eProcessMessageType.SpName, "TablaNaturalezaDeLaLesionGET", GetPkParams(valXmlRow));
+				if (ListTablaNaturalezaDeLaLesion != null && ListTablaNaturalezaDeLaLesion.Count > 0) {
+					if (_Reglas.CanBeChoosen(ListTablaNaturalezaDeLaLesion, valAction)) {
 						tempModel = new clsTablaNaturalezaDeLaLesionIpl();
-						tempModel.ListTablaNaturalezaDeLaLesion = tempRecord;
+						tempModel.ListTablaNaturalezaDeLaLesion = ListTablaNaturalezaDeLaLesion;
 						tempForm = new frmTablaNaturalezaDeLaLesionInput("Naturaleza de la lesión", valAction, valExtendedAction);
 						// A form that fails to initialise is closed without being shown.
 						if (tempForm.InitLookAndFeelAndSetValues(tempModel.ListTablaNaturalezaDeLaLesion, tempModel)) {

@@ -56,16 +56,16 @@ namespace Cyretra.Nomina.Uil.TablasGob {
 		/// caught here. No rows means the record was changed or deleted since the list was filled.
 		/// </summary>
 		void ILibDbSearch.DoAction(object refCallingForm, eAccionSR valAction, string valExtendedAction, XmlDocument valXmlRow) {
-			IList<TablaTipoDeAccidente> tempRecord;
+			IList<TablaTipoDeAccidente> ListTablaTipoDeAccidente;
 			clsTablaTipoDeAccidenteIpl tempModel;
 			frmTablaTipoDeAccidenteInput tempForm;
 			if (valAction != eAccionSR.Imprimir) {
 				RegistraCliente();
-				tempRecord = _Reglas.GetData(eProcessMessageType.SpName, "TablaTipoDeAccidenteGET", GetPkParams(valXmlRow));
-				if (tempRecord != null && tempRecord.Count > 0) {
-					if (_Reglas.CanBeChoosen(tempRecord, valAction)) {
+				ListTablaTipoDeAccidente = _Reglas.GetData(eProcessMessageType.SpName, "TablaTipoDeAccidenteGET", GetPkParams(valXmlRow));
+				if (ListTablaTipoDeAccidente != null && ListTablaTipoDeAccidente.Count > 0) {
+					if (_Reglas.CanBeChoosen(ListTablaTipoDeAccidente, valAction)) {
 						tempModel = new clsTablaTipoDeAccidenteIpl();
-						tempModel.ListTablaTipoDeAccidente = tempRecord;
+						tempModel.ListTablaTipoDeAccidente = ListTablaTipoDeAccidente;
 						tempForm = new frmTablaTipoDeAccidenteInput("Tipo de accidente", valAction, valExtendedAction);
 						// When initialisation fails, the form is closed and never shown.
 						if (tempForm.InitLookAndFeelAndSetValues(tempModel.ListTablaTipoDeAccidente, tempModel)) {
