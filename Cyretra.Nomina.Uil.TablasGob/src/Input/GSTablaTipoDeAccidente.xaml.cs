@@ -1,10 +1,7 @@
 using System;
-using System.CodeDom.Compiler;
 using System.ComponentModel;
-using System.Diagnostics.CodeAnalysis;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Media.Animation;
 using Cyretra.Nomina.Uil.TablasGob;
 using LibCyretra.Aos.Base;
 using LibCyretra.Aos.Catching;

@@ -1,8 +1,5 @@
-using System.CodeDom.Compiler;
-using System.Diagnostics.CodeAnalysis;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Media.Animation;
 using Cyretra.Nomina.Ccl.TablasGob;
 using LibCyretra.Aos.UI.Wpf;
 using LibCyretra.Aos.Base;
