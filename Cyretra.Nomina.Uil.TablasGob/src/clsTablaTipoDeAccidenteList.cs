@@ -56,16 +56,16 @@ namespace Cyretra.Nomina.Uil.TablasGob {
 		/// caught here. No rows means the record was changed or deleted since the list was filled.
 		/// </summary>
 		void ILibDbSearch.DoAction(object refCallingForm, eAccionSR valAction, string valExtendedAction, XmlDocument valXmlRow) {
-			IList<TablaTipoDeAccidente> tempRecord;
+			IList<TablaTipoDeAccidente> ListTablaTipoDeAccidente;
 			clsTablaTipoDeAccidenteIpl tempModel;
 			frmTablaTipoDeAccidenteInput tempForm;
 			if (valAction != eAccionSR.Imprimir) {
 				RegistraCliente();
-				tempRecord = _Reglas.GetData(eProcessMessageType.SpName, "TablaTipoDeAccidenteGET", GetPkParams(valXmlRow));
-				if (tempRecord != null && tempRecord.Count > 0) {
-					if (_Reglas.CanBeChoosen(tempRecord, valAction)) {
+				ListTablaTipoDeAccidente = _Reglas.GetData(eProcessMessageType.SpName, "TablaTipoDeAccidenteGET", GetPkParams(valXmlRow));
+				if (ListTablaTipoDeAccidente != null && ListTablaTipoDeAccidente.Count > 0) {
+					if (_Reglas.CanBeChoosen(ListTablaTipoDeAccidente, valAction)) {
 						tempModel = new clsTablaTipoDeAccidenteIpl();
-						tempModel.ListTablaTipoDeAccidente = tempRecord;
+						tempModel.ListTablaTipoDeAccidente = ListTablaTipoDeAccidente;
 						tempForm = new frmTablaTipoDeAccidenteInput("Tipo de accidente", valAction, valExtendedAction);
 						// When initialisation fails, the form is closed and never shown.
 						if (tempForm.InitLookAndFeelAndSetValues(tempModel.ListTablaTipoDeAccidente, tempModel)) {
@@ -87,12 +87,12 @@ namespace Cyretra.Nomina.Uil.TablasGob {
 		/// The key is the first row's Codigo alone, and an empty string is used when it is absent.
 		/// </summary>
 		private StringBuilder GetPkParams(XmlDocument valXmlRowDocument) {
-			LibXmlDataParse local = new LibXmlDataParse(valXmlRowDocument);
+			LibXmlDataParse prsXmlData = new LibXmlDataParse(valXmlRowDocument);
 			LibGpParams param = new LibGpParams();
 
-			string Value = local.GetString(0, "Codigo", "");
-			param.AddInString("Codigo", Value, 10);
-			local = null;
+			string fldCodigo = prsXmlData.GetString(0, "Codigo", "");
+			param.AddInString("Codigo", fldCodigo, 10);
+			prsXmlData = null;
 			return param.Get();
 		} 
 
